@@ -1,0 +1,9 @@
+namespace AssemblyCSharp
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class NewClass
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace VellaDor.Zombie.Battle {
+	public interface IBattleGlobalProperties {
+		AdditionalData additionalData { get; set; }
+	}
+}

@@ -1,0 +1,5 @@
+namespace VellaDor.Zombie.Battle {
+	public interface ISkill {
+		void ActiveSkill();
+	}
+}

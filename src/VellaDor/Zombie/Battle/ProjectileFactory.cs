@@ -1,0 +1,30 @@
+using UnityEngine;
+
+namespace VellaDor.Zombie.Battle
+{
+    public class ProjectileFactory
+    {
+        public ProjectileFactory()
+        {
+     
+        }
+
+        /// <summary>
+        /// Spawns from the pool by prefab name under the projectile folder. A prefab without a
+        /// BaseProjectile returns null.
+        /// </summary>
+        public static BaseProjectile CreateProjectTile(string name, Transform parent,Vector3 position){
+			var obj = ObjectPool.Spawn(BattlePrefabName.PROJECTILE_FOLDER + name, parent, position);
+			return obj.GetComponent<BaseProjectile>();
+        }
+
+		/// <summary>
+		/// This overload takes the prefab object directly instead of a name.
+		/// </summary>
+		public static BaseProjectile CreateProjectTile(GameObject name, Transform parent,Vector3 position){
+            var obj = ObjectPool.Spawn(name, parent, position);
+			return obj.GetComponent<BaseProjectile>();
+		}
+        
+    }
+}

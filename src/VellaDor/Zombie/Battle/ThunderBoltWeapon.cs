@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace VellaDor.Zombie.Battle {
+	/// <summary>
+	/// Shoot is empty; firing goes through the base StartShoot.
+	/// </summary>
+	public class ThunderBoltWeapon : BaseWeaponEntity  {
+
+		public ThunderBoltWeapon () {
+			
+		}
+
+		public override void Shoot (List<BaseZombieEntity> targets) {
+		}
+	}
+
+}

@@ -1,0 +1,125 @@
+using System;
+using VellaDor.Utils;
+using VellaDor.Zombie.UI;
+using VellaDor.Zombie.Common;
+using VellaDor.Database.Google;
+using VellaDor.Big;
+using strange.extensions.command.impl;
+using strange.extensions.context.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using UnityEngine;
+using DG.Tweening;
+namespace VellaDor.Zombie.Controller
+{
+    /// <summary>
+    /// Places a pooled view for each unlocked room plus the next one, stacked 13.8 units apart,
+    /// then sizes the scroll area to the unlocked count.
+    /// </summary>
+    public class CreateRoomCommand : Command
+    {
+
+        [Inject(ContextKeys.CONTEXT_DISPATCHER)]
+        public IEventDispatcher dispatcher { get; set; }
+
+        [Inject]
+        public RoomViewModelCollection roomViewModelList { get; set; }
+
+        [Inject]
+        public AlleyDateTime alleyDateTime { get; set; }
+
+        [Inject]
+        public IPlayerData playerData { get; set; }
+
+        [Inject]
+        public ISaveGame saveGame { get; set; }
+
+        public override void Execute()
+        {
+            var container = GameObject.FindObjectOfType<RoomHUDView>();
+            RoomPoolManager roomPoolManager = ServiceLocator.Get<RoomPoolManager>();
+            int roomCount = roomViewModelList.Count;
+            UnityEngine.Object template = Resources.Load(ResourceConfig.RoomTemplate);
+            try
+            {
+
+                // With no rooms unlocked, every model is reset to defaults. An exception here is
+                // swallowed so layout still goes ahead.
+                if (playerData.Detail.totalRoomIDUnlocked == 0)
+                {
+                    for (int j = 0; j < roomViewModelList.Count; j++)
+                    {
+                        roomViewModelList[j].model.SetToDefaultValue();
+                    }
+                }
+            }
+            catch (System.Exception)
+            {
+
+            }
+            // Counts down from totalRoomIDUnlocked to 0, so one more room than is unlocked gets
+            // placed. i is both the room ID and the list index.
+            for (int i = playerData.Detail.totalRoomIDUnlocked; i >= 0; i--)
+            {
+                // ID 15 is skipped and gets no view.
+                if (i == 15)continue;
+                Debug.Log(roomPoolManager);
+                RoomView room = roomPoolManager.GetRoomByID(i);
+                room.enabled = true;
+                room.gameObject.SetActive(true);
+                string name = "RoomID_" + i;
+                room.RoomID = i;
+                room.transform.SetParent(container.transform);
+                // Example: room 3 sits at y = 41.4.
+                room.transform.localPosition = new Vector3(0f, 13.8f * i, 0f);
+                room.name = name;
+                roomViewModelList[i].view = room;
+                Debugger.Log.Invoke("IS Able to Build With BluePrint : " + roomViewModelList[i].model.IsAbleToBuildWithBluePrint);
+                // Rooms below the count are unlocked and use floor_01 and up (room 0 uses
+                // floor_01). The top room shows the not-ready floor.
+                if (i < playerData.Detail.totalRoomIDUnlocked)
+                {
+                    roomViewModelList[i].model.IsUnlocked = true;
+                    string floorName = "floor_" + (i + 1).ToString("00");
+                    roomViewModelList[i].view.roomSprite.SetSprite(floorName);
+                }
+                else
+                {
+                    roomViewModelList[i].view.roomSprite.SetSprite("floor_notReady");
+                }
+
+            }
+            int index = 1;
+            // A count of 15 is laid out as 14, matching the skipped ID 15.
+            int roomUnlock = playerData.Detail.totalRoomIDUnlocked == 15 ? 14 : playerData.Detail.totalRoomIDUnlocked;
+            if (playerData.Detail.totalRoomIDUnlocked <= 8)
+            {
+                ServiceLocator.Get<RoomHUDMediator>().view.instruction.gameObject.SetActive(true);
+                ServiceLocator.Get<RoomHUDMediator>().view.instruction.DoFadeIncludeChildren(1f, 0.4f, 0f);
+
+                index = 1;
+            }
+
+            ServiceLocator.Get<RoomHUDMediator>().view.blueprintInfo.gameObject.SetActive(false);
+            // With 5 rooms unlocked, Top sits at y = (5 + 1) × 13.8 = 82.8.
+            ServiceLocator.Get<RoomHUDMediator>().view.Top.transform.localPosition = new Vector3(20.37f, (roomUnlock + index) * 13.8f, 0f);
+            // The scroll offsets use 13 per room, while rooms are spaced 13.8 apart.
+            ServiceLocator.Get<RoomHUDMediator>().view.MainObject.localPosition += (Vector3.down *roomUnlock* 13f);
+            ServiceLocator.Get<RoomHUDMediator>().view.RoomScrollView.ContentLength += (roomUnlock * 13);
+            ServiceLocator.Get<RoomHUDMediator>().ScrollConstraintPoint = 3.5f + (roomUnlock * 13);
+            ServiceLocator.Get<RoomHUDMediator>().view.RoomScrollView.contentContainer.transform.localPosition = new Vector3(18.37f, 3.5f + (roomUnlock * 13), 0f);
+
+            if (playerData.OtherInfo.IsUnlocked9thRoom)
+            {
+                GenerateBluePrintSystem();
+            }
+            // Unloads the template and other unreferenced assets before LoadDataSuccess is
+            // reported.
+            Resources.UnloadUnusedAssets();
+            dispatcher.Dispatch(GameEvent.LoadDataSuccess);
+        }
+
+        private void GenerateBluePrintSystem()
+        {
+        }
+    }
+}

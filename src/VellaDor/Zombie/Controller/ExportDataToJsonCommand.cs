@@ -1,0 +1,26 @@
+using strange.extensions.command.impl;
+using Newtonsoft.Json;
+using Formatting = Newtonsoft.Json.Formatting;
+using VellaDor.Zombie.UI;
+
+namespace VellaDor.Zombie.Controller
+{
+    public class ExportDataToJsonCommand : Command
+    {
+        [Inject]
+        public IPlayerData playerData { get; set; }
+
+        [Inject]
+        public RoomViewModelCollection roomView { get; set; }
+
+        /// <summary>
+        /// Logs the player data and only the first room model as indented JSON. Nothing is saved.
+        /// </summary>
+        public override void Execute()
+        {
+            Debugger.Log.Invoke(JsonConvert.SerializeObject(playerData, Formatting.Indented));
+            Debugger.Log.Invoke(JsonConvert.SerializeObject(roomView[0].model, Formatting.Indented));
+           
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace VellaDor.Zombie {
+	public interface IGlobalGameState {
+		GameState currentState { get; set; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace VellaDor.Zombie {
+    public interface ISoundFx {
+        void Play();
+        void Stop();
+    }
+}

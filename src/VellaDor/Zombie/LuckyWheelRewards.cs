@@ -1,0 +1,16 @@
+using UnityEngine;
+using ES2Types;
+
+namespace VellaDor.Zombie
+{
+	/// <summary>
+	/// Has no members; only the empty constructor exists.
+	/// </summary>
+	public class LuckyWheelRewards
+	{
+		public LuckyWheelRewards()
+		{
+
+		}
+	}
+}

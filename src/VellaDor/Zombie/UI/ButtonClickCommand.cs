@@ -1,0 +1,9 @@
+namespace VellaDor.Zombie.UI
+{
+    public enum ButtonClickCommand : byte
+    {
+        OpenABox,
+        Upgrade,
+        UnlockRoom
+    }
+}

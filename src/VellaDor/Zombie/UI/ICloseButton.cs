@@ -1,0 +1,7 @@
+namespace VellaDor.Zombie.UI
+{
+    public interface ICloseButton
+    {
+        void Click();
+    }
+}

@@ -1,0 +1,8 @@
+namespace VellaDor.Zombie.UI
+{
+	public enum InventoryDefine : byte
+	{
+		Weapon,
+		Ability
+	}
+}
