@@ -1,0 +1,21 @@
+// Stand-in for the FlatBuffers C# runtime: typed offsets into a buffer under construction.
+namespace FlatBuffers
+{
+	public struct Offset<T>
+	{
+		public int Value;
+		public Offset(int value) { Value = value; }
+	}
+
+	public struct StringOffset
+	{
+		public int Value;
+		public StringOffset(int value) { Value = value; }
+	}
+
+	public struct VectorOffset
+	{
+		public int Value;
+		public VectorOffset(int value) { Value = value; }
+	}
+}
