@@ -1,7 +1,21 @@
 // Stand-in for the Unity engine: a data asset object.
+using System;
+
 namespace UnityEngine
 {
-	public class ScriptableObject
+	public class ScriptableObject : Object
 	{
+		public static ScriptableObject CreateInstance(Type type)
+		{
+			ScriptableObject instance = (ScriptableObject)Activator.CreateInstance(type, true);
+			Messages.Send(instance, "Awake");
+			Messages.Send(instance, "OnEnable");
+			return instance;
+		}
+
+		public static T CreateInstance<T>() where T : ScriptableObject
+		{
+			return (T)CreateInstance(typeof(T));
+		}
 	}
 }

@@ -1,0 +1,69 @@
+// Stand-in for the Unity engine: the clock, advanced by the engine loop in fixed 1/30 s frames.
+namespace UnityEngine
+{
+	public static class Time
+	{
+		internal static double scaledTime;
+		internal static double unscaledClock;
+		internal static float lastDelta;
+		internal static float lastUnscaledDelta;
+		internal static int frames;
+		static float scale = 1f;
+
+		public static float time
+		{
+			get { return (float)scaledTime; }
+		}
+
+		public static float unscaledTime
+		{
+			get { return (float)unscaledClock; }
+		}
+
+		public static float deltaTime
+		{
+			get { return lastDelta; }
+		}
+
+		public static float unscaledDeltaTime
+		{
+			get { return lastUnscaledDelta; }
+		}
+
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float realtimeSinceStartup
+		{
+			get { return (float)unscaledClock; }
+		}
+
+		public static int frameCount
+		{
+			get { return frames; }
+		}
+
+		public static float timeScale
+		{
+			get { return scale; }
+			set { scale = value < 0f ? 0f : value; }
+		}
+
+		internal static void Advance(float frameTime)
+		{
+			frames++;
+			lastUnscaledDelta = frameTime;
+			lastDelta = frameTime * scale;
+			unscaledClock += frameTime;
+			scaledTime += lastDelta;
+		}
+
+		internal static void Reset()
+		{
+			scaledTime = 0;
+			unscaledClock = 0;
+			lastDelta = 0f;
+			lastUnscaledDelta = 0f;
+			frames = 0;
+			scale = 1f;
+		}
+	}
+}

@@ -1,0 +1,27 @@
+// Stands in for StrangeIoC: the injection binder's interfaces (strange.extensions.injector.api).
+using System;
+
+namespace strange.extensions.injector.api
+{
+	public interface IInjectionBinder
+	{
+		IInjectionBinding Bind<T>();
+
+		T GetInstance<T>();
+
+		T GetInstance<T>(object name);
+
+		object GetInstance(Type type);
+	}
+
+	public interface IInjectionBinding
+	{
+		IInjectionBinding To<T>();
+
+		IInjectionBinding ToValue(object value);
+
+		IInjectionBinding ToSingleton();
+
+		IInjectionBinding ToName(object name);
+	}
+}
