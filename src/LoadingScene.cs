@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using VellaDor.Debugger;
+using static VellaDor.Zombie.Common.Debugger;
 using VellaDor.Utils;
 using VellaDor.Zombie;
 using VellaDor.Zombie.Service;

@@ -12,6 +12,7 @@ using Facebook.Unity;
 using VellaDor.Zombie.Service.Server;
 using System.Collections;
 using Newtonsoft.Json;
+using VellaDor.Zombie.Common;
 
 
 namespace VellaDor.Service

@@ -5,6 +5,7 @@ namespace VellaDor.Zombie {
     public enum PaymentType : byte {
         Gas,
         Survivor,
-        Diamond
+        Diamond,
+        None
     }
 }

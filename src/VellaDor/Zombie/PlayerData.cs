@@ -17,8 +17,8 @@ namespace VellaDor.Zombie {
   public class PlayerData : SaveGameElement<Vellador.Flatbuffer.PlayerSaveData>, IPlayerData
   {
     /// <summary>
-    /// The first instance registers itself as the IPlayerData service. Later instances are not
-    /// registered; instead, each of them gets fresh sub-objects of its own.
+    /// The first instance registers itself as the IPlayerData service. Every instance gets fresh
+    /// sub-objects of its own.
     /// </summary>
     public PlayerData()
     {
@@ -28,17 +28,14 @@ namespace VellaDor.Zombie {
       {
         ServiceLocator.Set<IPlayerData>(this);
       }
-      else
-      {
-        Detail  = new PlayerDetail();
-        Bonus   = new GlobalBonus();
-        Car     = new Vehicle();
-        Tap     = new TapBonus();
-        OtherInfo = new PlayerOtherInformation();
-        Settings = new PlayerSettingsConfig();
-        Tutorial = new TutorialProgression();
-        ExtraInfoForAnalytic = new ExtraInformationForAnalytic();
-      }
+      Detail  = new PlayerDetail();
+      Bonus   = new GlobalBonus();
+      Car     = new Vehicle();
+      Tap     = new TapBonus();
+      OtherInfo = new PlayerOtherInformation();
+      Settings = new PlayerSettingsConfig();
+      Tutorial = new TutorialProgression();
+      ExtraInfoForAnalytic = new ExtraInformationForAnalytic();
 
     }
 
@@ -267,6 +264,8 @@ namespace VellaDor.Zombie {
 
       PlayerOtherInformationData.AddTotalSurvivorSinceGameStarted(fbb, OtherInfo.TotalSurvivorSinceGameStarted);
       PlayerOtherInformationData.AddTotalSurvivorUsed(fbb, OtherInfo.TotalSurvivorUsed);
+      PlayerOtherInformationData.AddIsShowedManagerInstruction(fbb, OtherInfo.IsShowedManagerInstruction);
+      PlayerOtherInformationData.AddIsShowedWorkShopManagerInstruction(fbb, OtherInfo.IsShowedWorkShopManagerInstruction);
 
 
       return PlayerOtherInformationData.EndPlayerOtherInformationData(fbb);
@@ -491,8 +490,6 @@ namespace VellaDor.Zombie {
 
       OtherInfo.TotalSurvivorSinceGameStarted = data.PlayerOtherInformation.TotalSurvivorSinceGameStarted;
       OtherInfo.TotalSurvivorUsed = data.PlayerOtherInformation.TotalSurvivorUsed;
-      // These two instruction flags are read on load but are not written by
-      // GetPlayerOtherInfomtionData, so they come back as whatever the buffer holds.
       OtherInfo.IsShowedManagerInstruction = data.PlayerOtherInformation.IsShowedManagerInstruction;
       OtherInfo.IsShowedWorkShopManagerInstruction = data.PlayerOtherInformation.IsShowedWorkShopManagerInstruction;
 

@@ -6,6 +6,7 @@ using VellaDor.Utilities;
 
 using VellaDor.Database.Google;
 using VellaDor.Utils;
+using VellaDor.Zombie.Common;
 
 namespace VellaDor.Zombie.Battle {
 	/// <summary>
@@ -134,7 +135,7 @@ namespace VellaDor.Zombie.Battle {
 
 			List<RoomInfoRawData> readData = new List<RoomInfoRawData>(); 
 
-			RoomInfo RoomInfoData = Resources.Load<RoomInfo>(BattlePrefabName.ROOM_INFO);
+			VellaDor.Database.Google.RoomInfo RoomInfoData = Resources.Load<VellaDor.Database.Google.RoomInfo>(BattlePrefabName.ROOM_INFO);
 			readData = RoomInfoData.dataArray.ToList();
 
 			_readRoomInfoData = readData;

@@ -3,6 +3,7 @@ using VellaDor.Utilities;
 using UnityEngine;
 using VellaDor.Utils;
 using AssemblyCSharp;
+using VellaDor.Zombie.Common;
 
 namespace VellaDor.Zombie.Battle
 {

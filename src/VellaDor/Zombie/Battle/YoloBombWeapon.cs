@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using VellaDor.Utils;
 using UnityEngine;
+using VellaDor.Zombie.Common;
 
 namespace VellaDor.Zombie.Battle {
 	/// <summary>

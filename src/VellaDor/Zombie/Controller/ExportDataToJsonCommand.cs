@@ -2,6 +2,7 @@ using strange.extensions.command.impl;
 using Newtonsoft.Json;
 using Formatting = Newtonsoft.Json.Formatting;
 using VellaDor.Zombie.UI;
+using VellaDor.Zombie.Common;
 
 namespace VellaDor.Zombie.Controller
 {

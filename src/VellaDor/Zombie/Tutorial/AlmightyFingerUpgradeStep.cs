@@ -8,7 +8,7 @@ using VellaDor.Utils;
 using VellaDor.Zombie.Model;
 using VellaDor.Big;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using Debugger;
+using static VellaDor.Zombie.Common.Debugger;
 
 namespace VellaDor.Zombie.Tutorial
 {

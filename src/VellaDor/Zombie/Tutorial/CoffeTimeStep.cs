@@ -7,7 +7,7 @@ using VellaDor.Zombie.UI;
 using VellaDor.Zombie.Common;
 using VellaDor.Zombie.Model;
 using VellaDor.Utils;
-using Debugger;
+using static VellaDor.Zombie.Common.Debugger;
 
 namespace VellaDor.Zombie.Tutorial
 {

@@ -40,7 +40,8 @@ namespace VellaDor.Zombie.Tutorial
 		YouGetBluePrint = 27,
 		YouGetCards = 28,
 		FinishV2Tutorial = 29,
-		EquipPassiveInstanceActiveAbility = 30
+		EquipPassiveInstanceActiveAbility = 30,
+		Achievement = 31
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ using strange.extensions.dispatcher.eventdispatcher.api;
 using VellaDor.Zombie.Common;
 using VellaDor.Utils;
 using VellaDor.Zombie.Model;
-using VellaDor.Debugger;
+using static VellaDor.Zombie.Common.Debugger;
 
 namespace VellaDor.Zombie.UI {
     /// <summary>

@@ -5,7 +5,7 @@ using VellaDor.Zombie.Common;
 using DG.Tweening;
 using VellaDor.Utils;
 using VellaDor.Zombie.Model;
-using VellaDor.Debugger;
+using static VellaDor.Zombie.Common.Debugger;
 using I2.Loc;
 
 namespace VellaDor.Zombie.UI {

@@ -1,6 +1,7 @@
 using VellaDor.Utils;
 using DG.Tweening;
 using UnityEngine;
+using VellaDor.Zombie.Common;
 
 namespace VellaDor.Zombie.UI
 {

@@ -34,7 +34,7 @@ namespace VellaDor.Zombie.Service.Server
 
         protected override string CustomRoot
         {
-            get { return "http://freegeoip.net/"; }
+            get { return HTTPRequestManager.ServerRoot; }
         }
 
         protected override bool RequireAuthorization{ get { return false; }}

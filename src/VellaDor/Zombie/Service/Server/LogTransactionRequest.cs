@@ -56,7 +56,7 @@ namespace VellaDor.Zombie.Service.Server
 
         protected override string CustomRoot
         {
-            get { return "http://203.0.113.10:3113/"; }
+            get { return HTTPRequestManager.ServerRoot; }
         }
 
 

@@ -1,0 +1,10 @@
+namespace VellaDor.Utils {
+
+	/// <summary>
+	/// Lets ServiceLocator clear a slot without knowing its type.
+	/// </summary>
+	internal interface IServiceWrapper {
+
+		void Unset ();
+	}
+}
