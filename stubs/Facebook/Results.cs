@@ -60,4 +60,4 @@ namespace Facebook.Unity
 	}
 }
 
-namespace Facebook.MiniJSON { }
+namespace Facebook.MiniJSON { internal static class NamespaceMarker { } }

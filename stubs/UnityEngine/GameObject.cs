@@ -30,6 +30,8 @@ namespace UnityEngine
 			ownTransform.go = this;
 			this.components.Add(ownTransform);
 			inScene = !Engine.buildingAsset;
+			// An object a scene builder makes stands for the scene's object, blank like a placeholder.
+			placeholderPrefab = SceneManager.Building;
 			Engine.RegisterGameObject(this);
 			foreach (Type type in components)
 			{

@@ -60,6 +60,8 @@ namespace UnityEngine
 				{
 					GameObject child = new GameObject(name);
 					child.owningScene = owner.go.owningScene;
+					// It stands for the scene's object, which held whatever the code asks of it.
+					child.placeholderPrefab = true;
 					child.transform.SetParent(owner, false);
 					if (t == typeof(GameObject))
 					{

@@ -233,6 +233,12 @@ namespace UnityEngine.SceneManagement
 			}
 		}
 
+		// Whether a builder is making a scene now: its objects stand for the scene's data.
+		internal static bool Building
+		{
+			get { return buildingHandle != 0; }
+		}
+
 		// Objects made while a scene is being built belong to it; others to the active scene.
 		internal static Scene SceneForNewObjects()
 		{

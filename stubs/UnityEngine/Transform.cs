@@ -109,7 +109,19 @@ namespace UnityEngine
 				}
 				if (next == null)
 				{
-					return null;
+					if (!current.go.placeholderPrefab)
+					{
+						return null;
+					}
+					// A blank object stands for scene or prefab data, whose named children are blank too.
+					bool wasAsset = Engine.buildingAsset;
+					Engine.buildingAsset = !current.go.inScene;
+					GameObject blank = new GameObject(part);
+					Engine.buildingAsset = wasAsset;
+					blank.owningScene = current.go.owningScene;
+					blank.placeholderPrefab = true;
+					blank.transform.SetParent(current, false);
+					next = blank.transform;
 				}
 				current = next;
 			}

@@ -6,6 +6,7 @@ public class tk2dSpriteDefinition
 	public string name;
 }
 
+[RequireComponent(typeof(MeshRenderer))]
 public class tk2dBaseSprite : MonoBehaviour
 {
 	// There are no sprite collections here, so a sprite is known by the name it was set to.

@@ -1,6 +1,7 @@
 // Stand-in for 2D Toolkit: tk2dTextMesh, a label holding its text and colour.
 using UnityEngine;
 
+[RequireComponent(typeof(MeshRenderer))]
 public class tk2dTextMesh : MonoBehaviour
 {
 	string textValue = "";
