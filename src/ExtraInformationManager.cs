@@ -1,6 +1,6 @@
 using UnityEngine;
 using IntegratedCommand=strange.extensions.command.impl.Command;
-using VellaDor.Zombie.Services;
+using VellaDor.Zombie;
 using VellaDor.Zombie.Model;
 using VellaDor.Zombie.Common;
 using strange.extensions.command.api;

@@ -3,7 +3,6 @@ namespace VellaDor.Common { }
 namespace VellaDor.UI { }
 namespace VellaDor.Zombie.Analyze { }
 namespace VellaDor.Zombie.Config { }
-namespace VellaDor.Zombie.Data { }
 namespace VellaDor.Zombie.Data.Config { }
 namespace VellaDor.Zombie.Domain.Model { }
 namespace VellaDor.Zombie.Event { }
@@ -15,3 +14,4 @@ namespace VellaDor.Zombie.Payment { }
 namespace VellaDor.Zombie.Persistence { }
 namespace VellaDor.Zombie.Services { }
 namespace VellaDor.Zombie.Sound { }
+namespace AssemblyCSharp.Control { }

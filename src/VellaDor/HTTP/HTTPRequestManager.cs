@@ -65,25 +65,27 @@ namespace VellaDor.HTTP
 
 		internal void Send(HttpRequestMessage message, Action<int, string, string> answer)
 		{
+			string request = message.Method + " " + message.RequestUri;
 			client.SendAsync(message).ContinueWith(task =>
 			{
 				if (task.Status != TaskStatus.RanToCompletion)
 				{
 					string reason = task.IsCanceled ? "timed out" : task.Exception.GetBaseException().Message;
-					answers.Enqueue(() => Deliver(answer, 0, reason, null));
+					answers.Enqueue(() => Deliver(request, answer, 0, reason, null));
 				}
 				else
 				{
 					HttpResponseMessage response = task.Result;
 					string body = response.Content.ReadAsStringAsync().Result;
-					answers.Enqueue(() => Deliver(answer, (int)response.StatusCode, response.ReasonPhrase, body));
+					answers.Enqueue(() => Deliver(request, answer, (int)response.StatusCode, response.ReasonPhrase, body));
 				}
 			});
 		}
 
-		void Deliver(Action<int, string, string> answer, int code, string reason, string body)
+		void Deliver(string request, Action<int, string, string> answer, int code, string reason, string body)
 		{
 			serverReached = code != 0;
+			Debug.Log("HTTP " + request + " -> " + (code == 0 ? reason : code + " " + body));
 			answer(code, reason, body);
 		}
 

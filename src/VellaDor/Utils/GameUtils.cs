@@ -28,7 +28,7 @@ namespace VellaDor.Utils {
 		/// <summary>
 		/// Moves every renderer under the transform by depth in the drawing order.
 		/// </summary>
-		public static void AdjustDepth (Transform transform, int depth)
+		public static void AdjustDepth (this Transform transform, int depth)
 		{
 			foreach (var renderer in transform.GetComponentsInChildren<Renderer> (true))
 				renderer.sortingOrder += depth;

@@ -41,4 +41,9 @@ namespace VellaDor.Zombie
 	{
 		public const GameState IDLE = GameState.Normal;
 	}
+
+	public static class GlobalGameState
+	{
+		public const GameState Normal = GameState.Normal;
+	}
 }

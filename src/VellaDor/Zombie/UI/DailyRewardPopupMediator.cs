@@ -133,7 +133,7 @@ namespace VellaDor.Zombie.UI
 
 			switch (itemList[currentReward].GetComponent<DailyRewardItemView>().data.REWARDTYPE)
 			{
-			case ItemType.Diamond:
+			case DailyRewardType.Diamond:
 				view.GetDiamond(itemList[currentReward].GetComponent<DailyRewardItemView>().icon.transform.position);
 				break;
 			}

@@ -309,7 +309,7 @@ namespace VellaDor.Zombie.UI
 
             if (clickedOnUseSpin)
             {
-                PopupController.CloseWithAnimate(this.transform, Vector3.left * 70, Duration: .8f);
+                PopupController.CloseWithAnimate(this.transform, Vector3.left * 70, time: .8f);
             }
             else
             {

@@ -4,6 +4,7 @@ using VellaDor.Utils;
 using VellaDor.Zombie;
 using VellaDor.Zombie.Common;
 using VellaDor.Zombie.Service;
+using VellaDor.Zombie.Model;
 using DG.Tweening;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;

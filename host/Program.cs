@@ -1,0 +1,509 @@
+// The short example that does the engine's part: builds the two scenes, runs frames and turns the lines read from
+// standard input into touches and printouts. No game logic: every game type is found by its name at run time.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using Newtonsoft.Json;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using VellaDor.Utils;
+
+public static class Program
+{
+	// The views the main scene holds, one child of the context view each: a type name, or "TypeName=GameObjectName".
+	static readonly string[] MainSceneViews =
+	{
+		"RoomPoolManager=RoomPool",
+		"GameRoot",
+		"FFGameStory",
+		"GameStory",
+		"RoomHUDView",
+		"PlayerInfoView",
+		"PlayerLevelUpPopup",
+		"CloseButtonView",
+		"LevelUpView",
+		"UIUpgradeView",
+		"GoView",
+		"AddFriendView",
+		"FogAwayView",
+		"CoffeeTimeView",
+		"UIButtonLuckyWheelView",
+		"BattleButtonView",
+		"UIButtonSaleOffView",
+		"UIMovingOnHelperView",
+		"RestartMovingOnElementView",
+		"UIIngameNotificationView",
+		"UICoffeeTimeEffect",
+		"IAPService",
+	};
+
+	// The popups, hidden until opened, under one object with a strange View: when it wakes, it registers
+	// the hidden views below it, as a scene's popup root does.
+	static readonly string[] MainScenePopups =
+	{
+		"UIShopView",
+		"UIPopupPanelView",
+		"ToolBoxPopupView",
+		"InventoryView",
+		"RoomInforView",
+		"PlayerInfoPopupView",
+		"ChestInfoView",
+		"CoffeeTimeStartPopupView",
+		"CommingBackPopupView",
+		"DailyRewardPopupView",
+		"FacebookFriendListView",
+		"FacebookLoginPopupView",
+		"FogAwayFinishPopupView",
+		"LuckyWheelOverviewView",
+		"LuckySpinStartView",
+		"LuckySpinEndView",
+		"MovingOnPreperationPopupView",
+		"MovingOnReadyPopupView",
+		"MovingOnFinishedPopupView",
+		"NoInternetPopupView",
+		"ProgressSyncPopupView",
+		"ProgressSyncSuccessPopupView",
+		"RateUsPopupView",
+		"SaleOffPopUpView",
+		"SpendSurvivorConfirmView",
+		"UIFacebookExtendTimePopupView",
+		"BattleBonusGiftPopupView",
+	};
+
+	const string LoadingContextView = "VellaDor.Zombie.LoadingContextView";
+	const string LoadingSceneComponent = "LoadingScene";
+	const string MainContextView = "VellaDor.Zombie.ZombieContextView";
+	const string PlayerDataService = "VellaDor.Zombie.IPlayerData";
+
+	const string Usage =
+		"commands:\n" +
+		"  click <target>     tap a tk2dUIItem (press <target> / release <target> for a hold)\n" +
+		"  wait <seconds>     run frames\n" +
+		"  show <target>      print a label's text or an object as JSON\n" +
+		"  player             print the player data as JSON\n" +
+		"  quit               quit the application (saves), then exit\n" +
+		"a target is a type, an optional instance and a path of fields: RoomView#0.roomUI, PlayerInfoView.lbGas";
+
+	static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+	static readonly HashSet<string> reported = new HashSet<string>();
+
+	static readonly JsonSerializerSettings json = new JsonSerializerSettings
+	{
+		Formatting = Formatting.Indented,
+		ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+		Converters = { new UnityValueConverter() },
+		Error = (sender, e) => e.ErrorContext.Handled = true,
+	};
+
+	public static int Main(string[] args)
+	{
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_DATA_DIR")))
+		{
+			Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(AppContext.BaseDirectory, "data"));
+		}
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
+		{
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:5080/");
+		}
+		Console.WriteLine("host: data in " + Environment.GetEnvironmentVariable("GAME_DATA_DIR") + ", server " + Environment.GetEnvironmentVariable("GAME_SERVER_URL"));
+
+		RegisterScenes();
+
+		SceneManager.LoadScene("Loading");
+		Engine.Step();
+
+		string line;
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0)
+			{
+				continue;
+			}
+			Console.WriteLine("> " + line);
+			string[] words = line.Split(new[] { ' ', '\t' }, 2, StringSplitOptions.RemoveEmptyEntries);
+			string arg = words.Length > 1 ? words[1].Trim() : "";
+			try
+			{
+				if (words[0] == "quit")
+				{
+					break;
+				}
+				Do(words[0], arg);
+			}
+			catch (HostError e)
+			{
+				Console.WriteLine(e.Message);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("Exception: " + e);
+			}
+		}
+
+		if (!Engine.QuitRequested)
+		{
+			Application.Quit();
+		}
+		Engine.Step();
+		return 0;
+	}
+
+	static void Do(string command, string arg)
+	{
+		switch (command)
+		{
+			case "click":
+				if (!ItemOf(arg).SimulateClick())
+				{
+					Console.WriteLine(arg + " is inactive or disabled; nothing happened");
+				}
+				Engine.Step();
+				break;
+			case "press":
+				if (!ItemOf(arg).SimulatePress())
+				{
+					Console.WriteLine(arg + " is inactive or disabled; nothing happened");
+				}
+				Engine.Step();
+				break;
+			case "release":
+				ItemOf(arg).SimulateRelease(true);
+				Engine.Step();
+				break;
+			case "wait":
+				float seconds;
+				if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				{
+					throw new HostError(Usage);
+				}
+				Wait(seconds);
+				break;
+			case "show":
+				Show(Resolve(arg));
+				break;
+			case "player":
+				Console.WriteLine(JsonConvert.SerializeObject(PlayerData(), json));
+				break;
+			default:
+				throw new HostError(Usage);
+		}
+	}
+
+	// ServiceLocator.Get<IPlayerData>(), the interface found by name.
+	static object PlayerData()
+	{
+		Type service = FindType(PlayerDataService);
+		if (service == null)
+		{
+			if (reported.Add(PlayerDataService))
+			{
+				Console.WriteLine("host: type " + PlayerDataService + " not found");
+			}
+			return null;
+		}
+		return typeof(ServiceLocator).GetMethod("Get").MakeGenericMethod(service).Invoke(null, null);
+	}
+
+	// Runs the frames of that many seconds, at the pace of the clock, so that answers from the server arrive in them.
+	static void Wait(float seconds)
+	{
+		int frames = (int)Math.Ceiling(seconds / Engine.FrameTime - 1e-4);
+		Stopwatch clock = Stopwatch.StartNew();
+		for (int i = 1; i <= frames && !Engine.QuitRequested; i++)
+		{
+			Engine.Step();
+			int ahead = (int)(i * Engine.FrameTime * 1000 - clock.ElapsedMilliseconds);
+			if (ahead > 0)
+			{
+				Thread.Sleep(ahead);
+			}
+		}
+	}
+
+	// Scenes -----------------------------------------------------------------------------------------
+
+	// As a loaded scene: every object exists before the first Awake, which runs when the root is switched on.
+	// Registers the builders of the two scenes, Loading and MainNewUI.
+	public static void RegisterScenes()
+	{
+		IndexTypes(typeof(ServiceLocator).Assembly);
+		IndexTypes(typeof(GameObject).Assembly);
+		Engine.RegisterScene("Loading", BuildLoading);
+		Engine.RegisterScene("MainNewUI", BuildMainNewUI);
+	}
+
+	static void BuildLoading()
+	{
+		GameObject root = new GameObject("Loading");
+		root.SetActive(false);
+		Add(root, LoadingContextView);
+		GameObject child = new GameObject("LoadingScene");
+		child.transform.SetParent(root.transform, false);
+		Add(child, LoadingSceneComponent);
+		root.SetActive(true);
+	}
+
+	static void BuildMainNewUI()
+	{
+		GameObject root = new GameObject("MainNewUI");
+		root.SetActive(false);
+		Add(root, MainContextView);
+		foreach (string entry in MainSceneViews)
+		{
+			string[] parts = entry.Split('=');
+			GameObject child = new GameObject(parts.Length > 1 ? parts[1] : parts[0]);
+			child.transform.SetParent(root.transform, false);
+			Add(child, parts[0]);
+		}
+		GameObject popups = new GameObject("Popups");
+		popups.transform.SetParent(root.transform, false);
+		foreach (string name in MainScenePopups)
+		{
+			GameObject child = new GameObject(name);
+			child.transform.SetParent(popups.transform, false);
+			child.SetActive(false);
+			Add(child, name);
+		}
+		popups.AddComponent<strange.extensions.mediation.impl.View>();
+		root.SetActive(true);
+		ReportEvent(root, "LoadDataSuccess");
+	}
+
+	// Prints a line when the game dispatches the named GameEvent on the main context's dispatcher.
+	static void ReportEvent(GameObject contextView, string eventName)
+	{
+		var view = contextView.GetComponent<strange.extensions.context.impl.ContextView>();
+		Type gameEvent = FindType("VellaDor.Zombie.Common.GameEvent");
+		if (view == null || view.context == null || gameEvent == null)
+		{
+			return;
+		}
+		var context = (strange.extensions.context.impl.MVCSContext)view.context;
+		context.dispatcher.AddListener((Enum)Enum.Parse(gameEvent, eventName), () => Console.WriteLine("game: " + eventName));
+	}
+
+	static void Add(GameObject go, string typeName)
+	{
+		Type type = FindType(typeName);
+		if (type == null || !typeof(Component).IsAssignableFrom(type))
+		{
+			if (reported.Add(typeName))
+			{
+				Console.WriteLine("host: component type " + typeName + " not found; skipped");
+			}
+			return;
+		}
+		go.AddComponent(type);
+	}
+
+	// Types by name ----------------------------------------------------------------------------------
+
+	static void IndexTypes(Assembly assembly)
+	{
+		foreach (Type type in assembly.GetTypes())
+		{
+			if (!types.ContainsKey(type.FullName))
+			{
+				types[type.FullName] = type;
+			}
+			if (!types.ContainsKey(type.Name))
+			{
+				types[type.Name] = type;
+			}
+		}
+	}
+
+	static Type FindType(string name)
+	{
+		Type type;
+		return types.TryGetValue(name, out type) ? type : null;
+	}
+
+	// Targets: Type#index.field.field ----------------------------------------------------------------
+
+	static object Resolve(string target)
+	{
+		if (target.Length == 0)
+		{
+			throw new HostError(Usage);
+		}
+		string[] path = target.Split('.');
+		string[] head = path[0].Split('#');
+		Type type = FindType(head[0]);
+		if (type == null || !typeof(UnityEngine.Object).IsAssignableFrom(type))
+		{
+			throw new HostError("no object type " + head[0]);
+		}
+		int index = 0;
+		if (head.Length > 1 && !int.TryParse(head[1], out index))
+		{
+			throw new HostError("bad instance index in " + path[0]);
+		}
+		MethodInfo findAll = typeof(Engine).GetMethod("FindAll").MakeGenericMethod(type);
+		Array all = (Array)findAll.Invoke(null, null);
+		if (index < 0 || index >= all.Length)
+		{
+			throw new HostError("no " + head[0] + "#" + index + " (" + all.Length + " live)");
+		}
+		object value = all.GetValue(index);
+		for (int i = 1; i < path.Length; i++)
+		{
+			if (value == null)
+			{
+				throw new HostError(string.Join(".", path, 0, i) + " is null");
+			}
+			value = Member(value, path[i]);
+		}
+		return value;
+	}
+
+	static object Member(object obj, string name)
+	{
+		const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+		for (Type t = obj.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo field = t.GetField(name, flags);
+			if (field != null)
+			{
+				return field.GetValue(obj);
+			}
+			PropertyInfo property = t.GetProperty(name, flags);
+			if (property != null && property.GetIndexParameters().Length == 0)
+			{
+				return property.GetValue(obj);
+			}
+		}
+		throw new HostError(obj.GetType().Name + " has no field or property " + name);
+	}
+
+	static tk2dUIItem ItemOf(string target)
+	{
+		object value = Resolve(target);
+		tk2dUIItem item = value as tk2dUIItem;
+		if (item == null)
+		{
+			GameObject go = value as GameObject;
+			if (go == null && value is Component)
+			{
+				go = ((Component)value).gameObject;
+			}
+			if (go != null)
+			{
+				item = go.GetComponent<tk2dUIItem>();
+			}
+		}
+		if (item == null)
+		{
+			throw new HostError(target + " is not a tk2dUIItem and has none on its GameObject");
+		}
+		return item;
+	}
+
+	// Printing ---------------------------------------------------------------------------------------
+
+	static void Show(object value)
+	{
+		if (value is tk2dTextMesh)
+		{
+			Console.WriteLine(((tk2dTextMesh)value).text);
+		}
+		else if (value is TMP_Text)
+		{
+			Console.WriteLine(((TMP_Text)value).text);
+		}
+		else if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum)
+		{
+			Console.WriteLine(value == null ? "null" : value.ToString());
+		}
+		else
+		{
+			Console.WriteLine(JsonConvert.SerializeObject(value, json));
+		}
+	}
+
+	// A Unity object in short: name, type, active state, position and the text or sprite it shows.
+	static Dictionary<string, object> Describe(UnityEngine.Object obj)
+	{
+		Dictionary<string, object> d = new Dictionary<string, object>();
+		d["name"] = obj.name;
+		d["type"] = obj.GetType().Name;
+		if (!obj)
+		{
+			d["destroyed"] = true;
+			return d;
+		}
+		GameObject go = obj as GameObject;
+		if (go == null && obj is Component)
+		{
+			go = ((Component)obj).gameObject;
+		}
+		if (go == null)
+		{
+			return d;
+		}
+		d["active"] = go.activeInHierarchy;
+		d["position"] = go.transform.position.ToString();
+		tk2dTextMesh label = go.GetComponent<tk2dTextMesh>();
+		TMP_Text tmp = go.GetComponent<TMP_Text>();
+		tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
+		if (label != null)
+		{
+			d["text"] = label.text;
+		}
+		else if (tmp != null)
+		{
+			d["text"] = tmp.text;
+		}
+		if (sprite != null)
+		{
+			d["sprite"] = sprite.CurrentSprite.name;
+		}
+		return d;
+	}
+
+	// Writes Unity objects in short and the engine's small structs (vectors, colours) as their text, so that JSON
+	// never walks a Unity object graph.
+	sealed class UnityValueConverter : JsonConverter
+	{
+		public override bool CanConvert(Type type)
+		{
+			return typeof(UnityEngine.Object).IsAssignableFrom(type) || (type.IsValueType && type.Namespace == "UnityEngine");
+		}
+
+		public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+		{
+			UnityEngine.Object obj = value as UnityEngine.Object;
+			if (obj is object)
+			{
+				serializer.Serialize(writer, Describe(obj));
+			}
+			else
+			{
+				writer.WriteValue(value.ToString());
+			}
+		}
+
+		public override bool CanRead
+		{
+			get { return false; }
+		}
+
+		public override object ReadJson(JsonReader reader, Type type, object existing, JsonSerializer serializer)
+		{
+			throw new NotSupportedException();
+		}
+	}
+
+	sealed class HostError : Exception
+	{
+		public HostError(string message) : base(message)
+		{
+		}
+	}
+}

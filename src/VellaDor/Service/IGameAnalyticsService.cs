@@ -1,0 +1,10 @@
+namespace VellaDor.Service
+{
+    /// <summary>
+    /// An analytics provider, started with its tracking code.
+    /// </summary>
+    public interface IGameAnalyticsService
+    {
+        void Init(string trackingCode, bool production);
+    }
+}

@@ -1,0 +1,40 @@
+using strange.extensions.command.impl;
+using Vellador.Flatbuffer;
+using Vellador.SaveGame;
+using VellaDor.Zombie.Battle;
+
+namespace VellaDor.Zombie.Controller
+{
+    /// <summary>
+    /// Loads the player and the inventory saved by the last session. Every weapon and ability of
+    /// the sheets is listed first, so the save can give them their cards, levels and rooms; with
+    /// no save the player is a new one.
+    /// </summary>
+    public class LoadGameDataCommand : Command
+    {
+        [Inject]
+        public IPlayerData playerData { get; set; }
+
+        [Inject]
+        public IWeaponAndAbilityCollection weaponAndAbilityCollection { get; set; }
+
+        public override void Execute()
+        {
+            var inventory = (WeaponAndAbilityCollection)weaponAndAbilityCollection;
+            foreach (var row in ConfigReader.ReadWeaponAbilityData().dataArray)
+            {
+                inventory.weaponCollection.data.Add(new WeaponData(row.Name, row));
+            }
+            foreach (var row in ConfigReader.ReadActiveAbilityData().dataArray)
+            {
+                inventory.activeAbilityCollection.data.Add(new ActiveAbilityData(row.Name, row));
+            }
+            foreach (var row in ConfigReader.ReadPassiveAbilityData().dataArray)
+            {
+                inventory.passiveAbilityCollection.data.Add(new PassiveAbilityData(row.Name, row));
+            }
+            ((SaveGameElement<PlayerSaveData>)playerData).LoadFromFile(SaveGameKeyManager.PLAYER_DATA_FLATBUFFERS);
+            inventory.LoadFromFile(SaveGameKeyManager.WEAPON_AND_ABILITY_DATA_FLATBUFFERS);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using strange.extensions.command.impl;
+using Vellador.Flatbuffer;
+using Vellador.SaveGame;
+
+namespace VellaDor.Zombie.Controller
+{
+    /// <summary>
+    /// Writes the player and the inventory to their save files.
+    /// </summary>
+    public class SaveGameDataCommand : Command
+    {
+        [Inject]
+        public IPlayerData playerData { get; set; }
+
+        [Inject]
+        public IWeaponAndAbilityCollection weaponAndAbilityCollection { get; set; }
+
+        public override void Execute()
+        {
+            ((SaveGameElement<PlayerSaveData>)playerData).SaveToFile(SaveGameKeyManager.PLAYER_DATA_FLATBUFFERS);
+            ((WeaponAndAbilityCollection)weaponAndAbilityCollection).SaveToFile(SaveGameKeyManager.WEAPON_AND_ABILITY_DATA_FLATBUFFERS);
+        }
+    }
+}

@@ -1,0 +1,113 @@
+using System.Collections.Generic;
+using UnityEngine;
+using VellaDor.Utils;
+using VellaDor.Zombie.Common;
+using strange.extensions.mediation.impl;
+
+namespace VellaDor.Zombie.UI
+{
+	/// <summary>
+	/// Inventory popup of the current room: a slot for every weapon in the weapon tab and for
+	/// every active, then passive, ability in the ability tab. The slots are made once the saved
+	/// cards are loaded and drawn again on every open.
+	/// </summary>
+	public class InventoryMediator : EventMediator, IPopupView
+	{
+		[Inject]
+		public InventoryView view { get; set; }
+
+		[Inject]
+		public IPopupController popupController { get; set; }
+
+		[Inject]
+		public IWeaponAndAbilityCollection weaponAndAbilityCollection { get; set; }
+
+		private const string ItemTemplate = "Prefabs/InventoryItem";
+		private const int COLUMNS = 4;
+		private const float HSPACE = 17.5f;
+		private const float VSPACE = 21.5f;
+
+		public List<InventoryItemView> listWeaponItemView = new List<InventoryItemView>();
+		public List<InventoryItemView> listAbilityItemView = new List<InventoryItemView>();
+
+		public override void OnRegister()
+		{
+			ServiceLocator.Set(this);
+			popupController.PopupDict.Add(GamePopup.Inventory, this);
+			view.btnBack.OnClick += OnBackButtonClick;
+			view.inventory.toggleButtonGroup.OnChange += OnTabChange;
+			dispatcher.AddListener(GameEvent.LoadDataSuccess, OnLoadDataSuccess);
+			gameObject.SetActive(false);
+		}
+
+		private void OnLoadDataSuccess()
+		{
+			GameObject template = Resources.Load<GameObject>(ItemTemplate);
+			CreateItems(template, weaponAndAbilityCollection.weaponCollection.data, view.inventory.WeaponContent, listWeaponItemView);
+			CreateItems(template, weaponAndAbilityCollection.activeAbilityCollection.data, view.inventory.AbilityContent, listAbilityItemView);
+			CreateItems(template, weaponAndAbilityCollection.passiveAbilityCollection.data, view.inventory.AbilityContent, listAbilityItemView);
+		}
+
+		/// <summary>
+		/// Lays the slots out row by row, COLUMNS to a row, centred on the content.
+		/// </summary>
+		private void CreateItems(GameObject template, IEnumerable<IWeaponAndAbility> items, Transform content, List<InventoryItemView> list)
+		{
+			foreach (IWeaponAndAbility data in items)
+			{
+				int index = list.Count;
+				GameObject item = GameObject.Instantiate(template) as GameObject;
+				item.transform.SetParent(content, false);
+				item.transform.localPosition = new Vector3(-(COLUMNS - 1) / 2f * HSPACE + (index % COLUMNS) * HSPACE, -(index / COLUMNS) * VSPACE, 0f);
+				InventoryItemView itemView = item.GetComponent<InventoryItemView>();
+				itemView.Init(data);
+				list.Add(itemView);
+			}
+		}
+
+		private void OnTabChange(tk2dUIToggleButtonGroup group)
+		{
+			ShowTab((InventoryDefine)group.SelectedIndex);
+		}
+
+		private void ShowTab(InventoryDefine tab)
+		{
+			view.inventory.WeaponContent.gameObject.SetActive(tab == InventoryDefine.Weapon);
+			view.inventory.AbilityContent.gameObject.SetActive(tab == InventoryDefine.Ability);
+		}
+
+		public void OnBackButtonClick()
+		{
+			popupController.CloseCurrentPopup(true);
+		}
+
+		public GamePopup Name
+		{
+			get { return GamePopup.Inventory; }
+		}
+
+		/// <summary>
+		/// Draws every slot from its current cards and equip state, then reports the open, which
+		/// the first-chest tutorial waits for.
+		/// </summary>
+		public void Open()
+		{
+			foreach (InventoryItemView item in listWeaponItemView)
+			{
+				item.Init(item.data);
+			}
+			foreach (InventoryItemView item in listAbilityItemView)
+			{
+				item.Init(item.data);
+			}
+			ShowTab((InventoryDefine)view.inventory.toggleButtonGroup.SelectedIndex);
+			PopupController.OpenWithAnimate(transform);
+			dispatcher.Dispatch(GameEvent.OnOpenInventory);
+		}
+
+		public void Close()
+		{
+			PopupController.CloseWithAnimate(transform);
+		}
+	}
+}
