@@ -11,7 +11,7 @@ namespace VellaDor.Zombie.UI {
 	/// </summary>
 	public class UIShopView : View {
 		private const string SUPPORT_EMAIL = "support@gamestudio.example";
-		private const string SUPPORT_SUBJECT = "Final Fortress feedback";
+		private const string SUPPORT_SUBJECT = "Feedback";
 
 		/// <summary>
 		/// The popup's close button; the tutorial hides it while it holds the shop.
