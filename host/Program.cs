@@ -78,7 +78,6 @@ public static class Program
 	const string LoadingContextView = "VellaDor.Zombie.LoadingContextView";
 	const string LoadingSceneComponent = "LoadingScene";
 	const string MainContextView = "VellaDor.Zombie.ZombieContextView";
-	const string PlayerDataService = "VellaDor.Zombie.IPlayerData";
 
 	const string Usage =
 		"commands:\n" +
@@ -188,26 +187,11 @@ public static class Program
 				Show(Resolve(arg));
 				break;
 			case "player":
-				Console.WriteLine(JsonConvert.SerializeObject(PlayerData(), json));
+				Console.WriteLine(JsonConvert.SerializeObject(ServiceLocator.Get<VellaDor.Zombie.IPlayerData>(), json));
 				break;
 			default:
 				throw new HostError(Usage);
 		}
-	}
-
-	// ServiceLocator.Get<IPlayerData>(), the interface found by name.
-	static object PlayerData()
-	{
-		Type service = FindType(PlayerDataService);
-		if (service == null)
-		{
-			if (reported.Add(PlayerDataService))
-			{
-				Console.WriteLine("host: type " + PlayerDataService + " not found");
-			}
-			return null;
-		}
-		return typeof(ServiceLocator).GetMethod("Get").MakeGenericMethod(service).Invoke(null, null);
 	}
 
 	// Runs the frames of that many seconds, at the pace of the clock, so that answers from the server arrive in them.
@@ -228,7 +212,6 @@ public static class Program
 
 	// Scenes -----------------------------------------------------------------------------------------
 
-	// As a loaded scene: every object exists before the first Awake, which runs when the root is switched on.
 	// Registers the builders of the two scenes, Loading and MainNewUI.
 	public static void RegisterScenes()
 	{
@@ -238,6 +221,7 @@ public static class Program
 		Engine.RegisterScene("MainNewUI", BuildMainNewUI);
 	}
 
+	// As a loaded scene: every object exists before the first Awake, which runs when the root is switched on.
 	static void BuildLoading()
 	{
 		GameObject root = new GameObject("Loading");
