@@ -30,7 +30,6 @@ namespace UnityEngine
 			get { return lastUnscaledDelta; }
 		}
 
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float realtimeSinceStartup
 		{
 			get { return (float)unscaledClock; }
