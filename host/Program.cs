@@ -40,39 +40,44 @@ public static class Program
 		"UIIngameNotificationView",
 		"UICoffeeTimeEffect",
 		"IAPService",
+		"ZombieRootObject=ZombieRoot",
+		"YoloBoostAnimation",
 	};
 
-	// The popups, hidden until opened, under one object with a strange View: when it wakes, it registers
-	// the hidden views below it, as a scene's popup root does.
-	static readonly string[] MainScenePopups =
+	// The popups, under the popups' container (UIPopupPanelView). The ones its uiPopup lists, it switches on when it
+	// wakes, so that they wake, register and hide themselves; the others stay hidden until opened.
+	static readonly string[] PanelPopups =
 	{
 		"UIShopView",
-		"UIPopupPanelView",
 		"ToolBoxPopupView",
 		"InventoryView",
-		"RoomInforView",
 		"PlayerInfoPopupView",
-		"ChestInfoView",
 		"CoffeeTimeStartPopupView",
-		"CommingBackPopupView",
 		"DailyRewardPopupView",
+		"LuckySpinStartView",
+		"LuckySpinEndView",
+		"MovingOnReadyPopupView",
+		"MovingOnFinishedPopupView",
+		"NoInternetPopupView",
+		"ProgressSyncSuccessPopupView",
+		"SpendSurvivorConfirmView",
+		"UIFacebookExtendTimePopupView",
+		"BattleBonusGiftPopupView",
+	};
+
+	static readonly string[] HiddenPopups =
+	{
+		"RoomInforView",
+		"ChestInfoView",
+		"CommingBackPopupView",
 		"FacebookFriendListView",
 		"FacebookLoginPopupView",
 		"FogAwayFinishPopupView",
 		"LuckyWheelOverviewView",
-		"LuckySpinStartView",
-		"LuckySpinEndView",
 		"MovingOnPreperationPopupView",
-		"MovingOnReadyPopupView",
-		"MovingOnFinishedPopupView",
-		"NoInternetPopupView",
 		"ProgressSyncPopupView",
-		"ProgressSyncSuccessPopupView",
 		"RateUsPopupView",
 		"SaleOffPopUpView",
-		"SpendSurvivorConfirmView",
-		"UIFacebookExtendTimePopupView",
-		"BattleBonusGiftPopupView",
 	};
 
 	const string LoadingContextView = "VellaDor.Zombie.LoadingContextView";
@@ -241,22 +246,121 @@ public static class Program
 		foreach (string entry in MainSceneViews)
 		{
 			string[] parts = entry.Split('=');
-			GameObject child = new GameObject(parts.Length > 1 ? parts[1] : parts[0]);
-			child.transform.SetParent(root.transform, false);
-			Add(child, parts[0]);
+			Add(Child(root, parts.Length > 1 ? parts[1] : parts[0]), parts[0]);
 		}
-		GameObject popups = new GameObject("Popups");
-		popups.transform.SetParent(root.transform, false);
-		foreach (string name in MainScenePopups)
+		GameObject popups = Child(root, "Popups");
+		Component panel = Add(Child(popups, "UIPopupPanelView"), "UIPopupPanelView");
+		List<GameObject> listed = new List<GameObject>();
+		foreach (string name in PanelPopups)
 		{
-			GameObject child = new GameObject(name);
-			child.transform.SetParent(popups.transform, false);
-			child.SetActive(false);
-			Add(child, name);
+			listed.Add(Popup(panel.gameObject, name));
 		}
-		popups.AddComponent<strange.extensions.mediation.impl.View>();
+		foreach (string name in HiddenPopups)
+		{
+			Popup(panel.gameObject, name);
+		}
+		Set(panel, "uiPopup", listed);
+		PlaceSceneDetails(root, panel.gameObject);
 		root.SetActive(true);
+		// A strange View above the popups registers the ones still hidden (and the container), as the scene's popup
+		// root does, before the game starts.
+		popups.AddComponent<strange.extensions.mediation.impl.View>();
 		ReportEvent(root, "LoadDataSuccess");
+	}
+
+	// What the main scene's objects hold beyond blank placeholders.
+	static void PlaceSceneDetails(GameObject root, GameObject panel)
+	{
+		// The shop's tabs, one toggle button each in ShopTabDefine order, its survivor confirm popup beside the other
+		// popups, and its chest rows, each named after its chest.
+		Component shop = Find(panel, "UIShopView");
+		tk2dUIToggleButtonGroup tabs = (tk2dUIToggleButtonGroup)Member(shop, "toggleGroupButton");
+		List<tk2dUIToggleButton> buttons = new List<tk2dUIToggleButton>();
+		foreach (string tab in Enum.GetNames(FindType("VellaDor.Zombie.UI.ShopTabDefine")))
+		{
+			buttons.Add(Child(tabs.gameObject, tab).AddComponent<tk2dUIToggleButton>());
+		}
+		tabs.ToggleBtns = buttons.ToArray();
+		Add(tabs.gameObject, "ShopViewToggleGroup");
+		UnityEngine.Object.DestroyImmediate(((Component)Member(shop, "survivorConfirm")).gameObject);
+		Set(shop, "survivorConfirm", Add(Popup(panel, "SurvivorConfirmPopup"), "SurvivorConfirmPopup"));
+		System.Collections.IList chests = (System.Collections.IList)Member(Member(shop, "chestShop"), "chestCollectionView");
+		foreach (string chest in new[] { "Common chest", "Rare chest", "Legendary chest" })
+		{
+			chests.Add(Add(Child(shop.gameObject, chest), "UIItemElementView"));
+		}
+
+		// The popups' close buttons that close whichever popup is open, and the backdrops, hidden until a popup opens.
+		Add(((Component)Member(shop, "closeButton")).gameObject, "UICloseCurrentPopup");
+		Add(((Component)Member(Find(panel, "ProgressSyncPopupView"), "btnClose")).gameObject, "UICloseCurrentPopup");
+		Component container = Find(panel, "UIPopupPanelView");
+		((Component)Member(container, "fadeBG")).gameObject.SetActive(false);
+		((Component)Member(container, "iAPfadeBG")).gameObject.SetActive(false);
+
+		// The parallax background: two layers of three tiles each, scrolling while the car drives.
+		GameObject parallax = Child(root, "Parallax");
+		Add(parallax, "ParalaxScrollManager");
+		foreach (string layer in new[] { "Far=2", "Near=6" })
+		{
+			string[] parts = layer.Split('=');
+			ParalaxScrollImage image = Child(parallax, parts[0]).AddComponent<ParalaxScrollImage>();
+			image.direction = ParalaxScrollImage.ScrollDirection.Backward;
+			image.scrollSpeed = float.Parse(parts[1], CultureInfo.InvariantCulture);
+			image.swapOffset = 20f;
+			image.tillingStep = 40f;
+			image.partOne.localPosition = new Vector3(-20f, 0f, 0f);
+			image.partThree.localPosition = new Vector3(20f, 0f, 0f);
+		}
+
+		// Tagged objects, and the level-up popup's parts that the scene holds hidden.
+		((Component)Member(Find(root, "PlayerInfoView"), "smallDiamonIcon")).gameObject.tag = "DiamondIcon";
+		Find(root, "ZombieRootObject").gameObject.tag = "ZombieRoot";
+		Component levelUp = Find(root, "PlayerLevelUpPopup");
+		((GameObject)Member(levelUp, "levelUpPopup")).SetActive(false);
+		((Component)Member(levelUp, "fadeBG")).gameObject.SetActive(false);
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject child = new GameObject(name);
+		child.transform.SetParent(parent.transform, false);
+		return child;
+	}
+
+	static GameObject Popup(GameObject panel, string name)
+	{
+		GameObject popup = Child(panel, name);
+		popup.SetActive(false);
+		Add(popup, name);
+		return popup;
+	}
+
+	// The component of that type on the object or below it, inactive ones included.
+	static Component Find(GameObject parent, string typeName)
+	{
+		foreach (Component c in parent.GetComponentsInChildren<Component>(true))
+		{
+			if (c.GetType() == FindType(typeName))
+			{
+				return c;
+			}
+		}
+		throw new InvalidOperationException("the scene holds no " + typeName);
+	}
+
+	// Sets a serialized field, as the scene's data would.
+	static void Set(object obj, string name, object value)
+	{
+		for (Type t = obj.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo field = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+			if (field != null)
+			{
+				field.SetValue(obj, value);
+				return;
+			}
+		}
+		throw new InvalidOperationException(obj.GetType().Name + " has no field " + name);
 	}
 
 	// Prints a line when the game dispatches the named GameEvent on the main context's dispatcher.
@@ -272,7 +376,7 @@ public static class Program
 		context.dispatcher.AddListener((Enum)Enum.Parse(gameEvent, eventName), () => Console.WriteLine("game: " + eventName));
 	}
 
-	static void Add(GameObject go, string typeName)
+	static Component Add(GameObject go, string typeName)
 	{
 		Type type = FindType(typeName);
 		if (type == null || !typeof(Component).IsAssignableFrom(type))
@@ -281,9 +385,9 @@ public static class Program
 			{
 				Console.WriteLine("host: component type " + typeName + " not found; skipped");
 			}
-			return;
+			return null;
 		}
-		go.AddComponent(type);
+		return go.AddComponent(type);
 	}
 
 	// Types by name ----------------------------------------------------------------------------------

@@ -6,7 +6,6 @@ namespace VellaDor.Zombie
 	public enum GameState : byte
 	{
 		Normal = 0,
-		Home,
 		LevelUp,
 		Upgrade,
 		CoffeTime,
@@ -22,6 +21,10 @@ namespace VellaDor.Zombie
 		/// The tutorial's name for the idle play state.
 		/// </summary>
 		Gameplay = Normal,
+		/// <summary>
+		/// The main screen's buttons' name for the idle play state.
+		/// </summary>
+		Home = Normal,
 	}
 
 	/// <summary>

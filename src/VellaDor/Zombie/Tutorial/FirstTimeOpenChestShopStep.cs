@@ -3,6 +3,7 @@ using UnityEngine;
 using VellaDor.Utils;
 using VellaDor.Zombie.UI;
 using VellaDor.Zombie.Common;
+using VellaDor.Database.Google;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 namespace VellaDor.Zombie.Tutorial
