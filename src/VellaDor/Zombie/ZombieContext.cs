@@ -61,7 +61,6 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<ButtonClickSignal>().ToSingleton();
 			injectionBinder.Bind<RoomRevenueCountdownFinishedSignal>().ToSingleton();
 			injectionBinder.Bind<RoomLevelUpSignal>().ToSingleton();
-			injectionBinder.Bind<ChangeDiamondSignal>().ToSingleton();
 			injectionBinder.Bind<ChangeLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoFinishedSignal>().ToSingleton();
 			injectionBinder.Bind<BuyItemSignal>().ToSingleton();
@@ -81,6 +80,7 @@ namespace VellaDor.Zombie
 			commandBinder.Bind<TapSignal>().To<TapCommand>();
 			commandBinder.Bind<CollectGasSignal>().To<CollectGasCommand>();
 			commandBinder.Bind<ChangeGasSignal>().To<ChangeGasCommand>();
+			commandBinder.Bind<ChangeDiamondSignal>().To<ChangeDiamondCommand>();
 			commandBinder.Bind<ChangeSurvivorSignal>().To<ChangeSurvivorCommand>();
 			commandBinder.Bind<ChangeToolboxSignal>().To<ChangeToolboxCommand>();
 			commandBinder.Bind<RoomUnlockSignal>().To<RoomUnlockCommand>();

@@ -93,7 +93,7 @@ namespace VellaDor.Zombie.UI
             {
                 playerData.ExtraInfoForAnalytic.CoffeeBought++;
                 popupController.CloseCurrentPopup(true);
-                ServiceLocator.Get<SignalManager>().changeDiamondSignal.Dispatch(ServiceLocator.Get<Model.FFDiamondConfig>().WorkFasterDiamond);
+                ServiceLocator.Get<SignalManager>().changeDiamondSignal.Dispatch(-ServiceLocator.Get<Model.FFDiamondConfig>().WorkFasterDiamond);
                 ServiceLocator.Get<UICoffeeTimeEffect>().CoffeeTimeActivated();
                 ServiceLocator.Get<SignalManager>().coffeeTimeSignal.Dispatch();
                 ServiceLocator.Get<ISoundEngine>().PlaySFX(SoundFxName.coffeeTimeSoundFx, false, 0.45f);

@@ -58,7 +58,7 @@ namespace VellaDor.Zombie.UI
             {
                 playerData.ExtraInfoForAnalytic.LuckyWheelBought++;
                 playerData.Detail.luckySpinRemain++;
-                ServiceLocator.Get<SignalManager>().changeDiamondSignal.Dispatch(ServiceLocator.Get<FFDiamondConfig>().LuckyWheelDiamond);
+                ServiceLocator.Get<SignalManager>().changeDiamondSignal.Dispatch(-ServiceLocator.Get<FFDiamondConfig>().LuckyWheelDiamond);
                 // Set before CloseCurrentPopup so Close picks the slide-left exit animation.
                 clickedOnUseSpin = true;
                 popupController.CloseCurrentPopup();
