@@ -10,9 +10,12 @@
 //   void Run(float seconds)                          runs frames until that many (unscaled) seconds have passed
 //   void RegisterScene(string name, Action build)    the builder that SceneManager.LoadScene / LoadSceneAsync runs for that scene;
 //                                                    the objects it creates belong to the scene
-//   void Reset()                                     forgets every object (no messages), coroutine, Invoke, registered scene,
-//                                                    loaded resource and cached PlayerPrefs (re-read from GAME_DATA_DIR), resets
-//                                                    Time, Application.Quit's flag and the local Social user
+//   void RegisterPrefab(string path, Action<GameObject> build)
+//                                                    the prefab that Resources.Load finds at that path: a game object outside
+//                                                    the scene, given its components and fields by the builder
+//   void Reset()                                     forgets every object (no messages), coroutine, Invoke, registered scene
+//                                                    and prefab, loaded resource and cached PlayerPrefs (re-read from
+//                                                    GAME_DATA_DIR), resets Time, Application.Quit's flag and the local Social user
 //   T Find<T>() / T[] FindAll<T>()                   live scene objects of a type (GameObject or component), inactive ones included
 //   void Pause(bool paused)                          sends OnApplicationPause(paused) to the scripts
 //   bool QuitRequested                               set by Application.Quit (after OnApplicationQuit ran and PlayerPrefs were saved)
@@ -81,6 +84,11 @@ namespace UnityEngine
 		public static void RegisterScene(string name, Action build)
 		{
 			SceneManager.builders[name] = build;
+		}
+
+		public static void RegisterPrefab(string path, Action<GameObject> build)
+		{
+			Resources.prefabBuilders[path] = build;
 		}
 
 		public static void Pause(bool paused)

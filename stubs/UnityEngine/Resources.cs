@@ -12,6 +12,7 @@ namespace UnityEngine
 	{
 		static readonly string[] textExtensions = { ".json", ".txt", ".bytes" };
 		static readonly Dictionary<string, List<Object>> loaded = new Dictionary<string, List<Object>>();
+		internal static readonly Dictionary<string, Action<GameObject>> prefabBuilders = new Dictionary<string, Action<GameObject>>();
 
 		public static T Load<T>(string path) where T : Object
 		{
@@ -81,7 +82,29 @@ namespace UnityEngine
 				text.name = Path.GetFileName(path);
 				return text;
 			}
+			Action<GameObject> build;
+			if (prefabBuilders.TryGetValue(path, out build) && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+			{
+				return Prefab(path, type, build);
+			}
 			return Placeholder(path, type);
+		}
+
+		// A prefab the host registered: a game object that is not in the scene, made by its builder.
+		static Object Prefab(string path, Type type, Action<GameObject> build)
+		{
+			bool wasAsset = Engine.buildingAsset;
+			Engine.buildingAsset = true;
+			try
+			{
+				GameObject prefab = new GameObject(Path.GetFileName(path));
+				build(prefab);
+				return typeof(Component).IsAssignableFrom(type) ? (Object)prefab.GetComponent(type) : prefab;
+			}
+			finally
+			{
+				Engine.buildingAsset = wasAsset;
+			}
 		}
 
 		// A missing prefab is a blank game object that is not in the scene; GetComponent on it or its clones adds the
@@ -131,6 +154,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			loaded.Clear();
+			prefabBuilders.Clear();
 		}
 	}
 
