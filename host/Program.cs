@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Newtonsoft.Json;
@@ -73,6 +74,38 @@ public static class Program
 		"SpendSurvivorConfirmView",
 		"UIFacebookExtendTimePopupView",
 		"BattleBonusGiftPopupView",
+	};
+
+	// The battle's prefabs, as its Resources folder holds them: the path, the component, then the fields the prefab
+	// sets (another prefab by its path, an enum value by its name, a number, true, false, or null for a field it
+	// leaves empty).
+	const string Explosion = " target=null explosionPrefab=Battle/Effects/Explosion";
+	static readonly string[] BattlePrefabs =
+	{
+		"Battle/Effects/Explosion ObjectAutoDisable",
+		"Battle/Projectiles/Following FollowingTargetProjectile" + Explosion,
+		"Battle/Projectiles/Straight StraightProjectile" + Explosion,
+		"Battle/Projectiles/Curve CurveProjectile" + Explosion,
+		"Battle/Projectiles/Parabol CurveProjectile movementType=Parabol" + Explosion,
+		"Battle/Projectiles/Grenade GrenadeProjectile UsingCustomFlying=true" + Explosion,
+		"Battle/Projectiles/ThunderBolt ThunderBoltProjectile movementType=Stationary timeAlive=0.3" + Explosion,
+		"Battle/Projectiles/AcidRain AcidRainMainProjectile" + Explosion,
+		"Battle/Projectiles/AcidRainFireBall AcidRainFireBallProjectile lifeTimeType=Time mainProjectilePrefab=Battle/Projectiles/AcidRain" + Explosion,
+		"Battle/Weapons/AlarmClock AlarmClockWeapon projectTile=Battle/Projectiles/Following",
+		"Battle/Weapons/SeedsSpitter NormalWeapon projectTile=Battle/Projectiles/Straight",
+		"Battle/Weapons/ElectricGenerator ThunderBoltWeapon projectTile=Battle/Projectiles/ThunderBolt",
+		"Battle/Weapons/ExpiredCanned NormalWeapon projectTile=Battle/Projectiles/Grenade",
+		"Battle/Weapons/ButcherKnife NormalWeapon projectTile=Battle/Projectiles/Curve",
+		"Battle/Weapons/NeedleRifle NormalWeapon projectTile=Battle/Projectiles/Straight",
+		"Battle/Weapons/FelixHammer NormalWeapon projectTile=Battle/Projectiles/Parabol",
+		"Battle/Weapons/WaterHose WaterHoseWeapon",
+		"Battle/Weapons/RadioWave NormalWeapon projectTile=Battle/Projectiles/Following",
+		"Battle/Weapons/Crossbow NormalWeapon projectTile=Battle/Projectiles/Straight",
+		"Battle/Weapons/Dumbbells NormalWeapon projectTile=Battle/Projectiles/Parabol",
+		"Battle/Weapons/Cocktail NormalWeapon projectTile=Battle/Projectiles/Grenade",
+		"Battle/Weapons/Flamethrower FlamethrowerWeapon",
+		"Battle/Weapons/AcidRain NormalWeapon projectTile=Battle/Projectiles/AcidRainFireBall",
+		"Battle/Weapons/SniperRifl NormalWeapon projectTile=Battle/Projectiles/Straight",
 	};
 
 	const string LoadingContextView = "VellaDor.Zombie.LoadingContextView";
@@ -219,6 +252,7 @@ public static class Program
 		IndexTypes(typeof(GameObject).Assembly);
 		Engine.RegisterScene("Loading", BuildLoading);
 		Engine.RegisterScene("MainNewUI", BuildMainNewUI);
+		RegisterBattlePrefabs();
 	}
 
 	// As a loaded scene: every object exists before the first Awake, which runs when the root is switched on.
@@ -255,8 +289,77 @@ public static class Program
 			Add(child, name);
 		}
 		popups.AddComponent<strange.extensions.mediation.impl.View>();
+		BuildBattle(root.transform);
 		root.SetActive(true);
 		ReportEvent(root, "LoadDataSuccess");
+	}
+
+	// The battle field: its root, the fortress gate at its left on the ground, and the wave paths along the ground from
+	// the right edge to the gate.
+	static void BuildBattle(Transform parent)
+	{
+		GameObject battleRoot = new GameObject("BattleRoot");
+		battleRoot.tag = "BattleRoot";
+		battleRoot.transform.SetParent(parent, false);
+		GameObject gate = new GameObject("FortressGroundGate");
+		gate.tag = "FortressGroundGrate";
+		gate.transform.SetParent(battleRoot.transform, false);
+		gate.transform.localPosition = new Vector3(-20f, -36f, 0f);
+		GameObject waves = new GameObject("BattleWavePointManager");
+		waves.transform.SetParent(battleRoot.transform, false);
+		Add(waves, "BattleWavePointManager");
+		var paths = (System.Collections.IList)Member(waves.GetComponent(FindType("BattleWavePointManager")), "pathManager");
+		foreach (float y in new[] { -36f, -35f })
+		{
+			SWS.BezierPathManager path = new GameObject("Path").AddComponent<SWS.BezierPathManager>();
+			path.transform.SetParent(waves.transform, false);
+			path.waypoints = new[] { new Vector3(45f, y, 0f), new Vector3(10f, y, 0f), new Vector3(-20f, -36f, 0f) }.Select(p =>
+			{
+				Transform point = new GameObject("Point").transform;
+				point.SetParent(path.transform, false);
+				point.localPosition = p;
+				return point;
+			}).ToArray();
+			paths.Add(path);
+		}
+	}
+
+	static void RegisterBattlePrefabs()
+	{
+		foreach (string entry in BattlePrefabs)
+		{
+			RegisterPrefab(entry);
+		}
+		for (int room = 1; room <= 15; room++)
+		{
+			RegisterPrefab("Battle/Projectiles/FlameThrower/FlameThrower_Room_" + room + "_Projectile FlameThrowerProjectile movementType=Stationary" + Explosion);
+			RegisterPrefab("Battle/Projectiles/WaterHose/WaterHose_Room_" + room + "_Projectile WaterHoseProjectile movementType=Stationary" + Explosion);
+		}
+	}
+
+	static void RegisterPrefab(string entry)
+	{
+		string[] words = entry.Split(' ');
+		Engine.RegisterPrefab(words[0], prefab =>
+		{
+			Add(prefab, words[1]);
+			Component component = prefab.GetComponent(FindType(words[1]));
+			for (int i = 2; i < words.Length; i++)
+			{
+				string[] pair = words[i].Split('=');
+				for (Type t = component.GetType(); t != null; t = t.BaseType)
+				{
+					FieldInfo field = t.GetField(pair[0], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+					if (field != null)
+					{
+						field.SetValue(component, pair[1] == "null" ? null : field.FieldType.IsEnum ? Enum.Parse(field.FieldType, pair[1])
+							: typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) ? Resources.Load(pair[1], field.FieldType)
+							: Convert.ChangeType(pair[1], field.FieldType, CultureInfo.InvariantCulture));
+						break;
+					}
+				}
+			}
+		});
 	}
 
 	// Prints a line when the game dispatches the named GameEvent on the main context's dispatcher.

@@ -37,6 +37,13 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<IAdService>().To<RewardedVideoService>().ToSingleton();
 			injectionBinder.Bind<IAdMediation>().To<AdMediation>().ToSingleton();
 			injectionBinder.Bind<IBattleGameBridge>().To<BattleGameBridge>().ToSingleton();
+			injectionBinder.Bind<IBattleController>().To<BattleController>().ToSingleton();
+			injectionBinder.Bind<IBattleTimeController>().To<BattleTimeController>().ToSingleton();
+			injectionBinder.Bind<IBattleRoutineRunner>().To<BattleRoutineRunner>().ToSingleton();
+			injectionBinder.Bind<IBattleGlobalProperties>().To<BattleGlobalProperties>().ToSingleton();
+			injectionBinder.Bind<IZombieWaveController>().To<ZombieWaveController>().ToSingleton();
+			injectionBinder.Bind<BaseWeaponAI>().To<MinMaxWeaponAI>().ToSingleton();
+			injectionBinder.Bind<BattleSignalManager>().ToSingleton();
 			injectionBinder.Bind<AlleyDateTime>().ToSingleton();
 			injectionBinder.Bind<SignalManager>().ToSingleton();
 			injectionBinder.Bind<ButtonController>().ToSingleton();
@@ -166,6 +173,8 @@ namespace VellaDor.Zombie
 			injectionBinder.GetInstance<FacebookAnalyticsService>();
 			injectionBinder.GetInstance<GoogleAchievementHandler>();
 			injectionBinder.GetInstance<ISocialService>(SocialServiceProvider.Facebook);
+			injectionBinder.GetInstance<BaseWeaponAI>();
+			injectionBinder.GetInstance<BattleSignalManager>();
 		}
 	}
 }

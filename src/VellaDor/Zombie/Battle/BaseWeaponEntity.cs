@@ -81,7 +81,29 @@ namespace VellaDor.Zombie.Battle {
 				return _dps;
 			}
 		}
+		/// <summary>
+		/// The room's damage and fire-rate bonuses, and the passive ability equipped in the room,
+		/// raise the weapon as the inventory shows it: the first bonus slot naming a stat counts.
+		/// A faster fire rate means fewer seconds per attack.
+		/// </summary>
 		private void ApplyRoomBonus (IRoomData roomData) {
+			float damageBonus = 1f;
+			float speedBonus = 1f;
+			IWeaponAndAbility ability = ServiceLocator.Get<WeaponAndAbilityCollection> ().FindByName (roomData.AbilityName);
+			if (ability != null && ability.isPassiveAbility) {
+				if (ability.firstBonusName.Contains (PassiveDisplay.Damage)) {
+					damageBonus += ability.firstBonus;
+				} else if (ability.secondBonusName.Contains (PassiveDisplay.Damage)) {
+					damageBonus += ability.secondBonus;
+				}
+				if (ability.firstBonusName.Contains (PassiveDisplay.AttackSpeed)) {
+					speedBonus += ability.firstBonus;
+				} else if (ability.secondBonusName.Contains (PassiveDisplay.AttackSpeed)) {
+					speedBonus += ability.secondBonus;
+				}
+			}
+			Properties.Damage *= roomData.AtkDmgBonus * damageBonus;
+			Properties.AttackSpeed /= (float)roomData.AtkSpeedBonus * speedBonus;
 		}
 		public virtual void Initial () {
 			SetupFSM ();

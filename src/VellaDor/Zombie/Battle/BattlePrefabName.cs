@@ -11,6 +11,13 @@ namespace VellaDor.Zombie.Battle
 		/// </summary>
 		public const string PROJECTILE_FOLDER = "Battle/Projectiles/";
 
+		/// <summary>
+		/// A weapon's prefab is named after its weapon, a zombie's after its code name.
+		/// </summary>
+		public const string WEAPON_FOLDER = "Battle/Weapons/";
+		public const string ZOMBIE_FOLDER = "Battle/Zombies/";
+		public const string HELICOPTER_SKILL = "Battle/Skills/Helicopter";
+
 		public const string ZOMBIE_CONFIG_DATA = "Data/Zombie";
 		public const string ACTIVE_ABILITY_CONFIG_DATA = "Data/ActiveAbility";
 		public const string PASSIVE_ABILITY_CONFIG_DATA = "Data/PassiveAbility";

@@ -21,8 +21,21 @@ namespace VellaDor.Zombie.Battle
         }
 
 
+        /// <summary>
+        /// Hits a living target alone; a critical hit deals the critical factor times the damage.
+        /// </summary>
         public override void ReachedTarget(){
-        
+            if (target != null && target.IsAlive)
+            {
+                if (Random.value < criticalRate)
+                {
+                    target.TakeDamage(weapon, damage * BattleConstant.CRITICAL_DAMAGE_FACTOR, true);
+                }
+                else
+                {
+                    target.TakeDamage(weapon, damage);
+                }
+            }
         }
 
     }

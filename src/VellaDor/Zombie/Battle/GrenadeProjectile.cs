@@ -212,14 +212,13 @@ namespace VellaDor.Zombie.Battle
         public override void ReachedTarget(){
             if (target != null &&  target.IsAlive)
             {
-                // The splash extends right by Baseattackrange and left by Baseareadamage.
                 if (weapon.rawData.Baseattackrange > 0.5f)
                 {
                     for (int i = 0; i < battleController.ZombieCollection.Count; i++)
                     {
-                        if (battleController.ZombieCollection[i].transform.position.x <= target.transform.position.x + weapon.rawData.Baseattackrange)
+                        if (battleController.ZombieCollection[i].transform.position.x <= target.transform.position.x + weapon.Properties.AreaDamageRange)
                         {
-                            if (battleController.ZombieCollection[i].transform.position.x >= target.transform.position.x - weapon.rawData.Baseareadamage && battleController.ZombieCollection[i] != target)
+                            if (battleController.ZombieCollection[i].transform.position.x >= target.transform.position.x - weapon.Properties.AreaDamageRange && battleController.ZombieCollection[i] != target)
                             {
 
                                 battleController.ZombieCollection[i].TakeDamage(weapon, damage);
