@@ -13,6 +13,7 @@ namespace VellaDor.Zombie
 		public const string LoadingData = "Data/LoadingTexts";
 		public const string Data_StoryConfig = "Data/StoryConfig";
 		public const string IAPItemInformation = "Data/IAPItemInformation";
+		public const string Data_ZombieConfig = "Data/ZombieConfig";
 
 		/// <summary>
 		/// Prefabs instantiated from Resources.

@@ -45,6 +45,7 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<GameObjectRoot>().ToSingleton();
 			injectionBinder.Bind<EffectManager>().ToSingleton();
 			injectionBinder.Bind<TutorialController>().ToSingleton();
+			injectionBinder.Bind<IZombieController>().To<ZombieController>().ToSingleton();
 			injectionBinder.Bind<ExtraInformationManager>().ToSingleton();
 			injectionBinder.Bind<LogActionService>().ToSingleton();
 			injectionBinder.Bind<FacebookAnalyticsService>().ToSingleton();
@@ -160,6 +161,7 @@ namespace VellaDor.Zombie
 			injectionBinder.GetInstance<ButtonController>();
 			injectionBinder.GetInstance<RoomViewModelCollection>();
 			injectionBinder.GetInstance<TutorialController>();
+			injectionBinder.GetInstance<IZombieController>();
 			injectionBinder.GetInstance<IAdMediation>();
 			injectionBinder.GetInstance<ExtraInformationManager>();
 			injectionBinder.GetInstance<LogActionService>();
