@@ -52,6 +52,7 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<GameObjectRoot>().ToSingleton();
 			injectionBinder.Bind<EffectManager>().ToSingleton();
 			injectionBinder.Bind<TutorialController>().ToSingleton();
+			injectionBinder.Bind<IZombieController>().To<ZombieController>().ToSingleton();
 			injectionBinder.Bind<ExtraInformationManager>().ToSingleton();
 			injectionBinder.Bind<LogActionService>().ToSingleton();
 			injectionBinder.Bind<FacebookAnalyticsService>().ToSingleton();
@@ -154,6 +155,7 @@ namespace VellaDor.Zombie
 			mediationBinder.Bind<BattleBonusGiftPopupView>().To<BattleBonusGiftPopupMediator>();
 			mediationBinder.Bind<TutorialWalker>().To<TutorialWalkerMediator>();
 			mediationBinder.Bind<FlyPig>().To<FlyPigMediator>();
+			mediationBinder.Bind<Walker>().To<WalkerMediator>();
 
 			// Services that plain objects and the views' mediators reach through the
 			// ServiceLocator are made now, since they register themselves when they are made.
@@ -167,6 +169,7 @@ namespace VellaDor.Zombie
 			injectionBinder.GetInstance<ButtonController>();
 			injectionBinder.GetInstance<RoomViewModelCollection>();
 			injectionBinder.GetInstance<TutorialController>();
+			injectionBinder.GetInstance<IZombieController>();
 			injectionBinder.GetInstance<IAdMediation>();
 			injectionBinder.GetInstance<ExtraInformationManager>();
 			injectionBinder.GetInstance<LogActionService>();
