@@ -283,7 +283,7 @@ public static class Program
 		tabs.ToggleBtns = buttons.ToArray();
 		Add(tabs.gameObject, "ShopViewToggleGroup");
 		UnityEngine.Object.DestroyImmediate(((Component)Member(shop, "survivorConfirm")).gameObject);
-		Set(shop, "survivorConfirm", Add(Popup(panel, "SurvivorConfirmPopup"), "SurvivorConfirmPopup"));
+		Set(shop, "survivorConfirm", Find(Popup(panel, "SurvivorConfirmPopup"), "SurvivorConfirmPopup"));
 		System.Collections.IList chests = (System.Collections.IList)Member(Member(shop, "chestShop"), "chestCollectionView");
 		foreach (string chest in new[] { "Common chest", "Rare chest", "Legendary chest" })
 		{

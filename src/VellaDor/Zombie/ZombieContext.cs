@@ -83,6 +83,7 @@ namespace VellaDor.Zombie
 			commandBinder.Bind<ChangeDiamondSignal>().To<ChangeDiamondCommand>();
 			commandBinder.Bind<ChangeSurvivorSignal>().To<ChangeSurvivorCommand>();
 			commandBinder.Bind<ChangeToolboxSignal>().To<ChangeToolboxCommand>();
+			commandBinder.Bind<BuyItemSignal>().To<BuyItemCommand>();
 			commandBinder.Bind<RoomUnlockSignal>().To<RoomUnlockCommand>();
 			commandBinder.Bind<RoomUnlockSuccessSignal>().To<RoomUnlockSuccessComand>();
 			commandBinder.Bind<FirstUnlocked9thRoomSignal>().To<FirstUnlocked9thRoomCommand>();

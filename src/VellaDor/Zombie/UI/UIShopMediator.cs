@@ -546,6 +546,9 @@ namespace VellaDor.Zombie.UI {
 			gasItemDataCollection.Remove(oneToolBoxGas);
 
 			survivorItemDataCollection = totalItemData.SurvivorItemCollection;
+			// The gas and survivor items bought before this start stay out of the shop.
+			gasItemDataCollection.RemoveAll(e => playerModel.Detail.boughtItemIDCollection.Contains(e.ID));
+			survivorItemDataCollection.RemoveAll(e => playerModel.Detail.boughtItemIDCollection.Contains(e.ID));
 			diamondItemDataCollection = totalItemData.DiamondItemCollection;
 			chestItemDataCollection = totalItemData.ChestItemCollection;
 

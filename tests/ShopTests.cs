@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using UnityEngine;
+using VellaDor.Big;
+using VellaDor.Utils;
+using VellaDor.Zombie;
+using VellaDor.Zombie.Common;
+using VellaDor.Zombie.Model;
+using VellaDor.Zombie.UI;
+using Xunit;
+
+public class ShopTests
+{
+	static IPlayerData Player
+	{
+		get { return ServiceLocator.Get<SignalManager>().playerData; }
+	}
+
+	static string NewFolder()
+	{
+		return Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	}
+
+	// A player with the upgrade button unlocked and the given gas, survivors and diamonds, saved through the game's
+	// pause and started again; the shop is opened from the upgrade button.
+	static UIShopMediator StartWithShop(string folder, int gas, int survivors, int diamonds)
+	{
+		GameStartTests.StartGame(folder);
+		ButtonEnableData buttons = ServiceLocator.Get<ButtonEnableData>();
+		buttons.upgradeButton = true;
+		buttons.Save();
+		SignalManager signals = ServiceLocator.Get<SignalManager>();
+		signals.changeGasSignal.Dispatch(gas, true);
+		signals.changeSurvivorSignal.Dispatch(survivors);
+		signals.changeDiamondSignal.Dispatch(diamonds);
+		Engine.Pause(true);
+		GameStartTests.StartGame(folder);
+		Engine.FindAll<UIUpgradeView>()[0].upgradeItem.SimulateClick();
+		Engine.Step(30);
+		return ServiceLocator.Get<UIShopMediator>();
+	}
+
+	[Fact]
+	public void AGasItemIsPaidTakesEffectAndLeavesTheShopForGoodAndADiamondItemWithoutDiamondsIsRefused()
+	{
+		string folder = NewFolder();
+		UIShopMediator shop = StartWithShop(folder, 1000, 0, 0);
+		int bought = 0;
+		ServiceLocator.Get<SignalManager>().dispatcher.AddListener(GameEvent.BuyAnItemSuccess, () => bought++);
+
+		// "Auto collect Bedroom", 100 gas.
+		shop.gasItemViewCollection.Find(v => v.itemData.ID == 1).btnBuyItem.SimulateClick();
+		Engine.Step(10);
+
+		Assert.True(Player.Detail.gas == 900);
+		Assert.True(ServiceLocator.Get<RoomViewModelCollection>()[0].model.AutoCollectProduction);
+		Assert.Equal(1, bought);
+		Assert.DoesNotContain(shop.gasItemViewCollection, v => v.itemData.ID == 1);
+
+		// "Permanent profit x3", 300 diamonds, with none.
+		shop.diamondItemViewCollection.Find(v => v.itemData.ID == 95).btnBuyItem.SimulateClick();
+		Engine.Step(10);
+
+		Assert.Equal(1f, Player.Bonus.PermamentProfitBonus);
+		Assert.Equal((int)ShopTabDefine.BuyDiamond, ServiceLocator.Get<ShopViewToggleGroup>().ToggleGroup.SelectedIndex);
+		Assert.Equal(1, bought);
+
+		Engine.Pause(true);
+		GameStartTests.StartGame(folder);
+
+		Assert.DoesNotContain(ServiceLocator.Get<UIShopMediator>().gasItemViewCollection, v => v.itemData.ID == 1);
+		Assert.True(Player.Detail.gas == 900);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void SurvivorsSpentThroughTheConfirmPopupLowerTheSurvivorProfitBonusOfTheRooms()
+	{
+		UIShopMediator shop = StartWithShop(NewFolder(), 0, 200, 0);
+		IRoomData room = ServiceLocator.Get<RoomViewModelCollection>()[0].model;
+
+		// "Level up 10% cheaper", 100 survivors: at least 30% of them, so it asks first.
+		shop.survivorItemViewCollection.Find(v => v.itemData.ID == 34).btnBuyItem.SimulateClick();
+		Engine.Step(30);
+		SpendSurvivorConfirmMediator confirm = ServiceLocator.Get<SpendSurvivorConfirmMediator>();
+		Assert.True(confirm.gameObject.activeSelf);
+		Assert.True(Player.Detail.survivor == 200);
+
+		confirm.view.btnBuy.SimulateClick();
+		Engine.Step(30);
+
+		Assert.True(Player.Detail.survivor == 100);
+		Assert.Equal(2, BigDouble.ToDouble(Player.Bonus.TotalSurivorProfitBonus), 5);
+		Assert.Equal(Math.Round(room.Level * room.Info.BaseSellingPrice * 3), BigDouble.ToDouble(room.RoomRevenue));
+		Assert.Equal(0.9f, room.LevelUpPriceReducePermanent);
+		Assert.True(shop.gameObject.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+}
