@@ -1,7 +1,13 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Text.Json;
+using System.Threading;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using VellaDor.Big;
+using VellaDor.HTTP;
+using VellaDor.Service;
 using VellaDor.Utils;
 using VellaDor.Zombie;
 using VellaDor.Zombie.Common;
@@ -95,5 +101,71 @@ public class ShopTests
 		Assert.Equal(0.9f, room.LevelUpPriceReducePermanent);
 		Assert.True(shop.gameObject.activeSelf);
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheServerLogsADiamondSpendOnceAndRefusesAPaidPack()
+	{
+		int port = HttpTests.FreePort();
+		string server = Path.Combine(Path.GetTempPath(), "gameserver-" + port, "server.json");
+		using (Process process = HttpTests.StartServer(port, "1.0"))
+		{
+			try
+			{
+				// A spend saved before it is sent is sent at the next start, and only then.
+				string folder = NewFolder();
+				StartOnServer(folder, port);
+				ServiceLocator.Get<SignalManager>().changeDiamondSignal.Dispatch(100);
+				ItemData moveClock = ServiceLocator.Get<UIShopMediator>().diamondItemViewCollection.Find(v => v.itemData.ID == 94).itemData;
+				ServiceLocator.Get<SignalManager>().buyItemSignal.Dispatch(moveClock);
+				Assert.True(Player.Detail.diamond == 80);
+				Engine.Pause(true);
+				StartOnServer(folder, port);
+				StepUntil(() => Logged(server, "actions") == 1);
+				Assert.Equal(1, Logged(server, "actions"));
+
+				Engine.Pause(true);
+				StartOnServer(folder, port);
+				StepUntil(() => HTTPRequestManager.IsInternetAvailable());
+				Engine.Step(150);
+				Assert.Equal(1, Logged(server, "actions"));
+
+				string refusal = null;
+				IAPService.PurchaseDiscard discard = reason => refusal = reason;
+				IAPService.OnPurchaseDiscard += discard;
+				TestStore.Pay("diamond.pack4000.bestvalue");
+				StepUntil(() => refusal != null);
+				IAPService.OnPurchaseDiscard -= discard;
+				Assert.Equal("Are you trying to hack our game!", refusal);
+				Assert.True(Player.Detail.diamond == 80);
+				Assert.Equal(0, Player.OtherInfo.NumberOfBestValueBought);
+				Assert.Equal(0, Logged(server, "purchases"));
+			}
+			finally
+			{
+				process.Kill(true);
+			}
+		}
+	}
+
+	static void StartOnServer(string folder, int port)
+	{
+		GameStartTests.StartGame(folder);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port + "/");
+	}
+
+	static int Logged(string server, string list)
+	{
+		return File.Exists(server) ? JsonDocument.Parse(File.ReadAllText(server)).RootElement.GetProperty(list).GetArrayLength() : 0;
+	}
+
+	static void StepUntil(Func<bool> done)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while (!done() && clock.Elapsed < TimeSpan.FromSeconds(30))
+		{
+			Engine.Step();
+			Thread.Sleep(2);
+		}
 	}
 }

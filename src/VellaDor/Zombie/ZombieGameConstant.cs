@@ -38,5 +38,11 @@ namespace VellaDor.Zombie
 
 		public const string GooglePlayStoreLink = "https://play.google.com/store/apps";
 		public const string AppStoreLink = "https://apps.apple.com";
+
+		/// <summary>
+		/// The analytics accounts, to be filled in for a release.
+		/// </summary>
+		public const string GoogleAnalyticsTrackingCode = "YOUR_TRACKING_CODE";
+		public const string FlurryApiKey = "YOUR_FLURRY_API_KEY";
 	}
 }

@@ -50,6 +50,9 @@ namespace VellaDor.Zombie.Controller
 			// Math setup comes first because later steps and commands depend on ZombieMath.
 			ZombieMath.Init();
 			notificationService.CancelAllMessage();
+			// The analytics services start beside the purchase counters and the action log.
+			new VellaDor.Service.GoogleAnalyticsService().Init(ZombieGameConstant.GoogleAnalyticsTrackingCode, true);
+			new VellaDor.Service.FluryAnalyticsService().Init(ZombieGameConstant.FlurryApiKey, true);
 			var gl = contextView.AddComponent<GameLoop>();
 			root.zombie = GameObject.FindGameObjectWithTag("ZombieRoot");
 			// GameLoop is bound as IGameTimer so later injections get this same instance.

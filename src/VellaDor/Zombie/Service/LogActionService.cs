@@ -72,10 +72,8 @@ namespace VellaDor.Zombie.Service
 
         public void OnQuitTheGame()
         {
-            if (logActionCollection.Count > 0)
-            {
-                SaveGame.Instance.Save<List<LogActionData>>(logActionCollection, LOG_FILE);
-            }
+            // An emptied log is saved too, so the entries already sent are not loaded again.
+            SaveGame.Instance.Save<List<LogActionData>>(logActionCollection, LOG_FILE);
 
         }
 

@@ -33,6 +33,9 @@ namespace VellaDor.Zombie.UI
 		[Inject]
 		public IPopupController  popupController { get; set; }
 
+		[Inject]
+		public ChangeDiamondSignal changeDiamondSignal { get; set; }
+
         #endregion
         #region Override Method
         public override void OnRegister()
@@ -62,9 +65,29 @@ namespace VellaDor.Zombie.UI
                 this.OnPopupClose();
             });
 
+            IAPService.OnPurchaseSucceed += OnPurchaseSucceed;
+
             ServiceLocator.Set<UIPopupPanelMediator>(this);
         }
         #endregion
+
+        /// <summary>
+        /// A purchase the server accepted: its diamonds are credited and its pack counted, with the
+        /// packs told apart as the store list tags them.
+        /// </summary>
+        private void OnPurchaseSucceed(IAPProduct product)
+        {
+            changeDiamondSignal.Dispatch(product.coin);
+            if (product.productID.Contains("bestvalue"))
+            {
+                playerData.OtherInfo.NumberOfBestValueBought++;
+            }
+            else if (product.productID.Contains("popular"))
+            {
+                playerData.OtherInfo.NumberOfPopularPackBought++;
+            }
+            dispatcher.Dispatch(GameEvent.IAPService, product);
+        }
 
         
 
