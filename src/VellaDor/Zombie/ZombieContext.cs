@@ -71,7 +71,6 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<RoomLevelUpSignal>().ToSingleton();
 			injectionBinder.Bind<ChangeLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoFinishedSignal>().ToSingleton();
-			injectionBinder.Bind<BuyItemSignal>().ToSingleton();
 			injectionBinder.Bind<OpenChestSignal>().ToSingleton();
 			injectionBinder.Bind<OpenBluePrintBoxSignal>().ToSingleton();
 			injectionBinder.Bind<MovingOnStartSignal>().ToSingleton();
