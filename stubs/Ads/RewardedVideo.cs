@@ -1,4 +1,6 @@
-// Stand-in for the rewarded-video ad SDK: a video is always ready; it plays for a few seconds of the frame loop and then finishes.
+// Stand-in for the rewarded-video ad SDK: a video plays for a few seconds of the frame loop and then finishes. The
+// setting ADS_VIDEO makes the network behave otherwise, as a real one can: "skip" (the viewer closes the video before
+// its end) or "none" (no video is ready); it is read at each call.
 using System;
 using UnityEngine;
 
@@ -8,26 +10,35 @@ namespace Ads
 	{
 		public const float Duration = 3f;
 
-		public static bool IsReady(string placementId)
+		static string Mode
 		{
-			return true;
+			get { return Environment.GetEnvironmentVariable("ADS_VIDEO") ?? "finish"; }
 		}
 
-		// Calls back with true once the video has played to the end.
+		public static bool IsReady(string placementId)
+		{
+			return Mode != "none";
+		}
+
+		// Calls back with true once the video has played to the end, false when it was skipped.
 		public static void Show(string placementId, Action<bool> onFinished)
 		{
 			Debug.Log("Ads: showing rewarded video " + placementId);
-			new GameObject("[RewardedVideo]").AddComponent<Player>().Play(onFinished);
+			new GameObject("[RewardedVideo]").AddComponent<Player>().Play(onFinished, Mode != "skip");
 		}
 
 		class Player : MonoBehaviour
 		{
 			Action<bool> onFinished;
+			bool toTheEnd;
 			float left = Duration;
 
-			public void Play(Action<bool> callback)
+			public void Play(Action<bool> callback, bool finishes)
 			{
 				onFinished = callback;
+				toTheEnd = finishes;
+				if (!finishes)
+					left = Duration / 2;
 			}
 
 			void Update()
@@ -36,7 +47,8 @@ namespace Ads
 				if (left > 0)
 					return;
 				Destroy(gameObject);
-				onFinished(true);
+				Debug.Log(toTheEnd ? "Ads: video finished" : "Ads: video skipped");
+				onFinished(toTheEnd);
 			}
 		}
 	}

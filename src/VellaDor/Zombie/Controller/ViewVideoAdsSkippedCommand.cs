@@ -13,6 +13,9 @@ namespace VellaDor.Zombie.Controller
 		[Inject]
 		public IGlobalGameState gameState { get; set; }
 
+		[Inject]
+		public ViewVideoAdSkippedSignal videoSkippedSignal { get; set; }
+
 		public override void Execute()
 		{
 			Debugger.Log("Video Ads  Skipped or Failed");
@@ -22,6 +25,7 @@ namespace VellaDor.Zombie.Controller
 			dispatcher.Dispatch(GameEvent.RoomUINormalState);
 			dispatcher.Dispatch(GameEvent.ChangeGameState, gameState.currentState);
 			ServiceLocator.Get<ButtonController>().OpenAllButton(true);
+			videoSkippedSignal.Dispatch();
 		}
 	}
 }
