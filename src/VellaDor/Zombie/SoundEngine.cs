@@ -59,7 +59,7 @@ namespace VellaDor.Zombie
 
 		public void CrossInMusic(float duration = 2f)
 		{
-			StartCoroutine(FadeMusic(musicMuted ? 0f : musicVolume, duration));
+			StartCoroutine(FadeMusic(musicVolume, duration));
 		}
 
 		public void CrossOutMusic(float duration = 2f)
@@ -67,15 +67,16 @@ namespace VellaDor.Zombie
 			StartCoroutine(FadeMusic(0f, duration));
 		}
 
+		// Muted music stays silent while it fades.
 		IEnumerator FadeMusic(float to, float duration)
 		{
 			float from = music.volume;
 			for (float t = 0; t < duration; t += Time.unscaledDeltaTime)
 			{
-				music.volume = Mathf.Lerp(from, to, t / duration);
+				music.volume = musicMuted ? 0f : Mathf.Lerp(from, to, t / duration);
 				yield return null;
 			}
-			music.volume = to;
+			music.volume = musicMuted ? 0f : to;
 		}
 
 		/// <summary>

@@ -495,6 +495,13 @@ namespace VellaDor.Zombie.UI {
 			view.settings.SetMusicState(playerModel.Settings.isMusic);
 			view.settings.SetSoundFXState(playerModel.Settings.isSoundFX);
 			view.settings.SetNoficationState(playerModel.Settings.isNotification);
+			// The sound engine starts with both on; a saved setting that is off mutes it now.
+			if (!playerModel.Settings.isMusic) {
+				ServiceLocator.Get<ISoundEngine>().Mute();
+			}
+			if (!playerModel.Settings.isSoundFX) {
+				ServiceLocator.Get<ISoundEngine>().MuteSFX();
+			}
 
 			view.settings.btnMusic.OnClick += OnMusicButtonClick;
 			view.settings.btnSoundFX.OnClick += OnSoundButtonClick;
@@ -512,11 +519,13 @@ namespace VellaDor.Zombie.UI {
 		private void OnMusicButtonClick() {
 			playerModel.Settings.isMusic = !playerModel.Settings.isMusic;
 			view.settings.SetMusicState(playerModel.Settings.isMusic);
+			ServiceLocator.Get<ISoundEngine>().Mute();
 		}
 
 		private void OnSoundButtonClick() {
 			playerModel.Settings.isSoundFX = !playerModel.Settings.isSoundFX;
 			view.settings.SetSoundFXState(playerModel.Settings.isSoundFX);
+			ServiceLocator.Get<ISoundEngine>().MuteSFX();
 		}
 
 		private void OnRateUsButtonClick() {
