@@ -147,6 +147,7 @@ namespace VellaDor.Zombie
 			mediationBinder.Bind<BattleBonusGiftPopupView>().To<BattleBonusGiftPopupMediator>();
 			mediationBinder.Bind<TutorialWalker>().To<TutorialWalkerMediator>();
 			mediationBinder.Bind<FlyPig>().To<FlyPigMediator>();
+			mediationBinder.Bind<UIIngameNotificationView>().To<UIIngameNotificationMediator>();
 
 			// Services that plain objects and the views' mediators reach through the
 			// ServiceLocator are made now, since they register themselves when they are made.
