@@ -42,6 +42,7 @@ public static class Program
 		"IAPService",
 		"ZombieRootObject=ZombieRoot",
 		"YoloBoostAnimation",
+		"TutorialRewards",
 	};
 
 	// The popups, under the popups' container (UIPopupPanelView). The ones its uiPopup lists, it switches on when it
@@ -318,6 +319,21 @@ public static class Program
 		Component levelUp = Find(root, "PlayerLevelUpPopup");
 		((GameObject)Member(levelUp, "levelUpPopup")).SetActive(false);
 		((Component)Member(levelUp, "fadeBG")).gameObject.SetActive(false);
+
+		// The main screen's small behaviours: the Facebook button that opens its login popup, the diamond counter that
+		// opens the diamond shop, the instruction's text, the pop of the badges that appear, the level-up backdrop's
+		// stretch for the screen ratio; the in-game notice, hidden until a message comes.
+		GameObject facebook = Child(root, "FacebookLoginButton");
+		facebook.AddComponent<tk2dUIItem>();
+		Set(Add(facebook, "UIOpenPopup"), "gamePopup", Enum.Parse(FindType("VellaDor.Zombie.UI.GamePopup"), "FacebookLogin"));
+		GameObject diamonds = ((Component)Member(Find(root, "PlayerInfoView"), "lbDiamond")).gameObject;
+		diamonds.AddComponent<tk2dUIItem>();
+		Add(diamonds, "OpenDiamondShop");
+		Add(((Component)Member(Find(root, "RoomHUDView"), "instruction")).gameObject, "InstructionText");
+		Add((GameObject)Member(shop, "freeChestNotify"), "OnActiveAnimate");
+		Add((GameObject)Member(Find(root, "CoffeeTimeView"), "coffeeReady"), "OnActiveAnimate");
+		Add(((Component)Member(levelUp, "fadeBG")).gameObject, "UILevelFixedResolutionIssue");
+		((GameObject)Member(Find(root, "UIIngameNotificationView"), "notificationObject")).SetActive(false);
 	}
 
 	static GameObject Child(GameObject parent, string name)
