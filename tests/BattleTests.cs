@@ -31,6 +31,8 @@ public class BattleTests
 			binder.GetInstance<ChangeQuantityWeaponCardQuantitySignal>().Dispatch(weapons[i], 1);
 			binder.GetInstance<EquipWeaponAndAbilitySignal>().Dispatch(weapons[i], i + 1);
 		}
+		// The fight's rolls (zombie kinds, critical hits) are the same on every run.
+		UnityEngine.Random.InitState(1);
 		var battle = ServiceLocator.Get<IBattleController>();
 		battle.GeneralInitial();
 		battle.InitialWeapon();

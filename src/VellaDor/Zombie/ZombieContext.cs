@@ -156,6 +156,7 @@ namespace VellaDor.Zombie
 			mediationBinder.Bind<TutorialWalker>().To<TutorialWalkerMediator>();
 			mediationBinder.Bind<FlyPig>().To<FlyPigMediator>();
 			mediationBinder.Bind<Walker>().To<WalkerMediator>();
+			mediationBinder.Bind<UIIngameNotificationView>().To<UIIngameNotificationMediator>();
 
 			// Services that plain objects and the views' mediators reach through the
 			// ServiceLocator are made now, since they register themselves when they are made.
