@@ -28,6 +28,7 @@ namespace VellaDor.Zombie.UI
         private GameObject content;
         private Texture2D profilePic;
         private double totalSeconds;
+        private bool isCounting;
         private Color normalColor;
 
         public List<GameObject> listItem = new List<GameObject>();
@@ -92,9 +93,12 @@ namespace VellaDor.Zombie.UI
             if (totalSeconds > 0)
             {
                 view.btnAddFriend.SetActive(false);
-                // Nothing here stops an earlier Count, so each call can add another counter that
-                // decrements the same totalSeconds.
-                routineRunner.StartCoroutine(Count());
+                // A Count already running goes on from the recomputed totalSeconds, so only one
+                // counter decrements it.
+                if (!isCounting)
+                {
+                    routineRunner.StartCoroutine(Count());
+                }
             }
             else
             {
@@ -108,6 +112,7 @@ namespace VellaDor.Zombie.UI
         /// </summary>
         IEnumerator Count()
         {
+            isCounting = true;
             view.lbTimeLeft.gameObject.SetActive(true);
             SetTimeText(totalSeconds);
             while (totalSeconds > 0)
@@ -116,6 +121,7 @@ namespace VellaDor.Zombie.UI
                 totalSeconds--;
                 SetTimeText(totalSeconds);
             }
+            isCounting = false;
             ResetTime();
         }
 
