@@ -60,6 +60,7 @@ public static class Program
 		"MovingOnFinishedPopupView",
 		"NoInternetPopupView",
 		"ProgressSyncSuccessPopupView",
+		"ProgressSyncConfirmPopupView",
 		"SpendSurvivorConfirmView",
 		"UIFacebookExtendTimePopupView",
 		"BattleBonusGiftPopupView",

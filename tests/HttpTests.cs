@@ -65,7 +65,7 @@ public class HttpTests
 		}
 	}
 
-	static int FreePort()
+	internal static int FreePort()
 	{
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
@@ -74,7 +74,7 @@ public class HttpTests
 		return port;
 	}
 
-	static Process StartServer(int port, string latestVersion)
+	internal static Process StartServer(int port, string latestVersion)
 	{
 		string root = AppContext.BaseDirectory;
 		while (!File.Exists(Path.Combine(root, "stubs", "GameServer", "GameServer.csproj")))

@@ -68,9 +68,14 @@ namespace VellaDor.Zombie
 		public BuyItemSignal buyItemSignal { get; set; }
 
 		/// <summary>
-		/// The player's progress fetched from the server, while a sync is pending.
+		/// The player's progress fetched from the server, while a sync is pending; kept where the
+		/// loading screen puts the copy it fetched.
 		/// </summary>
-		public PlayerDataResponse playerDataResponse { get; set; }
+		public PlayerDataResponse playerDataResponse
+		{
+			get { return ServiceLocator.Get<ServerDataResponse>().playerDataResponse; }
+			set { ServiceLocator.Get<ServerDataResponse>().playerDataResponse = value; }
+		}
 
 		public bool IsUsedMovingOnInThisSession { get; set; }
 

@@ -51,7 +51,7 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<GoogleAchievementHandler>().ToSingleton();
 			injectionBinder.Bind<LevelNameData>().ToSingleton();
 			injectionBinder.Bind<RoomLevelUpAchievementConfig>().ToSingleton();
-			injectionBinder.Bind<PlayerDataResponse>().ToSingleton();
+			injectionBinder.Bind<PlayerDataResponse>().ToValue(ServiceLocator.Get<ServerDataResponse>().playerDataResponse ?? new PlayerDataResponse());
 			injectionBinder.Bind<ISocialService>().To<FacebookService>().ToSingleton().ToName(SocialServiceProvider.Facebook);
 			var googlePlay = new GooglePlayService();
 			injectionBinder.Bind<ISocialService>().ToValue(googlePlay).ToName(SocialServiceProvider.GooglePlay);
@@ -140,6 +140,7 @@ namespace VellaDor.Zombie
 			mediationBinder.Bind<NoInternetPopupView>().To<NoInternetPopupMediator>();
 			mediationBinder.Bind<ProgressSyncPopupView>().To<ProgressSyncPopupMediator>();
 			mediationBinder.Bind<ProgressSyncSuccessPopupView>().To<ProgressSyncSuccessPopupMediator>();
+			mediationBinder.Bind<ProgressSyncConfirmPopupView>().To<ProgressSyncConfirmPopupMediator>();
 			mediationBinder.Bind<RateUsPopupView>().To<RateUsPopupMediator>();
 			mediationBinder.Bind<SaleOffPopUpView>().To<SaleOffPopUpMediator>();
 			mediationBinder.Bind<SpendSurvivorConfirmView>().To<SpendSurvivorConfirmMediator>();

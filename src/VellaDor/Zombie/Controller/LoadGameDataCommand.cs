@@ -1,14 +1,19 @@
+using Newtonsoft.Json;
 using strange.extensions.command.impl;
+using UnityEngine;
+using VellaDor.Big;
 using Vellador.Flatbuffer;
 using Vellador.SaveGame;
 using VellaDor.Zombie.Battle;
+using VellaDor.Zombie.Service.Server;
 
 namespace VellaDor.Zombie.Controller
 {
     /// <summary>
     /// Loads the player and the inventory saved by the last session. Every weapon and ability of
     /// the sheets is listed first, so the save can give them their cards, levels and rooms; with
-    /// no save the player is a new one.
+    /// no save the player is a new one. When the player chose the server's copy of the progress in
+    /// the sync popup, its level, gas, survivors and diamonds replace the saved ones, once.
     /// </summary>
     public class LoadGameDataCommand : Command
     {
@@ -35,6 +40,15 @@ namespace VellaDor.Zombie.Controller
             }
             ((SaveGameElement<PlayerSaveData>)playerData).LoadFromFile(SaveGameKeyManager.PLAYER_DATA_FLATBUFFERS);
             inventory.LoadFromFile(SaveGameKeyManager.WEAPON_AND_ABILITY_DATA_FLATBUFFERS);
+            if (PlayerPrefs.HasKey(SaveGameKeyManager.ALLOW_USING_SERVER_DATA))
+            {
+                var server = JsonConvert.DeserializeObject<PlayerDataResponse>(SaveGame.Instance.Load<string>(SaveGameKeyManager.SERVER_DATA)).message.data.info.Detail;
+                playerData.Detail.level = server.Level;
+                playerData.Detail.gas = server.Gas.ToBigDouble();
+                playerData.Detail.survivor = server.Survivor.ToBigDouble();
+                playerData.Detail.diamond = BigDouble.create(server.Diamond, 0);
+                PlayerPrefs.DeleteKey(SaveGameKeyManager.ALLOW_USING_SERVER_DATA);
+            }
         }
     }
 }

@@ -55,6 +55,7 @@ namespace VellaDor.Zombie.UI
 			view.btnCloudData.OnClick += UseCloudData;
 			view.btnLocalData.OnClick += UseLocalData;
 			dispatcher.AddListener(GameEvent.NewLoginToGameService, OnNewLoginToGameService);
+			dispatcher.AddListener(GameEvent.LoadDataSuccess, OnLoadDataSuccess);
 
 			routineRunner.StartCoroutine(WaitToCallNewSocialLogin());
 		}
@@ -133,6 +134,20 @@ namespace VellaDor.Zombie.UI
 			CallGetPlayerDataFromSeverWithNewLogin (playerData.OtherInfo.PlayerID);
 		}
 
+		/// <summary>
+		/// The copy that the loading screen fetched, when the server held more progress than this
+		/// device, is offered once the game has loaded.
+		/// </summary>
+		void OnLoadDataSuccess()
+		{
+			PlayerDataResponse response = ServiceLocator.Get<SignalManager>().playerDataResponse;
+			if (response != null)
+			{
+				ShowData (response);
+				routineRunner.StartCoroutine(ShowSynchronizePopup ());
+			}
+		}
+
 		public void GetPlayerDataFromServer(string userId, string deviceId, Action<PlayerDataResponse> successCallback, Action failureCallback = null)
 		{
 			PlayerDataRequest request = new PlayerDataRequest (userId, deviceId);
@@ -142,25 +157,7 @@ namespace VellaDor.Zombie.UI
 				// A missing field anywhere in the response throws here and is routed to
 				// failureCallback instead of the popup.
 				try{
-
-					ServiceLocator.Get<SignalManager>().playerDataResponse = response;
-					BigDouble gas = response.message.data.info.Detail.Gas.ToBigDouble ();
-					BigDouble survivor = response.message.data.info.Detail.Survivor.ToBigDouble ();
-					// Diamond arrives as a plain number, unlike gas and survivor, which are parsed
-					// from their own format.
-					BigDouble diamond = BigDouble.create (response.message.data.info.Detail.Diamond, 0);
-					
-					
-					view.SetCloudData (gas.ConvertToWackyString(2), 
-						response.message.data.info.Detail.Level,
-						survivor.ConvertToWackyString(2),
-						diamond.ConvertToWackyString(2));
-					
-					view.SetLocalData (playerData.Detail.gas.ConvertToWackyString(2), 
-						playerData.Detail.level,
-						playerData.Detail.survivor.ConvertToWackyString(2),
-						playerData.Detail.diamond.ConvertToWackyString(2));
-					
+					ShowData (response);
 					if (successCallback != null)
 						successCallback (response);
 				}catch(Exception e) {
@@ -172,6 +169,26 @@ namespace VellaDor.Zombie.UI
 				if (failureCallback != null)
 					failureCallback ();
 			});
+		}
+
+		void ShowData(PlayerDataResponse response)
+		{
+			ServiceLocator.Get<SignalManager>().playerDataResponse = response;
+			BigDouble gas = response.message.data.info.Detail.Gas.ToBigDouble ();
+			BigDouble survivor = response.message.data.info.Detail.Survivor.ToBigDouble ();
+			// Diamond arrives as a plain number, unlike gas and survivor, which are parsed
+			// from their own format.
+			BigDouble diamond = BigDouble.create (response.message.data.info.Detail.Diamond, 0);
+
+			view.SetCloudData (gas.ConvertToWackyString(2), 
+				response.message.data.info.Detail.Level,
+				survivor.ConvertToWackyString(2),
+				diamond.ConvertToWackyString(2));
+
+			view.SetLocalData (playerData.Detail.gas.ConvertToWackyString(2), 
+				playerData.Detail.level,
+				playerData.Detail.survivor.ConvertToWackyString(2),
+				playerData.Detail.diamond.ConvertToWackyString(2));
 		}
 
 		IEnumerator ShowSynchronizePopup()

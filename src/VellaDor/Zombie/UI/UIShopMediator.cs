@@ -388,6 +388,10 @@ namespace VellaDor.Zombie.UI {
 			view.settings.btnContactUs.OnClick += delegate () {
 				view.SendEmail();
 			};
+			// Signs in to the game service; LoginToGameService then refreshes the icons.
+			view.settings.btnGameCenter.OnClick += delegate () {
+				gameSocialService.Login(null);
+			};
 
 
 			// Sync works only when signed in. The activity indicator is stopped in both the

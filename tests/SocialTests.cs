@@ -1,0 +1,135 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using VellaDor.HTTP;
+using VellaDor.Utils;
+using VellaDor.Zombie;
+using VellaDor.Zombie.Model;
+using VellaDor.Zombie.Service.Server;
+using VellaDor.Zombie.UI;
+using Xunit;
+
+/// <summary>
+/// Progress sync with the server stand-in, and the game service's sign-in.
+/// </summary>
+[Collection("Engine")]
+public class SocialTests
+{
+	static string NewDataFolder()
+	{
+		return Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	}
+
+	[Fact]
+	public void HigherProgressOnTheServerIsOfferedAndTheCloudCopyChosenIsPlayedAfterTheRestart()
+	{
+		int port = HttpTests.FreePort();
+		using (Process server = HttpTests.StartServer(port, "1.0"))
+		{
+			try
+			{
+				string folder = NewDataFolder();
+				// Another device of this player has pushed level 7.
+				NewProcess(folder, port);
+				Social.localUser.Authenticate(null);
+				Engine.Step();
+				CheckTheHighestDataResponse pushed = null;
+				new CheckTheHighestDataRequest(Social.localUser.id, "other-device", 7, "5E+6").Send().Success(r => pushed = r);
+				StepUntil(() => pushed != null);
+
+				StartGame(folder, port);
+				var popups = ServiceLocator.Get<PopupController>();
+				StepUntil(() => popups.currentPopup != null);
+
+				var sync = Engine.FindAll<ProgressSyncPopupView>()[0];
+				Assert.Equal(GamePopup.ProgressSync, popups.currentPopup.Name);
+				Assert.Equal("7", sync.cloudView.lbLevel.text);
+				Assert.Equal("1", sync.localView.lbLevel.text);
+				sync.btnCloudData.SimulateClick();
+				Assert.Equal(GamePopup.ProgressSyncConfirm, popups.currentPopup.Name);
+				Engine.FindAll<ProgressSyncConfirmPopupView>()[0].btnOK.SimulateClick();
+				Engine.FindAll<ProgressSyncSuccessPopupView>()[0].btnOK.SimulateClick();
+				Assert.True(Engine.QuitRequested);
+
+				StartGame(folder, port);
+
+				var player = ServiceLocator.Get<IPlayerData>();
+				Assert.Equal(7, player.Detail.level);
+				Assert.Equal("5000000", player.Detail.gas.ToString());
+				Assert.Empty(Engine.Exceptions);
+			}
+			finally
+			{
+				server.Kill(true);
+			}
+		}
+	}
+
+	[Fact]
+	public void TheFirstStartSignsInToTheGameServiceAndTheSettingsButtonSignsInOnALaterStart()
+	{
+		int port = HttpTests.FreePort();
+		using (Process server = HttpTests.StartServer(port, "1.0"))
+		{
+			try
+			{
+				string folder = NewDataFolder();
+				StartGame(folder, port);
+				StepUntil(() => PlayerPrefs.HasKey("game_center_id"));
+				Assert.True(Social.localUser.authenticated);
+				Assert.Equal(Social.localUser.id, PlayerPrefs.GetString("game_center_id"));
+				Application.Quit();
+
+				StartGame(folder, port);
+				Assert.False(Social.localUser.authenticated);
+				ServiceLocator.Get<PopupController>().Open(GamePopup.Shop);
+				UIShopMediator shop = ServiceLocator.Get<UIShopMediator>();
+				shop.view.settings.btnGameCenter.SimulateClick();
+				Engine.Step(2);
+
+				Assert.True(Social.localUser.authenticated);
+				Assert.Equal(IconName.GameCenterOn, shop.view.settings.btnGameCenter.GetComponent<tk2dBaseSprite>().CurrentSprite.name);
+				Assert.Empty(Engine.Exceptions);
+			}
+			finally
+			{
+				server.Kill(true);
+			}
+		}
+	}
+
+	// As GameStartTests.StartGame, with the server stand-in at that port.
+	static void StartGame(string folder, int port)
+	{
+		NewProcess(folder, port);
+		Program.RegisterScenes();
+		SceneManager.LoadScene("Loading");
+		StepUntil(() => ServiceLocator.Get<RoomViewModelCollection>() != null && ServiceLocator.Get<RoomViewModelCollection>()[0].view != null);
+		Engine.Step(10);
+	}
+
+	// What a new process starts from; the request manager's singleton no longer counts as closed by the last quit.
+	static void NewProcess(string folder, int port)
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", folder);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port + "/");
+		Engine.Reset();
+		ServiceLocator.Reset();
+		typeof(Singleton<HTTPRequestManager>).GetField("onClose", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+	}
+
+	static void StepUntil(Func<bool> done)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while (!done())
+		{
+			Assert.True(clock.Elapsed < TimeSpan.FromSeconds(60), "timed out");
+			Engine.Step();
+			Thread.Sleep(1);
+		}
+	}
+}
