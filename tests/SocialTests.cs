@@ -14,7 +14,7 @@ using VellaDor.Zombie.UI;
 using Xunit;
 
 /// <summary>
-/// Progress sync with the server stand-in, and the game service's sign-in.
+/// Facebook friends and payday, progress sync with the server stand-in, and the game service's sign-in.
 /// </summary>
 [Collection("Engine")]
 public class SocialTests
@@ -22,6 +22,49 @@ public class SocialTests
 	static string NewDataFolder()
 	{
 		return Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	}
+
+	[Fact]
+	public void FriendsInvitedAfterTheLoginAreCountedListedAndStartPaydayWhichAnAdExtends()
+	{
+		string folder = NewDataFolder();
+		Environment.SetEnvironmentVariable("FB_FRIENDS", "1000000000000002,1000000000000003");
+		GameStartTests.StartGame(folder);
+		ButtonEnableData buttons = ServiceLocator.Get<ButtonEnableData>();
+		buttons.addFriendsButton = true;
+		buttons.Save();
+		GameStartTests.StartGame(folder);
+		var player = ServiceLocator.Get<IPlayerData>();
+		var popups = ServiceLocator.Get<PopupController>();
+
+		// As the login button's UIOpenPopup opens it.
+		popups.Open(GamePopup.FacebookLogin);
+		Engine.FindAll<FacebookLoginPopupView>()[0].btnLogin.SimulateClick();
+		Assert.True(player.OtherInfo.FirstTimeLoginFacebookSucceed);
+
+		Engine.FindAll<AddFriendView>()[0].btnAddFriend.SimulateClick();
+		Engine.Step(31);
+
+		Assert.Equal(new[] { "1000000000000002", "1000000000000003" }, player.Detail.friendIDs);
+		Assert.Equal(2, player.Detail.totalFriends);
+		Assert.Equal(2, player.OtherInfo.TotalInvitedFriends);
+		var friendList = Engine.FindAll<FacebookFriendListMediator>()[0];
+		Assert.Equal(2, friendList.listItem.Count);
+		Assert.Equal("2D 23H 59MIN Left", friendList.view.lbTimeLeft.text);
+		Assert.True(player.Bonus.IsFacebookFriendsActivated);
+		Assert.Equal(2 * 3600 - 1, player.Bonus.FacebookTimeRemain);
+		var payday = Engine.FindAll<UIFacebookExtendTimePopupView>()[0];
+		Assert.Equal(GamePopup.FacebookExtendTime, popups.currentPopup.Name);
+		Assert.Equal("TID_PAYDAY_1", payday.lbHeader.text);
+
+		payday.btnAwesome.SimulateClick();
+		Engine.Run(10f);
+
+		Assert.InRange(player.Bonus.FacebookTimeRemain, 4 * 3600 - 12, 4 * 3600 - 2);
+		Assert.Equal(GamePopup.FacebookExtendTime, popups.currentPopup.Name);
+		Assert.Equal("TID_PAYDAY_4", payday.lbHeader.text);
+		Assert.Empty(Engine.Exceptions);
+		Environment.SetEnvironmentVariable("FB_FRIENDS", null);
 	}
 
 	[Fact]

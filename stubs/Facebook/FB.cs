@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK for Unity: a local user who can log in, has no friends, and whose app events go to the log.
+// Stand-in for the Facebook SDK for Unity: a local user who can log in, whose friends (none by default) can be invited, and whose app events go to the log.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -143,12 +143,13 @@ namespace Facebook.Unity
 		}
 
 		/// <summary>
-		/// The local user has no friends to pick, so a request without recipients is cancelled; one
-		/// with recipients is sent to them.
+		/// Without recipients the dialog lets the user pick from their friends, FB_FRIENDS from the
+		/// environment (user IDs separated by commas, none by default), and all of them are picked. A
+		/// request with no one to send to is cancelled.
 		/// </summary>
 		public static void AppRequest(string message, IEnumerable<string> to = null, IEnumerable<object> filters = null, IEnumerable<string> excludeIds = null, int? maxRecipients = null, string data = "", string title = "", FacebookDelegate<IAppRequestResult> callback = null)
 		{
-			List<string> recipients = new List<string>(to ?? new string[0]);
+			List<string> recipients = new List<string>(to ?? (Environment.GetEnvironmentVariable("FB_FRIENDS") ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
 			Dictionary<string, object> answer = new Dictionary<string, object>();
 			if (recipients.Count == 0)
 			{

@@ -68,7 +68,6 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<OpenBluePrintBoxSignal>().ToSingleton();
 			injectionBinder.Bind<MovingOnStartSignal>().ToSingleton();
 			injectionBinder.Bind<GetLuckySpinSignal>().ToSingleton();
-			injectionBinder.Bind<AddFacebookFriendFinishedSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoAdSkippedSignal>().ToSingleton();
 
 			// The start: the entry command, the saved game, then the rooms of the main screen.
@@ -96,6 +95,7 @@ namespace VellaDor.Zombie
 			commandBinder.Bind<FogAwayActiveSignal>().To<FogAwayActiveCommand>();
 			commandBinder.Bind<DailyDoubleSignal>().To<DailyDoubleCommand>();
 			commandBinder.Bind<FacebookExtendTimeSignal>().To<FacebookExtendTimeCommand>();
+			commandBinder.Bind<AddFacebookFriendFinishedSignal>().To<AddFacebookFriendFinishedCommand>();
 			commandBinder.Bind<ToolboxBonusSignal>().To<ToolboxBonusCommand>();
 			commandBinder.Bind<YoloBoostAnimationSignal>().To<YoloBoostAnimationCommand>();
 

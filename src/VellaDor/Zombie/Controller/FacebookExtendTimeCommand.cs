@@ -18,10 +18,9 @@ namespace VellaDor.Zombie.Controller
 
         public override void Execute()
         {
-            // Adds FacebookExtendTimeHours as whole seconds, so 2 hours adds 7200. The popup opens
-            // before the finished event is dispatched.
+            // Adds FacebookExtendTimeHours as whole seconds, so 2 hours adds 7200. The payday popup
+            // opens itself on the finished event.
             playerData.Bonus.FacebookTimeRemain += Convert.ToInt64(TimeSpan.FromHours(ZombieGameConstant.FacebookExtendTimeHours).TotalSeconds);
-            ServiceLocator.Get<PopupController>().Open(GamePopup.PaydayFinish);
             dispatcher.Dispatch(GameEvent.FacebookExtendTimeFinished);
         }
     }

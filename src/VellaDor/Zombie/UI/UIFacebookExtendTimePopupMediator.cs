@@ -38,6 +38,8 @@ namespace VellaDor.Zombie.UI
 
             dispatcher.AddListener(GameEvent.FacebookExtendTimeFinished, OnFacebookExtendTimeFinished);
 
+            view.btnAwesome.OnClick += OnAwesomeButtonClick;
+
             this.gameObject.SetActive(false);
 
             // A bonus already active when data loads resumes its countdown label.
@@ -62,18 +64,20 @@ namespace VellaDor.Zombie.UI
         bool isStarted = false;
 
         /// <summary>
-        /// Only reads the remaining time, which is decremented elsewhere; the label is cleared once
-        /// less than one second remains.
+        /// Counts the remaining payday time down, a second each real second; once less than one
+        /// second remains, the label is cleared and payday ends.
         /// </summary>
         IEnumerator CountDown(){
             if(playerData.Bonus.IsFacebookFriendsActivated){
                 while(playerData.Bonus.FacebookTimeRemain >= 1){
                     // after 1 second
     				yield return new WaitForRealSeconds(1);
+                    playerData.Bonus.FacebookTimeRemain--;
                     _countDownTime = TimeSpan.FromSeconds(playerData.Bonus.FacebookTimeRemain);
                     view.lbCountDown.text = ZombieMath.TimeSpanToString(_countDownTime);
     			}
                 view.lbCountDown.text = string.Empty;
+                playerData.Bonus.IsFacebookFriendsActivated = false;
             }
         }
 

@@ -13,6 +13,7 @@ namespace VellaDor.Zombie.UI
         public tk2dTextMesh lbBtnTitle;
         public tk2dTextMesh lbCountDown;
         public tk2dTextMesh lbMiddleInfo;
+        public tk2dUIItem btnAwesome;
 
         /// <summary>
         /// Fills all four labels at once, so each open replaces any text left from the previous
