@@ -71,7 +71,6 @@ public static class Program
 		"RoomInforView",
 		"ChestInfoView",
 		"CommingBackPopupView",
-		"FacebookFriendListView",
 		"FacebookLoginPopupView",
 		"FogAwayFinishPopupView",
 		"LuckyWheelOverviewView",
@@ -319,6 +318,11 @@ public static class Program
 		Component levelUp = Find(root, "PlayerLevelUpPopup");
 		((GameObject)Member(levelUp, "levelUpPopup")).SetActive(false);
 		((Component)Member(levelUp, "fadeBG")).gameObject.SetActive(false);
+
+		// The friend list, on the HUD's panel that the level-up state shows.
+		GameObject friendList = (GameObject)Member(Find(root, "RoomHUDView"), "friendList");
+		friendList.SetActive(false);
+		Add(friendList, "FacebookFriendListView");
 	}
 
 	static GameObject Child(GameObject parent, string name)
