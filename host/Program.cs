@@ -62,6 +62,7 @@ public static class Program
 		"MovingOnFinishedPopupView",
 		"NoInternetPopupView",
 		"ProgressSyncSuccessPopupView",
+		"ProgressSyncConfirmPopupView",
 		"SpendSurvivorConfirmView",
 		"UIFacebookExtendTimePopupView",
 		"BattleBonusGiftPopupView",
@@ -72,7 +73,6 @@ public static class Program
 		"RoomInforView",
 		"ChestInfoView",
 		"CommingBackPopupView",
-		"FacebookFriendListView",
 		"FacebookLoginPopupView",
 		"FogAwayFinishPopupView",
 		"LuckyWheelOverviewView",
@@ -369,6 +369,10 @@ public static class Program
 		Add((GameObject)Member(Find(root, "CoffeeTimeView"), "coffeeReady"), "OnActiveAnimate");
 		Add(((Component)Member(levelUp, "fadeBG")).gameObject, "UILevelFixedResolutionIssue");
 		((GameObject)Member(Find(root, "UIIngameNotificationView"), "notificationObject")).SetActive(false);
+		// The friend list, on the HUD's panel that the level-up state shows.
+		GameObject friendList = (GameObject)Member(Find(root, "RoomHUDView"), "friendList");
+		friendList.SetActive(false);
+		Add(friendList, "FacebookFriendListView");
 	}
 
 	static GameObject Child(GameObject parent, string name)

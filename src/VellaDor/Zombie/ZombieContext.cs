@@ -59,7 +59,7 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<GoogleAchievementHandler>().ToSingleton();
 			injectionBinder.Bind<LevelNameData>().ToSingleton();
 			injectionBinder.Bind<RoomLevelUpAchievementConfig>().ToSingleton();
-			injectionBinder.Bind<PlayerDataResponse>().ToSingleton();
+			injectionBinder.Bind<PlayerDataResponse>().ToValue(ServiceLocator.Get<ServerDataResponse>().playerDataResponse ?? new PlayerDataResponse());
 			injectionBinder.Bind<ISocialService>().To<FacebookService>().ToSingleton().ToName(SocialServiceProvider.Facebook);
 			var googlePlay = new GooglePlayService();
 			injectionBinder.Bind<ISocialService>().ToValue(googlePlay).ToName(SocialServiceProvider.GooglePlay);
@@ -75,7 +75,6 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<OpenBluePrintBoxSignal>().ToSingleton();
 			injectionBinder.Bind<MovingOnStartSignal>().ToSingleton();
 			injectionBinder.Bind<GetLuckySpinSignal>().ToSingleton();
-			injectionBinder.Bind<AddFacebookFriendFinishedSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoAdSkippedSignal>().ToSingleton();
 
 			// The start: the entry command, the saved game, then the rooms of the main screen.
@@ -104,6 +103,7 @@ namespace VellaDor.Zombie
 			commandBinder.Bind<FogAwayActiveSignal>().To<FogAwayActiveCommand>();
 			commandBinder.Bind<DailyDoubleSignal>().To<DailyDoubleCommand>();
 			commandBinder.Bind<FacebookExtendTimeSignal>().To<FacebookExtendTimeCommand>();
+			commandBinder.Bind<AddFacebookFriendFinishedSignal>().To<AddFacebookFriendFinishedCommand>();
 			commandBinder.Bind<ToolboxBonusSignal>().To<ToolboxBonusCommand>();
 			commandBinder.Bind<YoloBoostAnimationSignal>().To<YoloBoostAnimationCommand>();
 
@@ -148,6 +148,7 @@ namespace VellaDor.Zombie
 			mediationBinder.Bind<NoInternetPopupView>().To<NoInternetPopupMediator>();
 			mediationBinder.Bind<ProgressSyncPopupView>().To<ProgressSyncPopupMediator>();
 			mediationBinder.Bind<ProgressSyncSuccessPopupView>().To<ProgressSyncSuccessPopupMediator>();
+			mediationBinder.Bind<ProgressSyncConfirmPopupView>().To<ProgressSyncConfirmPopupMediator>();
 			mediationBinder.Bind<RateUsPopupView>().To<RateUsPopupMediator>();
 			mediationBinder.Bind<SaleOffPopUpView>().To<SaleOffPopUpMediator>();
 			mediationBinder.Bind<SpendSurvivorConfirmView>().To<SpendSurvivorConfirmMediator>();
