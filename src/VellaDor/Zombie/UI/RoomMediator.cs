@@ -538,11 +538,9 @@ namespace VellaDor.Zombie.UI {
         }
 
         IEnumerator Wait(GameObject gasScale) {
-            while (true) {
-                // The pop effect goes back to the pool after 0.5 s.
-                yield return new WaitForSeconds(0.5f);
-                ObjectPool.Recycle(gasScale);
-            }
+            // The pop effect goes back to the pool after 0.5 s.
+            yield return new WaitForSeconds(0.5f);
+            ObjectPool.Recycle(gasScale);
         }
 
         void OnRoomClick() {
@@ -745,28 +743,27 @@ namespace VellaDor.Zombie.UI {
         /// t is the number of revenue cycles to credit. It defaults to one full cycle.
         /// </summary>
         public void ChangeRoomRevenue(double t=1) {
-            if (ServiceLocator.Get<TutorialController>().IsDone) {
-                // Negative revenue is clamped to 0 before adding, so one cycle always leaves a
-                // non-negative total.
-                if (roomModel.CurrentRoomRevenue < 0) roomModel.CurrentRoomRevenue = 0;
-                roomModel.CurrentRoomRevenue += roomModel.RoomRevenue * t;
-                
-                // The label is refreshed only when it is empty, or, outside a battle, when revenue
-                // is below 1000 (exponent < 3), or has grown by more than 5·10^(exponent-3) since
-                // the last refresh, or the room is not auto-collecting. For 2.0e6 the step is 5e3,
-                // so the text changes at most about every 0.25 % of growth.
-                if (view.normalUI.lbGasProduction.text == string.Empty ||
-                   (!battleGameBridge.IsFighting && (roomModel.CurrentRoomRevenue.exponent < 3 ||
-                    roomModel.CurrentRoomRevenue - revenueBefore > BigDouble.create(5, roomModel.CurrentRoomRevenue.exponent - 3)
-                    || !roomModel.AutoCollectProduction))) {
-                        // Baseline for the growth test above. NormalState resets it to 0 so the
-                        // next call always redraws.
-                        revenueBefore = roomModel.CurrentRoomRevenue;
-                        view.SetGasProduction(ZombieMath.ConvertToWackyString(roomModel.CurrentRoomRevenue, 2));
-                }
-            } else {
-                // Until the tutorial is done, no revenue is credited here. The finished cycle is
-                // reported through the signal instead.
+            // Negative revenue is clamped to 0 before adding, so one cycle always leaves a
+            // non-negative total.
+            if (roomModel.CurrentRoomRevenue < 0) roomModel.CurrentRoomRevenue = 0;
+            roomModel.CurrentRoomRevenue += roomModel.RoomRevenue * t;
+
+            // The label is refreshed only when it is empty, or, outside a battle, when revenue
+            // is below 1000 (exponent < 3), or has grown by more than 5·10^(exponent-3) since
+            // the last refresh, or the room is not auto-collecting. For 2.0e6 the step is 5e3,
+            // so the text changes at most about every 0.25 % of growth.
+            if (view.normalUI.lbGasProduction.text == string.Empty ||
+               (!battleGameBridge.IsFighting && (roomModel.CurrentRoomRevenue.exponent < 3 ||
+                roomModel.CurrentRoomRevenue - revenueBefore > BigDouble.create(5, roomModel.CurrentRoomRevenue.exponent - 3)
+                || !roomModel.AutoCollectProduction))) {
+                    // Baseline for the growth test above. NormalState resets it to 0 so the
+                    // next call always redraws.
+                    revenueBefore = roomModel.CurrentRoomRevenue;
+                    view.SetGasProduction(ZombieMath.ConvertToWackyString(roomModel.CurrentRoomRevenue, 2));
+            }
+            // During the tutorial the finished cycle is also reported, so its steps can point at
+            // the room to collect.
+            if (!ServiceLocator.Get<TutorialController>().IsDone) {
                 roomRevenueCountdownFinishedSignal.Dispatch(this, roomModel);
             }
         }
