@@ -128,11 +128,15 @@ namespace VellaDor.Zombie {
 
 		public static void ReCalculatedAllRoomRevenue(RoomViewModelCollection roomViewModelCollection, IPlayerData playerData) {
 			for ( int i = 0, cnt = roomViewModelCollection.Count; i < cnt; i++ )
-				roomViewModelCollection[i].model.RoomRevenue = RoomRevenue(roomViewModelCollection[i].model, playerData);
+				ReCalculatedRoomRevenue(roomViewModelCollection[i].model, playerData);
 		}
 
+		/// <summary>
+		/// The revenue of one cycle, and per second over the room's loading time.
+		/// </summary>
 		public static void ReCalculatedRoomRevenue(IRoomData roomData, IPlayerData playerData) {
 			roomData.RoomRevenue = RoomRevenue(roomData, playerData);
+			roomData.RoomRevenuePerSecond = roomData.RoomRevenue / roomData.TotalLoadingTime;
 		}
 
 		public static BigDouble HeighestTapProductionBonus(RoomViewModelCollection roomViewModelCollection, IPlayerData playerData) {

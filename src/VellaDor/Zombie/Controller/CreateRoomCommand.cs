@@ -79,6 +79,8 @@ namespace VellaDor.Zombie.Controller
                 if (i < playerData.Detail.totalRoomIDUnlocked)
                 {
                     roomViewModelList[i].model.IsUnlocked = true;
+                    roomViewModelList[i].model.TotalLoadingTime = ZombieMath.TotalRoomLoadingTime(roomViewModelList[i].model, playerData);
+                    ZombieMath.ReCalculatedRoomRevenue(roomViewModelList[i].model, playerData);
                     string floorName = "floor_" + (i + 1).ToString("00");
                     roomViewModelList[i].view.roomSprite.SetSprite(floorName);
                 }

@@ -137,7 +137,7 @@ namespace VellaDor.Zombie.Controller
 			roomModel.CurrentRoomRevenue = 0;
 			// Example: base 10, room bonus 2, player bonus 0.5 gives 10 / 2 * 0.5 = 2.5.
 			roomModel.TotalLoadingTime = roomModel.Info.BaseLoadingTime / roomModel.LoadingTimeBonus * playerModel.Bonus.LoadingTimeBonus;
-			roomModel.RoomRevenue = ZombieMath.RoomRevenue (roomModel, playerModel);
+			ZombieMath.ReCalculatedRoomRevenue(roomModel, playerModel);
 			roomView.InitEventWhenUnlockRoomSuccess();
 			roomUnlockSuccessSignal.Dispatch(roomView,roomModel);
             // The effect is recycled after 4 seconds; if another unlock replaced roomUnlockFX
