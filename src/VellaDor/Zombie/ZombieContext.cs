@@ -60,7 +60,6 @@ namespace VellaDor.Zombie
 			// Signals that no command answers; the others are bound with their commands.
 			injectionBinder.Bind<ButtonClickSignal>().ToSingleton();
 			injectionBinder.Bind<RoomRevenueCountdownFinishedSignal>().ToSingleton();
-			injectionBinder.Bind<RoomLevelUpSignal>().ToSingleton();
 			injectionBinder.Bind<ChangeLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoFinishedSignal>().ToSingleton();
 			injectionBinder.Bind<BuyItemSignal>().ToSingleton();
@@ -80,6 +79,7 @@ namespace VellaDor.Zombie
 			commandBinder.Bind<TapSignal>().To<TapCommand>();
 			commandBinder.Bind<CollectGasSignal>().To<CollectGasCommand>();
 			commandBinder.Bind<ChangeGasSignal>().To<ChangeGasCommand>();
+			commandBinder.Bind<RoomLevelUpSignal>().To<RoomLevelUpCommand>();
 			commandBinder.Bind<ChangeDiamondSignal>().To<ChangeDiamondCommand>();
 			commandBinder.Bind<ChangeSurvivorSignal>().To<ChangeSurvivorCommand>();
 			commandBinder.Bind<ChangeToolboxSignal>().To<ChangeToolboxCommand>();
