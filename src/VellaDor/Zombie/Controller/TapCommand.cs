@@ -36,6 +36,9 @@ namespace VellaDor.Zombie.Controller
 		[Inject]
 		public ToolboxBonusSignal toolBoxBonusSignal { get; set; }
 
+		[Inject]
+		public ChangeDiamondSignal changeDiamondSignal { get; set; }
+
 		/// <summary>
 		/// Static, so the tap limit is shared by every room and every command instance.
 		/// </summary>
@@ -63,6 +66,17 @@ namespace VellaDor.Zombie.Controller
 			playerModel.Detail.noOfTap++;
 			playerModel.Tap.TotalTapSinceGameStart++;
 			playerModel.OtherInfo.LifeTimeTap++;
+			// The tap that reaches the level's experience raises the player's level: the bar
+			// starts again towards the next level, and the level's diamonds are credited.
+			if (playerModel.Detail.noOfTap >= playerModel.Detail.nextLevelExp)
+			{
+				playerModel.Detail.level++;
+				playerModel.Detail.noOfTap = 0;
+				playerModel.Detail.nextLevelExp = ZombieMath.NextLevelExp(playerModel.Detail.level + 1, 0);
+				FFDiamondConfig diamonds = ServiceLocator.Get<FFDiamondConfig>();
+				changeDiamondSignal.Dispatch(playerModel.Detail.level % 10 == 0 ? diamonds.RewardOnEach10Level : diamonds.RewardOnEachLevel);
+				dispatcher.Dispatch(GameEvent.PlayerLevelUp);
+			}
 			if (playerModel.Tap.Level == 0)
 			{
 				Utils.ServiceLocator.Get<ISoundEngine>().PlaySFX(SoundFxName.SFX_Negative, false, 0.45f);
