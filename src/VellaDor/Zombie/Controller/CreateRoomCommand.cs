@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using VellaDor.Utils;
 using VellaDor.Zombie.UI;
 using VellaDor.Zombie.Common;
 using VellaDor.Database.Google;
 using VellaDor.Big;
+using VellaDor.Zombie.Model;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
@@ -33,6 +35,9 @@ namespace VellaDor.Zombie.Controller
         [Inject]
         public ISaveGame saveGame { get; set; }
 
+        [Inject]
+        public RoomLevelUpAchievementConfig achievementConfig { get; set; }
+
         public override void Execute()
         {
             var container = GameObject.FindObjectOfType<RoomHUDView>();
@@ -55,6 +60,10 @@ namespace VellaDor.Zombie.Controller
             catch (System.Exception)
             {
 
+            }
+            for (int j = 0; j < roomViewModelList.Count; j++)
+            {
+                LoadRoom(roomViewModelList[j].model);
             }
             // Counts down from totalRoomIDUnlocked to 0, so one more room than is unlocked gets
             // placed. i is both the room ID and the list index.
@@ -118,6 +127,29 @@ namespace VellaDor.Zombie.Controller
             // reported.
             Resources.UnloadUnusedAssets();
             dispatcher.Dispatch(GameEvent.LoadDataSuccess);
+        }
+
+        /// <summary>
+        /// Puts back what the last save kept of the room (SaveGameDataCommand), then the
+        /// achievements of its level and the price of its next one. A room never saved keeps its
+        /// defaults.
+        /// </summary>
+        private void LoadRoom(IRoomData room)
+        {
+            room.Level = saveGame.Load<int?>(room.ID, nameof(IRoomData.Level)) ?? room.Level;
+            room.DoubleProfitUpgradeTime = saveGame.Load<int?>(room.ID, nameof(IRoomData.DoubleProfitUpgradeTime)) ?? room.DoubleProfitUpgradeTime;
+            room.IsFirstTimeUnlocked = saveGame.Load<bool?>(room.ID, nameof(IRoomData.IsFirstTimeUnlocked)) ?? room.IsFirstTimeUnlocked;
+            room.WeaponName = saveGame.Load<string>(room.ID, nameof(IRoomData.WeaponName)) ?? room.WeaponName;
+            room.AbilityName = saveGame.Load<string>(room.ID, nameof(IRoomData.AbilityName)) ?? room.AbilityName;
+            room.BluePrint.Data = saveGame.Load<List<int>>(room.ID, nameof(IRoomData.BluePrint)) ?? room.BluePrint.Data;
+            foreach (var achievement in achievementConfig.SingleRoom)
+            {
+                if (achievement.Key <= room.Level)
+                {
+                    RoomLevelUpCommand.ApplyBonus(room, achievement.Value);
+                }
+            }
+            room.NextUpgradePrice = ZombieMath.RoomNextLevelUpgradePrice(room);
         }
 
         private void GenerateBluePrintSystem()

@@ -5,7 +5,7 @@ using Vellador.SaveGame;
 namespace VellaDor.Zombie.Controller
 {
     /// <summary>
-    /// Writes the player and the inventory to their save files.
+    /// Writes the player, the inventory and the rooms to their save files.
     /// </summary>
     public class SaveGameDataCommand : Command
     {
@@ -15,10 +15,27 @@ namespace VellaDor.Zombie.Controller
         [Inject]
         public IWeaponAndAbilityCollection weaponAndAbilityCollection { get; set; }
 
+        [Inject]
+        public RoomViewModelCollection roomViewModels { get; set; }
+
+        [Inject]
+        public ISaveGame saveGame { get; set; }
+
         public override void Execute()
         {
             ((SaveGameElement<PlayerSaveData>)playerData).SaveToFile(SaveGameKeyManager.PLAYER_DATA_FLATBUFFERS);
             ((WeaponAndAbilityCollection)weaponAndAbilityCollection).SaveToFile(SaveGameKeyManager.WEAPON_AND_ABILITY_DATA_FLATBUFFERS);
+            // What a room keeps across a restart, one entry a field; CreateRoomCommand reads it back.
+            foreach (RoomViewModel room in roomViewModels)
+            {
+                IRoomData model = room.model;
+                saveGame.Save(model.Level, model.ID, nameof(IRoomData.Level));
+                saveGame.Save(model.DoubleProfitUpgradeTime, model.ID, nameof(IRoomData.DoubleProfitUpgradeTime));
+                saveGame.Save(model.IsFirstTimeUnlocked, model.ID, nameof(IRoomData.IsFirstTimeUnlocked));
+                saveGame.Save(model.WeaponName, model.ID, nameof(IRoomData.WeaponName));
+                saveGame.Save(model.AbilityName, model.ID, nameof(IRoomData.AbilityName));
+                saveGame.Save(model.BluePrint.Data, model.ID, nameof(IRoomData.BluePrint));
+            }
         }
     }
 }
