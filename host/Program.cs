@@ -43,6 +43,7 @@ public static class Program
 		"IAPService",
 		"ZombieRootObject=ZombieRoot",
 		"YoloBoostAnimation",
+		"FirstTimeOpenChestStep",
 	};
 
 	// The popups, under the popups' container (UIPopupPanelView). The ones its uiPopup lists, it switches on when it
@@ -79,6 +80,11 @@ public static class Program
 		"ProgressSyncPopupView",
 		"RateUsPopupView",
 		"SaleOffPopUpView",
+		"BattleReadyPopupView",
+		"HUDActiveAbilityView",
+		"BattleResultPopupView",
+		"BattleWinPopup",
+		"FinishAllBattlePopupView",
 	};
 
 	// The battle's prefabs, as its Resources folder holds them: the path, the component, then the fields the prefab
@@ -353,6 +359,18 @@ public static class Program
 		Component levelUp = Find(root, "PlayerLevelUpPopup");
 		((GameObject)Member(levelUp, "levelUpPopup")).SetActive(false);
 		((Component)Member(levelUp, "fadeBG")).gameObject.SetActive(false);
+
+		// The battle HUD's active ability buttons, and the close button of the popup that says every wave is won.
+		Component hud = Find(panel, "HUDActiveAbilityView");
+		System.Collections.IList abilities = (System.Collections.IList)Member(hud, "activeAbilities");
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject ability = Child(hud.gameObject, "ActiveAbility" + i);
+			abilities.Add(ability.AddComponent<tk2dUIItem>());
+			Add(ability, "ChangeParticleSortingLayerName");
+			Add(ability, "Changetk2dSpriteSortingLayer");
+		}
+		Add(((Component)Member(Find(panel, "FinishAllBattlePopupView"), "btnClose")).gameObject, "UICloseCurrentPopup");
 	}
 
 	static GameObject Child(GameObject parent, string name)

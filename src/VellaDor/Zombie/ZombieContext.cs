@@ -4,6 +4,7 @@ using UnityEngine;
 using VellaDor.Service;
 using VellaDor.Utils;
 using VellaDor.Zombie.Battle;
+using VellaDor.Zombie.Battle.UIMediator;
 using VellaDor.Zombie.Common;
 using VellaDor.Zombie.Controller;
 using VellaDor.Zombie.Model;
@@ -82,6 +83,7 @@ namespace VellaDor.Zombie
 			commandBinder.Bind(ContextEvent.START).To<StartCommand>().To<LoadGameDataCommand>().To<CreateRoomCommand>().Once();
 			commandBinder.Bind(GameEvent.VideoAdsFinished).To<ViewVideoAdFinishedCommand>();
 			commandBinder.Bind(GameEvent.VideoAdsSkipped).To<ViewVideoAdsSkippedCommand>();
+			commandBinder.Bind(GameEvent.OnGetBattleBonusGift).To<GetBattleBonusGiftCommand>();
 			commandBinder.Bind<QuitGameSignal>().To<SaveGameDataCommand>();
 
 			commandBinder.Bind<TapSignal>().To<TapCommand>();
@@ -152,6 +154,11 @@ namespace VellaDor.Zombie
 			mediationBinder.Bind<SpendSurvivorConfirmView>().To<SpendSurvivorConfirmMediator>();
 			mediationBinder.Bind<UIFacebookExtendTimePopupView>().To<UIFacebookExtendTimePopupMediator>();
 			mediationBinder.Bind<BattleBonusGiftPopupView>().To<BattleBonusGiftPopupMediator>();
+			mediationBinder.Bind<BattleReadyPopupView>().To<BattleReadyPopupMediator>();
+			mediationBinder.Bind<HUDActiveAbilityView>().To<HUDActiveAbilityMediator>();
+			mediationBinder.Bind<BattleResultPopupView>().To<BattleResultPopupMediator>();
+			mediationBinder.Bind<BattleWinPopup>().To<BattleRewardPopupMediator>();
+			mediationBinder.Bind<FinishAllBattlePopupView>().To<FinishAllBattlePopupMediator>();
 			mediationBinder.Bind<TutorialWalker>().To<TutorialWalkerMediator>();
 			mediationBinder.Bind<FlyPig>().To<FlyPigMediator>();
 

@@ -13,9 +13,9 @@ using strange.extensions.mediation.impl;
 namespace VellaDor.Zombie.UI
 {
 	/// <summary>
-	/// Bonus gift spin after a won battle. The first spin is free and must be used: while
-	/// diamonCost is 0 the shared close button does nothing. Every later spin costs the lucky
-	/// wheel price in diamonds.
+	/// Bonus gift spin after a won battle, opened by OpenBattleBonusGift. The first spin is free
+	/// and must be used: while diamonCost is 0 the shared close button does nothing. Every later
+	/// spin costs the lucky wheel price in diamonds.
 	/// </summary>
 	public class BattleBonusGiftPopupMediator : EventMediator, IPopupView
 	{
@@ -47,6 +47,7 @@ namespace VellaDor.Zombie.UI
 			popupController.PopupDict.Add(GamePopup.BattleBonusGift, this);
 			view.btnDoSpin.OnClick += OnDoSpinClick;
 			diamonCost = ServiceLocator.Get<FFDiamondConfig>().LuckyWheelDiamond;
+			dispatcher.AddListener(GameEvent.OpenBattleBonusGift, () => popupController.Open(this));
 			gameObject.SetActive(false);
 		}
 
@@ -62,6 +63,7 @@ namespace VellaDor.Zombie.UI
 			if (diamonCost > 0)
 			{
 				changeDiamondSignal.Dispatch((BigDouble)(-diamonCost));
+				dispatcher.Dispatch(GameEvent.LuckyWheelAfterBattleByDiamond, diamonCost);
 			}
 			StartCoroutine(Spin());
 		}
