@@ -44,6 +44,7 @@ public static class Program
 		"ZombieRootObject=ZombieRoot",
 		"YoloBoostAnimation",
 		"TutorialRewards",
+		"FirstTimeOpenChestStep",
 	};
 
 	// The popups, under the popups' container (UIPopupPanelView). The ones its uiPopup lists, it switches on when it
@@ -80,6 +81,11 @@ public static class Program
 		"ProgressSyncPopupView",
 		"RateUsPopupView",
 		"SaleOffPopUpView",
+		"BattleReadyPopupView",
+		"HUDActiveAbilityView",
+		"BattleResultPopupView",
+		"BattleWinPopup",
+		"FinishAllBattlePopupView",
 	};
 
 	// The battle's prefabs, as its Resources folder holds them: the path, the component, then the fields the prefab
@@ -373,6 +379,17 @@ public static class Program
 		GameObject friendList = (GameObject)Member(Find(root, "RoomHUDView"), "friendList");
 		friendList.SetActive(false);
 		Add(friendList, "FacebookFriendListView");
+		// The battle HUD's active ability buttons, and the close button of the popup that says every wave is won.
+		Component hud = Find(panel, "HUDActiveAbilityView");
+		System.Collections.IList abilities = (System.Collections.IList)Member(hud, "activeAbilities");
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject ability = Child(hud.gameObject, "ActiveAbility" + i);
+			abilities.Add(ability.AddComponent<tk2dUIItem>());
+			Add(ability, "ChangeParticleSortingLayerName");
+			Add(ability, "Changetk2dSpriteSortingLayer");
+		}
+		Add(((Component)Member(Find(panel, "FinishAllBattlePopupView"), "btnClose")).gameObject, "UICloseCurrentPopup");
 	}
 
 	static GameObject Child(GameObject parent, string name)
