@@ -134,8 +134,8 @@ namespace VellaDor.Zombie.UI
         }
 
         /// <summary>
-        /// The chest type was picked on the last move: 1 is common and 0 is rare. After granting,
-        /// the next chest is rolled.
+        /// The chest type was picked on the last move: 1 is common and 2 is rare, as PlayerData
+        /// reads them back (0 is not rolled yet). After granting, the next chest is rolled.
         /// </summary>
         private void GetRewardChest()
         {
@@ -144,7 +144,7 @@ namespace VellaDor.Zombie.UI
                 case 1:
                     openChestSignal.Dispatch(ChestType.Common, false);
                     break;
-                case 0:
+                case 2:
                     openChestSignal.Dispatch(ChestType.Rare, false);
                     break;
             }
@@ -153,7 +153,7 @@ namespace VellaDor.Zombie.UI
             int random = Random.Range(0, 100);
             if (random < playerData.Detail.movingOnRareChestRate)
             {
-                playerData.Detail.nextMovingRewardChest = 0;
+                playerData.Detail.nextMovingRewardChest = 2;
                 playerData.Detail.movingOnRareChestRate = 5;
             }
             else

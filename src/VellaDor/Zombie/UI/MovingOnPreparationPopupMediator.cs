@@ -57,8 +57,8 @@ namespace VellaDor.Zombie.UI
             if (!pauseStatus)
             {
                 // Recomputes the countdown after resume, because WaitForRealSeconds stops while
-                // paused. It uses 86400 s, while Open uses ZombieGameConstant.MovingOnSecond.
-                _countDownTime = TimeSpan.FromSeconds(86400).Subtract(TimeSpan.FromTicks(alleyDateTime.Now().Ticks - playerModel.Detail.lastTimeUsedMovingOn));
+                // paused.
+                _countDownTime = TimeSpan.FromSeconds(ZombieGameConstant.MovingOnSecond).Subtract(TimeSpan.FromTicks(alleyDateTime.Now().Ticks - playerModel.Detail.lastTimeUsedMovingOn));
             }
         }
 

@@ -548,14 +548,11 @@ namespace VellaDor.Zombie.UI
 						{
 							ServiceLocator.Get<RoomHUDMediator>().view.RoomScrollView.enabled = true;
 						});
-					for (int j = 0; j < roomViewModelCollection.Count; j++)
+					// The rooms placed above the first, as CreateRoomCommand places them: one more
+					// than are unlocked.
+					for (int j = 1; j <= playerData.Detail.totalRoomIDUnlocked && j < roomViewModelCollection.Count; j++)
 					{
-						// Index 0 is skipped, and every other entry must have a view here, because
-						// there is no null check.
-						if (j > 0)
-						{
-							roomViewModelCollection[j].view.transform.localPosition -= Vector3.right * 80f;
-						}
+						roomViewModelCollection[j].view.transform.localPosition -= Vector3.right * 80f;
 					}
 				});
 			});
