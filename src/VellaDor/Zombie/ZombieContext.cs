@@ -72,7 +72,6 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<ViewVideoFinishedSignal>().ToSingleton();
 			injectionBinder.Bind<OpenChestSignal>().ToSingleton();
 			injectionBinder.Bind<OpenBluePrintBoxSignal>().ToSingleton();
-			injectionBinder.Bind<MovingOnStartSignal>().ToSingleton();
 			injectionBinder.Bind<GetLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoAdSkippedSignal>().ToSingleton();
 
@@ -97,6 +96,7 @@ namespace VellaDor.Zombie
 			commandBinder.Bind<EquipWeaponAndAbilitySignal>().To<EquipWeaponAndAbilityCommand>();
 			commandBinder.Bind<ChangeQuantityWeaponCardQuantitySignal>().To<ChangeWeaponAndAbilityCardQuantityCommand>();
 			commandBinder.Bind<GatherSurvivorSignal>().To<GatherSurvivorCommand>();
+			commandBinder.Bind<MovingOnStartSignal>().To<MovingOnStartCommand>();
 			commandBinder.Bind<TapOnZombieSignal>().To<TapOnZombieCommand>();
 			commandBinder.Bind<CheckAdsSignal>().To<CheckAdsCommand>();
 			commandBinder.Bind<CoffeeTimeActiveSignal>().To<CoffeeTimeActiveCommand>();
@@ -167,6 +167,8 @@ namespace VellaDor.Zombie
 			injectionBinder.GetInstance<SignalManager>();
 			injectionBinder.GetInstance<IGlobalGameState>();
 			injectionBinder.GetInstance<IRoutineRunner>();
+			// Moving on opens with the sixth room, as RoomUnlockSuccessComand and ButtonController count.
+			injectionBinder.GetInstance<IGlobalGameConfig>().RoomIDToUnlockMovingOn = 6;
 			injectionBinder.GetInstance<IPopupController>();
 			injectionBinder.GetInstance<ButtonController>();
 			injectionBinder.GetInstance<RoomViewModelCollection>();

@@ -42,8 +42,11 @@ namespace VellaDor.Zombie.UI
 
         private void OnGoNowButtonClick()
         {
-            // Closes with false, then starts the move. Close() also sets the Normal state.
+            // Closes with false, then starts the move in the MovingOnStart state, as the other
+            // starts do; Close() sets the Normal state first.
             popupController.CloseCurrentPopup(false);
+            gameGlobalState.currentState = GameState.MovingOnStart;
+            dispatcher.Dispatch(GameEvent.ChangeGameState, gameGlobalState.currentState);
             dispatcher.Dispatch(GameEvent.MovingOnStart);
             movingOnStartSignal.Dispatch();
         }

@@ -950,6 +950,7 @@ namespace VellaDor.Zombie.UI {
                 survivor.transform.SetParent(car.transform);
                 survivor.Sprite.DOScale((Vector3.one / 2), 0.6f).SetEase(Ease.InOutSine);
                 survivor.transform.DOLocalMove(new Vector3(UnityEngine.Random.Range(3.5f, 8.0f), UnityEngine.Random.Range(0.8f, -2f), 0), 0.4f);
+                gatherSurvivorSignal.Dispatch();
             }
         }
 
