@@ -22,11 +22,15 @@ public class MovingOnTests
 		get { return ServiceLocator.Get<SignalManager>().gameState; }
 	}
 
-	// Starts the game in the folder and builds the first rooms up to the count, each paid with gas given through the
-	// game's signal.
+	// Starts the game in the folder and builds the first rooms up to the count.
 	static RoomViewModelCollection StartWithRooms(string folder, int count)
 	{
-		var rooms = GameStartTests.StartGame(folder);
+		return BuildRooms(GameStartTests.StartGame(folder), count);
+	}
+
+	// Builds the first rooms up to the count, each paid with gas given through the game's signal.
+	static RoomViewModelCollection BuildRooms(RoomViewModelCollection rooms, int count)
+	{
 		for (int i = 0; i < count; i++)
 		{
 			if (!rooms[i].model.IsUnlocked)
@@ -80,15 +84,15 @@ public class MovingOnTests
 		Assert.Equal(2, Player.Detail.toolbox);
 		Assert.Equal(3f, Player.Bonus.PermamentProfitBonus);
 		Assert.Equal(6, Player.Detail.maxTotalRoomUnlock);
-		Assert.True(Player.Detail.isMovingOnUnlocked);
 		Assert.Equal(new[] { 2 }, rooms[0].model.BluePrint.Data);
 		Assert.Equal(0, weapon.roomIdEquip);
 
-		// The first room, built again, gets back its weapon.
-		rooms[0].view.btnBuildFloor.SimulateClick();
-		Engine.Step(30);
-		Assert.Equal(1, Player.Detail.totalRoomIDUnlocked);
+		Assert.False(Engine.Find<GoView>().IsEnable);
+
+		// The first room, built again, gets back its weapon; the sixth opens moving on again.
+		BuildRooms(rooms, 6);
 		Assert.Equal(1, weapon.roomIdEquip);
+		Assert.True(Engine.Find<GoView>().IsEnable);
 		Assert.Empty(Engine.Exceptions);
 	}
 

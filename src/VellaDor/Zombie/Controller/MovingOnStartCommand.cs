@@ -11,8 +11,8 @@ namespace VellaDor.Zombie.Controller
     /// <summary>
     /// Moves the shelter on: the survivors the gas has earned join at once, and when the car's
     /// trip ends the shelter starts again from an empty street. What lasts across moves stays:
-    /// survivors, diamonds, toolboxes, the car, the permanent bonus, the lifetime counters and
-    /// the rooms' blueprints.
+    /// survivors, diamonds, toolboxes, the car's upgrades, the permanent bonus, the lifetime
+    /// counters and the rooms' blueprints.
     /// </summary>
     public class MovingOnStartCommand : Command
     {
@@ -71,6 +71,9 @@ namespace VellaDor.Zombie.Controller
             playerData.Detail.boughtItemIDCollection.Clear();
             playerData.Bonus.SetToDefatulValueAfterMovingOn();
             playerData.OtherInfo.IsUnlocked9thRoom = false;
+            // The car has driven off: the sixth room of the new street brings it back and opens
+            // moving on again (RoomUnlockSuccessComand, GoMediator, RestartMovingOnElementMediator).
+            playerData.Detail.isMovingOnUnlocked = false;
             playerData.OtherInfo.LifeTimeMovingOnFinished++;
             globalState.currentState = GameState.Normal;
             dispatcher.Dispatch(GameEvent.MovingOnFinished);
