@@ -73,7 +73,6 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<ViewVideoFinishedSignal>().ToSingleton();
 			injectionBinder.Bind<OpenChestSignal>().ToSingleton();
 			injectionBinder.Bind<OpenBluePrintBoxSignal>().ToSingleton();
-			injectionBinder.Bind<MovingOnStartSignal>().ToSingleton();
 			injectionBinder.Bind<GetLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoAdSkippedSignal>().ToSingleton();
 
@@ -99,6 +98,7 @@ namespace VellaDor.Zombie
 			commandBinder.Bind<EquipWeaponAndAbilitySignal>().To<EquipWeaponAndAbilityCommand>();
 			commandBinder.Bind<ChangeQuantityWeaponCardQuantitySignal>().To<ChangeWeaponAndAbilityCardQuantityCommand>();
 			commandBinder.Bind<GatherSurvivorSignal>().To<GatherSurvivorCommand>();
+			commandBinder.Bind<MovingOnStartSignal>().To<MovingOnStartCommand>();
 			commandBinder.Bind<TapOnZombieSignal>().To<TapOnZombieCommand>();
 			commandBinder.Bind<CheckAdsSignal>().To<CheckAdsCommand>();
 			commandBinder.Bind<CoffeeTimeActiveSignal>().To<CoffeeTimeActiveCommand>();
@@ -174,6 +174,8 @@ namespace VellaDor.Zombie
 			injectionBinder.GetInstance<SignalManager>();
 			injectionBinder.GetInstance<IGlobalGameState>();
 			injectionBinder.GetInstance<IRoutineRunner>();
+			// Moving on opens with the sixth room, as RoomUnlockSuccessComand and ButtonController count.
+			injectionBinder.GetInstance<IGlobalGameConfig>().RoomIDToUnlockMovingOn = 6;
 			injectionBinder.GetInstance<IPopupController>();
 			injectionBinder.GetInstance<ButtonController>();
 			injectionBinder.GetInstance<RoomViewModelCollection>();
