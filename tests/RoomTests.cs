@@ -176,6 +176,7 @@ public class RoomTests
 		string folder = Path.Combine(Path.GetTempPath(), "room-test-" + Guid.NewGuid().ToString("N"));
 		IRoomData saved = StartWithFirstRoom(folder)[0].model;
 		saved.Level = 12;
+		saved.ProfitBonus = 2;
 		saved.DoubleProfitUpgradeTime = 1;
 		saved.IsFirstTimeUnlocked = false;
 		saved.BluePrint.Data.Add(2);

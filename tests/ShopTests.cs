@@ -75,6 +75,7 @@ public class ShopTests
 		GameStartTests.StartGame(folder);
 
 		Assert.DoesNotContain(ServiceLocator.Get<UIShopMediator>().gasItemViewCollection, v => v.itemData.ID == 1);
+		Assert.True(ServiceLocator.Get<RoomViewModelCollection>()[0].model.AutoCollectProduction);
 		Assert.True(Player.Detail.gas == 900);
 		Assert.Empty(Engine.Exceptions);
 	}

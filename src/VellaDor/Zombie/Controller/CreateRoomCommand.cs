@@ -35,9 +35,6 @@ namespace VellaDor.Zombie.Controller
         [Inject]
         public ISaveGame saveGame { get; set; }
 
-        [Inject]
-        public RoomLevelUpAchievementConfig achievementConfig { get; set; }
-
         public override void Execute()
         {
             var container = GameObject.FindObjectOfType<RoomHUDView>();
@@ -130,9 +127,8 @@ namespace VellaDor.Zombie.Controller
         }
 
         /// <summary>
-        /// Puts back what the last save kept of the room (SaveGameDataCommand), then the
-        /// achievements of its level and the price of its next one. A room never saved keeps its
-        /// defaults.
+        /// Puts back what the last save kept of the room (SaveGameDataCommand), its bonuses among
+        /// them, then works out the price of its next level. A room never saved keeps its defaults.
         /// </summary>
         private void LoadRoom(IRoomData room)
         {
@@ -142,13 +138,14 @@ namespace VellaDor.Zombie.Controller
             room.WeaponName = saveGame.Load<string>(room.ID, nameof(IRoomData.WeaponName)) ?? room.WeaponName;
             room.AbilityName = saveGame.Load<string>(room.ID, nameof(IRoomData.AbilityName)) ?? room.AbilityName;
             room.BluePrint.Data = saveGame.Load<List<int>>(room.ID, nameof(IRoomData.BluePrint)) ?? room.BluePrint.Data;
-            foreach (var achievement in achievementConfig.SingleRoom)
-            {
-                if (achievement.Key <= room.Level)
-                {
-                    RoomLevelUpCommand.ApplyBonus(room, achievement.Value);
-                }
-            }
+            room.LastWeaponName = saveGame.Load<string>(room.ID, nameof(IRoomData.LastWeaponName)) ?? room.LastWeaponName;
+            room.LastAbilityName = saveGame.Load<string>(room.ID, nameof(IRoomData.LastAbilityName)) ?? room.LastAbilityName;
+            room.AutoCollectProduction = saveGame.Load<bool?>(room.ID, nameof(IRoomData.AutoCollectProduction)) ?? room.AutoCollectProduction;
+            room.ProfitBonus = saveGame.Load<double?>(room.ID, nameof(IRoomData.ProfitBonus)) ?? room.ProfitBonus;
+            room.LoadingTimeBonus = saveGame.Load<float?>(room.ID, nameof(IRoomData.LoadingTimeBonus)) ?? room.LoadingTimeBonus;
+            room.AtkDmgBonus = saveGame.Load<double?>(room.ID, nameof(IRoomData.AtkDmgBonus)) ?? room.AtkDmgBonus;
+            room.AtkSpeedBonus = saveGame.Load<double?>(room.ID, nameof(IRoomData.AtkSpeedBonus)) ?? room.AtkSpeedBonus;
+            room.LevelUpPriceReducePermanent = saveGame.Load<float?>(room.ID, nameof(IRoomData.LevelUpPriceReducePermanent)) ?? room.LevelUpPriceReducePermanent;
             room.NextUpgradePrice = ZombieMath.RoomNextLevelUpgradePrice(room);
         }
 

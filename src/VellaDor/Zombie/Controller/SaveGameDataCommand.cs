@@ -39,6 +39,15 @@ namespace VellaDor.Zombie.Controller
                 saveGame.Save(model.WeaponName, model.ID, nameof(IRoomData.WeaponName));
                 saveGame.Save(model.AbilityName, model.ID, nameof(IRoomData.AbilityName));
                 saveGame.Save(model.BluePrint.Data, model.ID, nameof(IRoomData.BluePrint));
+                saveGame.Save(model.LastWeaponName, model.ID, nameof(IRoomData.LastWeaponName));
+                saveGame.Save(model.LastAbilityName, model.ID, nameof(IRoomData.LastAbilityName));
+                // The bonuses that level achievements and shop items gave the room.
+                saveGame.Save(model.AutoCollectProduction, model.ID, nameof(IRoomData.AutoCollectProduction));
+                saveGame.Save(model.ProfitBonus, model.ID, nameof(IRoomData.ProfitBonus));
+                saveGame.Save(model.LoadingTimeBonus, model.ID, nameof(IRoomData.LoadingTimeBonus));
+                saveGame.Save(model.AtkDmgBonus, model.ID, nameof(IRoomData.AtkDmgBonus));
+                saveGame.Save(model.AtkSpeedBonus, model.ID, nameof(IRoomData.AtkSpeedBonus));
+                saveGame.Save(model.LevelUpPriceReducePermanent, model.ID, nameof(IRoomData.LevelUpPriceReducePermanent));
             }
         }
     }
