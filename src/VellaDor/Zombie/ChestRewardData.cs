@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using VellaDor.Database.Google;
 
 namespace VellaDor.Zombie
@@ -8,5 +9,15 @@ namespace VellaDor.Zombie
 	public class ChestRewardData
 	{
 		public ChestType chestType;
+
+		/// <summary>
+		/// The cards given, by item name.
+		/// </summary>
+		public Dictionary<string, int> cards = new Dictionary<string, int>();
+
+		/// <summary>
+		/// The blueprints given, as tool boxes.
+		/// </summary>
+		public int bluePrint;
 	}
 }

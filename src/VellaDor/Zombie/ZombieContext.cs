@@ -70,7 +70,6 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<RoomRevenueCountdownFinishedSignal>().ToSingleton();
 			injectionBinder.Bind<ChangeLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoFinishedSignal>().ToSingleton();
-			injectionBinder.Bind<OpenChestSignal>().ToSingleton();
 			injectionBinder.Bind<OpenBluePrintBoxSignal>().ToSingleton();
 			injectionBinder.Bind<MovingOnStartSignal>().ToSingleton();
 			injectionBinder.Bind<GetLuckySpinSignal>().ToSingleton();
@@ -106,6 +105,7 @@ namespace VellaDor.Zombie
 			commandBinder.Bind<AddFacebookFriendFinishedSignal>().To<AddFacebookFriendFinishedCommand>();
 			commandBinder.Bind<ToolboxBonusSignal>().To<ToolboxBonusCommand>();
 			commandBinder.Bind<YoloBoostAnimationSignal>().To<YoloBoostAnimationCommand>();
+			commandBinder.Bind<OpenChestSignal>().To<OpenChestCommand>();
 
 			// The views of the main scene and of the items they list.
 			mediationBinder.Bind<RoomHUDView>().To<RoomHUDMediator>();
