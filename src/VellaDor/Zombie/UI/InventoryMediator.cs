@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using VellaDor.Utils;
 using VellaDor.Zombie.Common;
+using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 
 namespace VellaDor.Zombie.UI
@@ -9,7 +11,8 @@ namespace VellaDor.Zombie.UI
 	/// <summary>
 	/// Inventory popup of the current room: a slot for every weapon in the weapon tab and for
 	/// every active, then passive, ability in the ability tab. The slots are made once the saved
-	/// cards are loaded and drawn again on every open.
+	/// cards are loaded, drawn again on every open and whenever their item's cards or room change.
+	/// Over them, the info panel of an item and the confirm before moving an item from another room.
 	/// </summary>
 	public class InventoryMediator : EventMediator, IPopupView
 	{
@@ -37,6 +40,14 @@ namespace VellaDor.Zombie.UI
 			view.btnBack.OnClick += OnBackButtonClick;
 			view.inventory.toggleButtonGroup.OnChange += OnTabChange;
 			dispatcher.AddListener(GameEvent.LoadDataSuccess, OnLoadDataSuccess);
+			dispatcher.AddListener(GameEvent.OnCardQuantityChange, OnCardQuantityChange);
+			dispatcher.AddListener(GameEvent.ShowWeaponAndAbilityInfoPopup, OnShowInfo);
+			dispatcher.AddListener(GameEvent.ShowEquipWeaponAndAbilityConfirm, OnShowEquipConfirm);
+			view.itemInfo.btnClose.OnClick += () => view.itemInfo.gameObject.SetActive(false);
+			view.equipConfirm.btnYes.OnClick += OnEquipConfirmed;
+			view.equipConfirm.btnNo.OnClick += () => view.equipConfirm.gameObject.SetActive(false);
+			view.itemInfo.gameObject.SetActive(false);
+			view.equipConfirm.gameObject.SetActive(false);
 			gameObject.SetActive(false);
 		}
 
@@ -63,6 +74,39 @@ namespace VellaDor.Zombie.UI
 				itemView.Init(data);
 				list.Add(itemView);
 			}
+		}
+
+		private void OnCardQuantityChange(IEvent payLoad)
+		{
+			foreach (InventoryItemView item in listWeaponItemView.Concat(listAbilityItemView).Where(e => e.data.Name == (string)payLoad.data))
+			{
+				item.Init(item.data);
+			}
+		}
+
+		private void OnShowInfo(IEvent payLoad)
+		{
+			IWeaponAndAbility data = (IWeaponAndAbility)payLoad.data;
+			view.itemInfo.lbName.text = data.DisplayName;
+			view.itemInfo.lbLevel.text = data.Level.ToString();
+			view.itemInfo.lbDescription.text = data.Description;
+			view.itemInfo.gameObject.SetActive(true);
+		}
+
+		private void OnShowEquipConfirm()
+		{
+			view.equipConfirm.lbMessage.text = InventoryItemMediator.currentItem.view.data.DisplayName + " is used in another room. Move it here?";
+			view.equipConfirm.gameObject.SetActive(true);
+		}
+
+		/// <summary>
+		/// The slot that asked for the confirm equips its item here, which takes it out of the
+		/// other room.
+		/// </summary>
+		private void OnEquipConfirmed()
+		{
+			view.equipConfirm.gameObject.SetActive(false);
+			InventoryItemMediator.currentItem.UseItem();
 		}
 
 		private void OnTabChange(tk2dUIToggleButtonGroup group)
