@@ -71,7 +71,6 @@ public static class Program
 	static readonly string[] HiddenPopups =
 	{
 		"RoomInforView",
-		"ChestInfoView",
 		"CommingBackPopupView",
 		"FacebookLoginPopupView",
 		"FogAwayFinishPopupView",
@@ -259,6 +258,7 @@ public static class Program
 		Engine.RegisterScene("Loading", BuildLoading);
 		Engine.RegisterScene("MainNewUI", BuildMainNewUI);
 		RegisterBattlePrefabs();
+		Engine.RegisterPrefab("Prefabs/InventoryItem", BuildInventoryItem);
 	}
 
 	// As a loaded scene: every object exists before the first Awake, which runs when the root is switched on.
@@ -323,8 +323,19 @@ public static class Program
 		System.Collections.IList chests = (System.Collections.IList)Member(Member(shop, "chestShop"), "chestCollectionView");
 		foreach (string chest in new[] { "Common chest", "Rare chest", "Legendary chest" })
 		{
-			chests.Add(Add(Child(shop.gameObject, chest), "UIItemElementView"));
+			Component row = Add(Child(shop.gameObject, chest), "UIItemElementView");
+			// The free chest's countdown, in the part of the row that shows while the chest is not free.
+			((Component)Member(row, "lbFreeChestCoolDown")).transform.SetParent(Child(row.gameObject, "CoolDown").transform, false);
+			chests.Add(row);
 		}
+		// The chest info panel over the chest rows, with the rows' info buttons that it hides while it shows, and the
+		// legendary cards' line among the cards a chest holds at least.
+		Component chestInfo = Add(Child(shop.gameObject, "ChestInfoView"), "ChestInfoView");
+		GameObject atLeast = (GameObject)Member(chestInfo, "containAtLeast");
+		((Component)Member(chestInfo, "lbLegendaryCard")).transform.SetParent(Child(atLeast, "LegendaryCards").transform, false);
+		Set(chestInfo, "btnCommonInfo", ((Component)Member(chests[0], "btnInfo")).gameObject);
+		Set(chestInfo, "btnRareInfo", ((Component)Member(chests[1], "btnInfo")).gameObject);
+		Set(chestInfo, "btnLegendaryInfo", ((Component)Member(chests[2], "btnInfo")).gameObject);
 
 		// The popups' close buttons that close whichever popup is open, and the backdrops, hidden until a popup opens.
 		Add(((Component)Member(shop, "closeButton")).gameObject, "UICloseCurrentPopup");
@@ -373,6 +384,17 @@ public static class Program
 		GameObject friendList = (GameObject)Member(Find(root, "RoomHUDView"), "friendList");
 		friendList.SetActive(false);
 		Add(friendList, "FacebookFriendListView");
+	}
+
+	// The inventory's slot: its icon and greyed icon each in a frame of its own, and its level label on its level badge,
+	// the parts that the slot switches on and off; the active ability's background is a sprite.
+	static void BuildInventoryItem(GameObject prefab)
+	{
+		Component slot = Add(prefab, "InventoryItemView");
+		((GameObject)Member(slot, "activeAbilityBG")).AddComponent<tk2dSprite>();
+		((Component)Member(slot, "icon")).transform.SetParent(Child(prefab, "IconFrame").transform, false);
+		((Component)Member(slot, "iconGreyScale")).transform.SetParent(Child(prefab, "GreyIconFrame").transform, false);
+		((Component)Member(slot, "lbLevel")).transform.SetParent(((Component)Member(slot, "levelBG")).transform, false);
 	}
 
 	static GameObject Child(GameObject parent, string name)
