@@ -386,8 +386,9 @@ public static class Program
 		Add(friendList, "FacebookFriendListView");
 	}
 
-	// The inventory's slot: its icon and greyed icon each in a frame of its own, and its level label on its level badge,
-	// the parts that the slot switches on and off; the active ability's background is a sprite.
+	// The inventory's slot: its icon and greyed icon each in a frame of its own, its level label on its level badge, the
+	// parts that the slot switches on and off; the use and info buttons in the dropdown, which is hidden, as is the
+	// upgrade button, until the slot is tapped; the active ability's background is a sprite.
 	static void BuildInventoryItem(GameObject prefab)
 	{
 		Component slot = Add(prefab, "InventoryItemView");
@@ -395,6 +396,13 @@ public static class Program
 		((Component)Member(slot, "icon")).transform.SetParent(Child(prefab, "IconFrame").transform, false);
 		((Component)Member(slot, "iconGreyScale")).transform.SetParent(Child(prefab, "GreyIconFrame").transform, false);
 		((Component)Member(slot, "lbLevel")).transform.SetParent(((Component)Member(slot, "levelBG")).transform, false);
+		GameObject dropdown = (GameObject)Member(slot, "dropdownList");
+		foreach (string part in new[] { "btnUse", "btnInfo", "lbBtnUseRemove" })
+		{
+			((Component)Member(slot, part)).transform.SetParent(dropdown.transform, false);
+		}
+		dropdown.SetActive(false);
+		((Component)Member(slot, "btnUpGrade")).gameObject.SetActive(false);
 	}
 
 	static GameObject Child(GameObject parent, string name)

@@ -61,7 +61,7 @@ public class InventoryTests
 	}
 
 	[Fact]
-	public void AChestsCardsUnlockAnItemThatIsEquippedKeptUpgradedAndCardsPastTheCapBecomeDiamonds()
+	public void AChestsCardsUnlockAnItemThatIsUpgradedEquippedAndKeptAndCardsPastTheCapBecomeDiamonds()
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		RoomViewModelCollection rooms = StartWithRooms(folder, 1);
@@ -81,8 +81,16 @@ public class InventoryTests
 		Assert.Equal(1, clock.Level);
 		Assert.True(clock.Cards > 0);
 
-		// Past the tutorial's chest step, a room's weapon slot opens the inventory, where "use" equips the item.
+		// Past the tutorial's chest step, a room's weapon slot opens the inventory. There, enough cards for the next
+		// level show the upgrade button, which spends them; then "use" equips the item.
 		Player.Tutorial.IsShowChestShopStep = true;
+		int cost = ConfigReader.ReadCardLevelData()[RarityType.COMMON][1];
+		int held = clock.Cards;
+		Signal<ChangeQuantityWeaponCardQuantitySignal>().Dispatch("AlarmClock", cost);
+		TapInInventory(rooms[0], "AlarmClock", e => e.btnUpGrade);
+		Assert.Equal(2, clock.Level);
+		Assert.Equal(held, clock.Cards);
+
 		InventoryItemView slot = TapInInventory(rooms[0], "AlarmClock", e => e.btnUse);
 		Assert.Equal("AlarmClock", rooms[0].model.WeaponName);
 		Assert.Same(clock, rooms[0].view.weaponUI.data);
@@ -92,15 +100,8 @@ public class InventoryTests
 		rooms = GameStartTests.StartGame(folder);
 		clock = ServiceLocator.Get<WeaponAndAbilityCollection>().FindByName("AlarmClock");
 		Assert.Equal(1, clock.roomIdEquip);
-		Assert.Same(clock, rooms[0].view.weaponModel);
-
-		// Enough cards for the next level show the upgrade button, which spends them.
-		int cost = ConfigReader.ReadCardLevelData()[RarityType.COMMON][1];
-		int held = clock.Cards;
-		Signal<ChangeQuantityWeaponCardQuantitySignal>().Dispatch("AlarmClock", cost);
-		TapInInventory(rooms[0], "AlarmClock", e => e.btnUpGrade);
 		Assert.Equal(2, clock.Level);
-		Assert.Equal(held, clock.Cards);
+		Assert.Same(clock, rooms[0].view.weaponModel);
 
 		// With the items at their cap, a chest's cards are paid in diamonds, 10 each for common cards.
 		foreach (string name in new[] { "AlarmClock", "Gust", "MineralWater" })
