@@ -51,7 +51,6 @@ public static class Program
 	static readonly string[] PanelPopups =
 	{
 		"UIShopView",
-		"ToolBoxPopupView",
 		"InventoryView",
 		"PlayerInfoPopupView",
 		"CoffeeTimeStartPopupView",
@@ -66,6 +65,8 @@ public static class Program
 		"SpendSurvivorConfirmView",
 		"UIFacebookExtendTimePopupView",
 		"BattleBonusGiftPopupView",
+		"TotalBluePrintPopupView",
+		"BluePrintUnAvailablePopupView",
 	};
 
 	static readonly string[] HiddenPopups =
@@ -259,6 +260,7 @@ public static class Program
 		Engine.RegisterScene("Loading", BuildLoading);
 		Engine.RegisterScene("MainNewUI", BuildMainNewUI);
 		RegisterBattlePrefabs();
+		RegisterBluePrintPrefabs();
 	}
 
 	// As a loaded scene: every object exists before the first Awake, which runs when the root is switched on.
@@ -373,6 +375,17 @@ public static class Program
 		GameObject friendList = (GameObject)Member(Find(root, "RoomHUDView"), "friendList");
 		friendList.SetActive(false);
 		Add(friendList, "FacebookFriendListView");
+		// The blueprint popups' close buttons.
+		CloseButton(Find(panel, "TotalBluePrintPopupView").gameObject);
+		CloseButton(Find(panel, "BluePrintUnAvailablePopupView").gameObject);
+	}
+
+	// A button on the popup that closes whichever popup is open.
+	static void CloseButton(GameObject popup)
+	{
+		GameObject button = Child(popup, "CloseButton");
+		button.AddComponent<tk2dUIItem>();
+		Add(button, "UICloseCurrentPopup");
 	}
 
 	static GameObject Child(GameObject parent, string name)
@@ -459,6 +472,50 @@ public static class Program
 			RegisterPrefab("Battle/Projectiles/FlameThrower/FlameThrower_Room_" + room + "_Projectile FlameThrowerProjectile movementType=Stationary" + Explosion);
 			RegisterPrefab("Battle/Projectiles/WaterHose/WaterHose_Room_" + room + "_Projectile WaterHoseProjectile movementType=Stationary" + Explosion);
 		}
+	}
+
+	// The blueprint popup, which the game makes once the ninth room is unlocked: the strip of big blueprints under its
+	// scroll, the congrats screen's blueprints, and the box opening beside the popup; then the big and small blueprints
+	// of 3, 4, 6 and 8 parts.
+	static void RegisterBluePrintPrefabs()
+	{
+		Engine.RegisterPrefab("BluePrint/BluePrint", prefab =>
+		{
+			Component toolBox = Add(Child(prefab, "ToolBoxPopupView"), "ToolBoxPopupView");
+			object strip = Member(toolBox, "bluePrintView");
+			Transform scroll = ((Component)Member(strip, "scrollToolBoxView")).transform;
+			scroll.SetParent(((GameObject)Member(toolBox, "bluePrintViewObject")).transform, false);
+			((GameObject)Member(strip, "BluePrintContent")).transform.SetParent(scroll, false);
+			Component congrats = (Component)Member(toolBox, "congratsObject");
+			foreach (string part in new[] { "partThree=3", "partFour=4", "partSix=6", "partEight=8" })
+			{
+				string[] pair = part.Split('=');
+				Slots((Component)Member(congrats, pair[0]), int.Parse(pair[1]));
+			}
+			CloseButton(toolBox.gameObject);
+			CloseButton(Add(Child(prefab, "OpenBlueBoxView"), "OpenBlueBoxView").gameObject);
+		});
+		foreach (int parts in new[] { 3, 4, 6, 8 })
+		{
+			Engine.RegisterPrefab("BluePrint/BluePrint" + parts, prefab => Slots(Add(prefab, "BluePrintPartView"), parts));
+			Engine.RegisterPrefab("BluePrint/SmallBluePrint" + parts, prefab =>
+			{
+				prefab.AddComponent<tk2dUIItem>();
+				Slots(Add(prefab, "BluePrintPartView"), parts);
+			});
+		}
+	}
+
+	// A blueprint's part slots, one sprite each.
+	static void Slots(Component bluePrint, int count)
+	{
+		List<tk2dSprite> slots = new List<tk2dSprite>();
+		for (int i = 1; i <= count; i++)
+		{
+			slots.Add(Child(bluePrint.gameObject, "Part" + i).AddComponent<tk2dSprite>());
+		}
+		Set(bluePrint, "slotCollection", slots);
+		Set(bluePrint, "UnlockedFX", null);
 	}
 
 	static void RegisterPrefab(string entry)

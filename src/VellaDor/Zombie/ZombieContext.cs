@@ -71,7 +71,6 @@ namespace VellaDor.Zombie
 			injectionBinder.Bind<ChangeLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoFinishedSignal>().ToSingleton();
 			injectionBinder.Bind<OpenChestSignal>().ToSingleton();
-			injectionBinder.Bind<OpenBluePrintBoxSignal>().ToSingleton();
 			injectionBinder.Bind<MovingOnStartSignal>().ToSingleton();
 			injectionBinder.Bind<GetLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoAdSkippedSignal>().ToSingleton();
@@ -106,6 +105,8 @@ namespace VellaDor.Zombie
 			commandBinder.Bind<AddFacebookFriendFinishedSignal>().To<AddFacebookFriendFinishedCommand>();
 			commandBinder.Bind<ToolboxBonusSignal>().To<ToolboxBonusCommand>();
 			commandBinder.Bind<YoloBoostAnimationSignal>().To<YoloBoostAnimationCommand>();
+			commandBinder.Bind<OpenBluePrintBoxSignal>().To<OpenBluePrintBoxCommand>();
+			commandBinder.Bind(GameEvent.BuySpecialBox).To<GenerateBluePrintPart>();
 
 			// The views of the main scene and of the items they list.
 			mediationBinder.Bind<RoomHUDView>().To<RoomHUDMediator>();
@@ -158,6 +159,9 @@ namespace VellaDor.Zombie
 			mediationBinder.Bind<FlyPig>().To<FlyPigMediator>();
 			mediationBinder.Bind<Walker>().To<WalkerMediator>();
 			mediationBinder.Bind<UIIngameNotificationView>().To<UIIngameNotificationMediator>();
+			mediationBinder.Bind<OpenBlueBoxView>().To<OpenBlueBoxMediator>();
+			mediationBinder.Bind<TotalBluePrintPopupView>().To<TotalBluePrintPopupMediator>();
+			mediationBinder.Bind<BluePrintUnAvailablePopupView>().To<BluePrintUnAvailablePopupMediator>();
 
 			// Services that plain objects and the views' mediators reach through the
 			// ServiceLocator are made now, since they register themselves when they are made.
