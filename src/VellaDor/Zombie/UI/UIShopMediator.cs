@@ -363,6 +363,7 @@ namespace VellaDor.Zombie.UI {
 			ServiceLocator.Set<UIShopMediator>(this);
 
 			view.survivorConfirm.Init();
+			view.statsView.btnOpenToolBox.OnClick += ShopView_statsView_btnOpenToolBox_OnClick;
 
 
 			LbCloudInfoUnable();

@@ -33,6 +33,7 @@ namespace VellaDor.Zombie.UI {
 		public ChestShopUI chestShop;
 		public SettingsUI settings;
 		public SurvivorConfirmPopup survivorConfirm;
+		public StatsUI statsView;
 
 		/// <summary>
 		/// The "bought everything" message shown over a list tab with no rows left; the
@@ -91,6 +92,14 @@ namespace VellaDor.Zombie.UI {
 		[Serializable]
 		public class ChestShopUI {
 			public List<UIItemElementView> chestCollectionView;
+		}
+
+		/// <summary>
+		/// The player's stats beside the lists, with the button that opens a toolbox.
+		/// </summary>
+		[Serializable]
+		public class StatsUI {
+			public tk2dUIItem btnOpenToolBox;
 		}
 
 		/// <summary>
