@@ -78,7 +78,7 @@ public class BluePrintTests
 		Assert.True(rooms[0].model.RoomRevenue == revenue * 2);
 
 		// The tenth floor's blueprint button shows it in the popup, where it is built once the gas is there.
-		Click(UnityEngine.Object.FindObjectOfType<UICloseCurrentPopup>().GetComponent<tk2dUIItem>());
+		Click(toolBox.GetComponentInChildren<UICloseCurrentPopup>().GetComponent<tk2dUIItem>());
 		Click(rooms[9].view.buildFloorWithBluePrintUI.btnBluePrint);
 		Assert.Equal(GamePopup.BluePrintSystem, popups.currentPopup.Name);
 		signals = ServiceLocator.Get<SignalManager>();
