@@ -68,12 +68,10 @@ namespace VellaDor.Zombie
 			// Signals that no command answers; the others are bound with their commands.
 			injectionBinder.Bind<ButtonClickSignal>().ToSingleton();
 			injectionBinder.Bind<RoomRevenueCountdownFinishedSignal>().ToSingleton();
-			injectionBinder.Bind<ChangeLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoFinishedSignal>().ToSingleton();
 			injectionBinder.Bind<OpenChestSignal>().ToSingleton();
 			injectionBinder.Bind<OpenBluePrintBoxSignal>().ToSingleton();
 			injectionBinder.Bind<MovingOnStartSignal>().ToSingleton();
-			injectionBinder.Bind<GetLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoAdSkippedSignal>().ToSingleton();
 
 			// The start: the entry command, the saved game, then the rooms of the main screen.
@@ -106,6 +104,8 @@ namespace VellaDor.Zombie
 			commandBinder.Bind<AddFacebookFriendFinishedSignal>().To<AddFacebookFriendFinishedCommand>();
 			commandBinder.Bind<ToolboxBonusSignal>().To<ToolboxBonusCommand>();
 			commandBinder.Bind<YoloBoostAnimationSignal>().To<YoloBoostAnimationCommand>();
+			commandBinder.Bind<ChangeLuckySpinSignal>().To<ChangeLuckySpinCommand>();
+			commandBinder.Bind<GetLuckySpinSignal>().To<GetLuckySpinCommand>();
 
 			// The views of the main scene and of the items they list.
 			mediationBinder.Bind<RoomHUDView>().To<RoomHUDMediator>();

@@ -71,11 +71,10 @@ namespace VellaDor.Zombie.UI
 
 		private IEnumerator LuckyTimeRoutineProcess()
 		{
-			// If a loop is already running, this only waits one frame and then starts a second
-			// loop anyway.
+			// A loop already running is not started a second time.
 			if (mIsLuckyTimeProcessStarted)
 			{
-				yield return null;
+				yield break;
 			}
 			mIsLuckyTimeProcessStarted = true;
 			// Endless cycle: an ad-offer countdown, then the next-spin countdown, then back, with
