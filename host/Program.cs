@@ -80,6 +80,7 @@ public static class Program
 		"ProgressSyncPopupView",
 		"RateUsPopupView",
 		"SaleOffPopUpView",
+		"CoffeeTimeFinishPopupView",
 	};
 
 	// The battle's prefabs, as its Resources folder holds them: the path, the component, then the fields the prefab

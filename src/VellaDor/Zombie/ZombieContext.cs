@@ -158,6 +158,8 @@ namespace VellaDor.Zombie
 			mediationBinder.Bind<FlyPig>().To<FlyPigMediator>();
 			mediationBinder.Bind<Walker>().To<WalkerMediator>();
 			mediationBinder.Bind<UIIngameNotificationView>().To<UIIngameNotificationMediator>();
+			mediationBinder.Bind<CoffeeTimeView>().To<CoffeeTimeMediator>();
+			mediationBinder.Bind<CoffeeTimeFinishPopupView>().To<CoffeeTimeFinishPopupMediator>();
 
 			// Services that plain objects and the views' mediators reach through the
 			// ServiceLocator are made now, since they register themselves when they are made.

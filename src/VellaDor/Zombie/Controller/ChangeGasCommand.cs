@@ -8,7 +8,8 @@ namespace VellaDor.Zombie.Controller
 {
     /// <summary>
     /// Applies a signed gas change. A gain that counts is added to the gas earned since moving on,
-    /// in this session and in the player's lifetime, which the survivor and level formulas read.
+    /// in this session and in the player's lifetime, which the survivor and level formulas read,
+    /// and, during coffee time, to what the coffee time made.
     /// </summary>
     public class ChangeGasCommand : Command
     {
@@ -32,6 +33,10 @@ namespace VellaDor.Zombie.Controller
                 playerData.Detail.totalGasSinceLastTimeReset += amount;
                 playerData.Detail.sessionGasEarning += amount;
                 playerData.Detail.totalLifeTimeGas += amount;
+                if (playerData.Bonus.IsCoffeeTimeActivated)
+                {
+                    playerData.Bonus.CoffeeTimeGasProduced += amount;
+                }
             }
             dispatcher.Dispatch(GameEvent.UpdateGas);
         }

@@ -27,7 +27,7 @@ namespace VellaDor.Zombie.Controller
 
         public override void Execute()
         {
-            // Super gives x4 instead of x2. It is used once and cleared at the end of Execute.
+            // Super gives x4 instead of x2. It is used once and cleared when the boost ends.
             if (playerData.Bonus.IsSuperCoffeeTimeAvailable)
             {
                 ZombieGameConstant.CoffeTimeProfitBonus = 4f;
@@ -36,10 +36,16 @@ namespace VellaDor.Zombie.Controller
             {
                 ZombieGameConstant.CoffeTimeProfitBonus = 2f;
             }
-            playerData.Bonus.IsCoffeeTimeActivated = true;
-            playerData.Bonus.CoffeeTimeGasProduced = 0;
+            // A boost saved while it ran is applied again to the rooms loaded without it, for the
+            // time it had left; a new one starts its full time.
+            if (!playerData.Bonus.IsCoffeeTimeActivated)
+            {
+                playerData.Bonus.CoffeeTimeCountDownRemain = (int)ZombieGameConstant.CoffeeTimeSecond;
+                playerData.Bonus.CoffeeTimeGasProduced = 0;
 
-            playerData.OtherInfo.TotalCoffeTimeUsed++;
+                playerData.OtherInfo.TotalCoffeTimeUsed++;
+            }
+            playerData.Bonus.IsCoffeeTimeActivated = true;
 
             routineRunner.StartCoroutine(DeactivateCoffeeTime());
 
@@ -52,15 +58,19 @@ namespace VellaDor.Zombie.Controller
             }
             dispatcher.Dispatch(GameEvent.CoffeeTimeActivated);
             dispatcher.Dispatch(GameEvent.OnChangeRevenuerate);
-            playerData.Bonus.IsSuperCoffeeTimeAvailable = false;
         }
 
         IEnumerator DeactivateCoffeeTime()
         {
             // The undo uses the static CoffeTimeProfitBonus as it is now, so it must still hold
-            // the value used when the boost was applied.
-            yield return new WaitForRealSeconds(ZombieGameConstant.CoffeeTimeSecond);
+            // the value used when the boost was applied. The time left is kept with the game.
+            while (playerData.Bonus.CoffeeTimeCountDownRemain > 0)
+            {
+                yield return new WaitForRealSeconds(1);
+                playerData.Bonus.CoffeeTimeCountDownRemain--;
+            }
             playerData.Bonus.IsCoffeeTimeActivated = false;
+            playerData.Bonus.IsSuperCoffeeTimeAvailable = false;
             for (int i = 0; i < roomViewModelCollection.Count; i++)
             {
                 // Rooms with no view are left as they are here.
