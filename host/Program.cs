@@ -81,6 +81,7 @@ public static class Program
 		"RateUsPopupView",
 		"SaleOffPopUpView",
 		"CoffeeTimeFinishPopupView",
+		"FogAwayStartPopupView",
 	};
 
 	// The battle's prefabs, as its Resources folder holds them: the path, the component, then the fields the prefab

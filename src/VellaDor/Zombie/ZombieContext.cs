@@ -160,6 +160,7 @@ namespace VellaDor.Zombie
 			mediationBinder.Bind<UIIngameNotificationView>().To<UIIngameNotificationMediator>();
 			mediationBinder.Bind<CoffeeTimeView>().To<CoffeeTimeMediator>();
 			mediationBinder.Bind<CoffeeTimeFinishPopupView>().To<CoffeeTimeFinishPopupMediator>();
+			mediationBinder.Bind<FogAwayStartPopupView>().To<FogAwayStartPopupMediator>();
 
 			// Services that plain objects and the views' mediators reach through the
 			// ServiceLocator are made now, since they register themselves when they are made.

@@ -34,6 +34,9 @@ namespace VellaDor.Zombie.Controller
 
         private int seconds;
 
+        // The countdown that runs, whichever command started it, so that a later one can stop it.
+        private static IEnumerator countDown;
+
 
         public override void Execute()
         {
@@ -42,7 +45,7 @@ namespace VellaDor.Zombie.Controller
             {
                 playerData.Bonus.FogAwayTimeRemain = time;
                 seconds = time;
-                routineRunner.StartCoroutine(CountDown());
+                StartCountDown();
                 return;
             }
 
@@ -51,8 +54,7 @@ namespace VellaDor.Zombie.Controller
             if (time == -1 || (time > ZombieGameConstant.FogAwayOneHour && time < ZombieGameConstant.FogAwaySecond))
             {
                 seconds = time == -1 ? ZombieGameConstant.FogAwaySecond : time;
-                routineRunner.StopCoroutine(CountDown());
-                routineRunner.StartCoroutine(CountDown());
+                StartCountDown();
                 return;
             }
 
@@ -65,13 +67,12 @@ namespace VellaDor.Zombie.Controller
             // never applied twice.
             if (playerData.Bonus.IsApplyFogAway)
             {
-                routineRunner.StopCoroutine(CountDown());
-                routineRunner.StartCoroutine(CountDown());
+                StartCountDown();
                 dispatcher.Dispatch(GameEvent.ViewVideoFogAwayFinished);
                 return;
             }
 
-            routineRunner.StartCoroutine(CountDown());
+            StartCountDown();
             playerData.Bonus.IsApplyFogAway = true;
             // Multiplies both the global profit and every room's RoomRevenue. ResetFogAway divides
             // both back.
@@ -82,6 +83,13 @@ namespace VellaDor.Zombie.Controller
             }
             dispatcher.Dispatch(GameEvent.ViewVideoFogAwayFinished);
             dispatcher.Dispatch(GameEvent.OnChangeRevenuerate);
+        }
+
+        void StartCountDown()
+        {
+            routineRunner.StopCoroutine(countDown);
+            countDown = CountDown();
+            routineRunner.StartCoroutine(countDown);
         }
 
         IEnumerator CountDown()

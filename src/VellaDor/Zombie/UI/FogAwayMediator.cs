@@ -50,9 +50,11 @@ namespace VellaDor.Zombie.UI
 			view.btnFogAway.OnClick += OnClickFogAway;
 			dispatcher.AddListener(GameEvent.LoadDataSuccess, ()=>{
 				_countDownTime = TimeSpan.FromSeconds(playerData.Bonus.FogAwayTimeRemain);
-				// A boost left over from saved data resumes its countdown after loading.
+				// A boost left over from saved data resumes its countdown after loading, and its
+				// command undoes the bonus when that time is up.
 				if(_countDownTime.TotalSeconds >= 1){
 					routineRunner.StartCoroutine(CountDown());
+					ServiceLocator.Get<SignalManager>().fogAwayActiveSignal.Dispatch(true, playerData.Bonus.FogAwayTimeRemain);
 				}
 			});
 
