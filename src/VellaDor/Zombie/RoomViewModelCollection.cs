@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using VellaDor.Utils;
 using VellaDor.Zombie.Battle;
@@ -19,6 +20,25 @@ namespace VellaDor.Zombie
 		public void PostConstruct()
 		{
 			ServiceLocator.Set(this);
+		}
+
+		/// <summary>
+		/// What the unlocked rooms made while the game was away since the given time, waiting in
+		/// them to be collected: a room that collects by itself every cycle that passed, another
+		/// room the one cycle it fills before it waits for a tap.
+		/// </summary>
+		public void CreditTimeAway(long sinceTicks)
+		{
+			double seconds = AlleyDateTime.GetLastSeconds(sinceTicks);
+			foreach (RoomViewModel room in this)
+			{
+				IRoomData model = room.model;
+				double cycles = Math.Floor(seconds / model.TotalLoadingTime);
+				if (model.IsUnlocked && cycles >= 1 && (model.AutoCollectProduction || model.CurrentRoomRevenue <= 0))
+				{
+					model.CurrentRoomRevenue += model.RoomRevenue * (model.AutoCollectProduction ? cycles : 1);
+				}
+			}
 		}
 
 		/// <summary>

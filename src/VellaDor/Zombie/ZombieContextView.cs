@@ -19,13 +19,19 @@ namespace VellaDor.Zombie
 		}
 
 		/// <summary>
-		/// A paused app may be closed without coming back, so pausing saves as quitting does.
+		/// A paused app may be closed without coming back, so pausing saves as quitting does. On
+		/// coming back, the rooms get what they made meanwhile.
 		/// </summary>
 		void OnApplicationPause(bool paused)
 		{
 			if (paused)
 			{
 				((ZombieContext)context).injectionBinder.GetInstance<QuitGameSignal>().Dispatch();
+			}
+			else
+			{
+				var injectionBinder = ((ZombieContext)context).injectionBinder;
+				injectionBinder.GetInstance<RoomViewModelCollection>().CreditTimeAway(injectionBinder.GetInstance<IPlayerData>().Detail.pauseTime);
 			}
 		}
 

@@ -123,6 +123,7 @@ namespace VellaDor.Zombie.Controller
             {
                 GenerateBluePrintSystem();
             }
+            roomViewModelList.CreditTimeAway(playerData.Detail.pauseTime);
             // Unloads the template and other unreferenced assets before LoadDataSuccess is
             // reported.
             Resources.UnloadUnusedAssets();

@@ -25,6 +25,8 @@ namespace VellaDor.Zombie.Controller
 
         public override void Execute()
         {
+            // When the game was left, for what the rooms make while it is away.
+            playerData.Detail.pauseTime = AlleyDateTime.NowTicks();
             ((SaveGameElement<PlayerSaveData>)playerData).SaveToFile(SaveGameKeyManager.PLAYER_DATA_FLATBUFFERS);
             ((WeaponAndAbilityCollection)weaponAndAbilityCollection).SaveToFile(SaveGameKeyManager.WEAPON_AND_ABILITY_DATA_FLATBUFFERS);
             PlayerPrefs.SetInt(SaveGameKeyManager.PLAYER_LEVEL, playerData.Detail.level);

@@ -118,8 +118,8 @@ namespace VellaDor.Zombie.UI
             if (ServiceLocator.Get<Service.AdMediation>().IsVideoAdsAvaliable(Service.Zone.DailyDouble))
             {
                 // Compares whole day counts from tick values, so the double is offered once per
-                // calendar day count rather than per 24 hours since the last claim.
-                if(TimeSpan.FromTicks(playerData.Detail.lastTimeGetDailyReward).Days != TimeSpan.FromTicks(AlleyDateTime.NowTicks()).Days)
+                // calendar day count rather than per 24 hours since it was last used.
+                if(TimeSpan.FromTicks(playerData.OtherInfo.LastTimeUseDailyDouble).Days != TimeSpan.FromTicks(AlleyDateTime.NowTicks()).Days)
                 {
                     isDailyDouble = true;
                     view.spDoneIcon.SetSprite(Model.IconName.Video);
