@@ -261,6 +261,13 @@ public static class Program
 		Engine.RegisterScene("Loading", BuildLoading);
 		Engine.RegisterScene("MainNewUI", BuildMainNewUI);
 		RegisterBattlePrefabs();
+		// A day of the daily reward calendar: its time label under a holder of its own, which the day hides.
+		Engine.RegisterPrefab("Prefabs/DailyRewardItem", prefab =>
+		{
+			Component day = Add(prefab, "DailyRewardItemView");
+			UnityEngine.Object.DestroyImmediate(((Component)Member(day, "lbTimeRemain")).gameObject);
+			Set(day, "lbTimeRemain", Child(Child(prefab, "TimeRemain"), "lbTimeRemain").AddComponent<tk2dTextMesh>());
+		});
 	}
 
 	// As a loaded scene: every object exists before the first Awake, which runs when the root is switched on.
