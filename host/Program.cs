@@ -86,6 +86,8 @@ public static class Program
 		"BattleResultPopupView",
 		"BattleWinPopup",
 		"FinishAllBattlePopupView",
+		"CoffeeTimeFinishPopupView",
+		"FogAwayStartPopupView",
 	};
 
 	// The battle's prefabs, as its Resources folder holds them: the path, the component, then the fields the prefab
@@ -267,6 +269,13 @@ public static class Program
 		RegisterBattlePrefabs();
 		Engine.RegisterPrefab("Prefabs/InventoryItem", BuildInventoryItem);
 		RegisterBluePrintPrefabs();
+		// A day of the daily reward calendar: its time label under a holder of its own, which the day hides.
+		Engine.RegisterPrefab("Prefabs/DailyRewardItem", prefab =>
+		{
+			Component day = Add(prefab, "DailyRewardItemView");
+			UnityEngine.Object.DestroyImmediate(((Component)Member(day, "lbTimeRemain")).gameObject);
+			Set(day, "lbTimeRemain", Child(Child(prefab, "TimeRemain"), "lbTimeRemain").AddComponent<tk2dTextMesh>());
+		});
 	}
 
 	// As a loaded scene: every object exists before the first Awake, which runs when the root is switched on.

@@ -220,9 +220,11 @@ namespace GameServer
 			return fields;
 		}
 
+		// Written whole, then moved into place, so that a reader never finds it half written.
 		static void Save()
 		{
-			File.WriteAllText(storePath, JsonSerializer.Serialize(store, jsonOptions));
+			File.WriteAllText(storePath + ".tmp", JsonSerializer.Serialize(store, jsonOptions));
+			File.Move(storePath + ".tmp", storePath, true);
 		}
 	}
 }

@@ -69,9 +69,7 @@ namespace VellaDor.Zombie
 			// Signals that no command answers; the others are bound with their commands.
 			injectionBinder.Bind<ButtonClickSignal>().ToSingleton();
 			injectionBinder.Bind<RoomRevenueCountdownFinishedSignal>().ToSingleton();
-			injectionBinder.Bind<ChangeLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoFinishedSignal>().ToSingleton();
-			injectionBinder.Bind<GetLuckySpinSignal>().ToSingleton();
 			injectionBinder.Bind<ViewVideoAdSkippedSignal>().ToSingleton();
 
 			// The start: the entry command, the saved game, then the rooms of the main screen.
@@ -109,6 +107,8 @@ namespace VellaDor.Zombie
 			commandBinder.Bind<OpenChestSignal>().To<OpenChestCommand>();
 			commandBinder.Bind<OpenBluePrintBoxSignal>().To<OpenBluePrintBoxCommand>();
 			commandBinder.Bind(GameEvent.BuySpecialBox).To<GenerateBluePrintPart>();
+			commandBinder.Bind<ChangeLuckySpinSignal>().To<ChangeLuckySpinCommand>();
+			commandBinder.Bind<GetLuckySpinSignal>().To<GetLuckySpinCommand>();
 
 			// The views of the main scene and of the items they list.
 			mediationBinder.Bind<RoomHUDView>().To<RoomHUDMediator>();
@@ -169,6 +169,9 @@ namespace VellaDor.Zombie
 			mediationBinder.Bind<OpenBlueBoxView>().To<OpenBlueBoxMediator>();
 			mediationBinder.Bind<TotalBluePrintPopupView>().To<TotalBluePrintPopupMediator>();
 			mediationBinder.Bind<BluePrintUnAvailablePopupView>().To<BluePrintUnAvailablePopupMediator>();
+			mediationBinder.Bind<CoffeeTimeView>().To<CoffeeTimeMediator>();
+			mediationBinder.Bind<CoffeeTimeFinishPopupView>().To<CoffeeTimeFinishPopupMediator>();
+			mediationBinder.Bind<FogAwayStartPopupView>().To<FogAwayStartPopupMediator>();
 
 			// Services that plain objects and the views' mediators reach through the
 			// ServiceLocator are made now, since they register themselves when they are made.
