@@ -45,6 +45,7 @@ public static class Program
 		"YoloBoostAnimation",
 		"TutorialRewards",
 		"FirstTimeOpenChestStep",
+		"UIHUDBottomButtonView",
 	};
 
 	// The popups, under the popups' container (UIPopupPanelView). The ones its uiPopup lists, it switches on when it

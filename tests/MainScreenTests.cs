@@ -18,6 +18,9 @@ public class MainScreenTests
 		buttons.upgradeButton = true;
 		buttons.Save();
 		GameStartTests.StartGame(folder);
+		// A new player's first story stays on the screen till it is tapped through.
+		Engine.Find<VellaDor.Zombie.Tutorial.FFGameStory>().btnBackground.SimulateClick();
+		Engine.Find<VellaDor.Zombie.Tutorial.FFGameStory>().btnBackground.SimulateClick();
 		UIShopMediator shop = ServiceLocator.Get<UIShopMediator>();
 		Assert.False(shop.gameObject.activeSelf);
 

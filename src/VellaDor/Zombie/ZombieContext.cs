@@ -172,6 +172,7 @@ namespace VellaDor.Zombie
 			mediationBinder.Bind<CoffeeTimeView>().To<CoffeeTimeMediator>();
 			mediationBinder.Bind<CoffeeTimeFinishPopupView>().To<CoffeeTimeFinishPopupMediator>();
 			mediationBinder.Bind<FogAwayStartPopupView>().To<FogAwayStartPopupMediator>();
+			mediationBinder.Bind<UIHUDBottomButtonView>().To<UIHUDBottomButtonMediator>();
 
 			// Services that plain objects and the views' mediators reach through the
 			// ServiceLocator are made now, since they register themselves when they are made.

@@ -28,6 +28,8 @@ namespace VellaDor.Zombie.UI
             view.closeItem.OnClick += OnBtnCloseClick;
             isActive = false;
             dispatcher.AddListener(GameEvent.CloseLuckyOverView, onChageState);
+            view.clickSignal = new ButtonClickSignal();
+            ServiceLocator.Get<ButtonController>().AddState(ButtonState.Close, view);
         }
 
         /// <summary>

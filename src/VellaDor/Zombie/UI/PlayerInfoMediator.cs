@@ -235,7 +235,10 @@ namespace VellaDor.Zombie.UI
 			if (ServiceLocator.Get<IGameStory>().CurrentStory.Name == StoryNameDefine.Story1)
 			{
 				if (nextStory == 1)
-				ShowGasButton();
+				{
+					ShowGasButton();
+					playerModel.OtherInfo.AlReadyOpenedGame = true;
+				}
 			}
 		}
 
