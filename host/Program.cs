@@ -377,12 +377,13 @@ public static class Program
 			image.partThree.localPosition = new Vector3(20f, 0f, 0f);
 		}
 
-		// Tagged objects, and the level-up popup's parts that the scene holds hidden.
+		// Tagged objects, and the level-up popup's parts and the story's backdrop that the scene holds hidden.
 		((Component)Member(Find(root, "PlayerInfoView"), "smallDiamonIcon")).gameObject.tag = "DiamondIcon";
 		Find(root, "ZombieRootObject").gameObject.tag = "ZombieRoot";
 		Component levelUp = Find(root, "PlayerLevelUpPopup");
 		((GameObject)Member(levelUp, "levelUpPopup")).SetActive(false);
 		((Component)Member(levelUp, "fadeBG")).gameObject.SetActive(false);
+		((GameObject)Member(Find(root, "FFGameStory"), "fadeBG")).SetActive(false);
 
 		// The main screen's small behaviours: the Facebook button that opens its login popup, the diamond counter that
 		// opens the diamond shop, the instruction's text, the pop of the badges that appear, the level-up backdrop's
