@@ -115,4 +115,40 @@ public class TutorialTests
 		Assert.True(ServiceLocator.Get<ButtonController>().GetButtonByStateName(ButtonState.AddFriends).IsEnable);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Fact]
+	public void PastTheTutorialTheFourthRoomOpensTheLobbyWhereTheFirstChestsTutorialLeadsToTheShopsFreeChest()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "tutorial-test-" + Guid.NewGuid().ToString("N"));
+		RoomViewModelCollection rooms = GameStartTests.StartGame(folder);
+		for (int i = 0; i < 3; i++)
+		{
+			AddGas(1000);
+			Tap(rooms[i].view.btnBuildFloor);
+		}
+		ServiceLocator.Get<IPlayerData>().Tutorial.IsDone = true;
+		ServiceLocator.Get<ButtonEnableData>().UnlockAllButton();
+		ServiceLocator.Get<ButtonEnableData>().Save();
+		Engine.Pause(true);
+		rooms = GameStartTests.StartGame(folder);
+		IPlayerData player = ServiceLocator.Get<IPlayerData>();
+		Assert.False(Engine.Find<BattleButtonView>().IsEnable);
+
+		AddGas(1000);
+		Tap(rooms[3].view.btnBuildFloor);
+		Tap(Engine.Find<BattleButtonView>().btnBattle, 30);
+		EndStory(StoryName.FirstTimeOpenChestShop);
+		Tap(Engine.Find<BattleReadyPopupView>().btnQuit);
+		Engine.Run(2);
+		Tap(Engine.Find<UIUpgradeView>().upgradeItem, 30);
+		UIShopMediator shop = ServiceLocator.Get<UIShopMediator>();
+		Assert.False(shop.view.closeButton.gameObject.activeSelf);
+		Tap(ServiceLocator.Get<ShopViewToggleGroup>().ToggleGroup.ToggleBtns[(int)ShopTabDefine.ToolBox].uiItem);
+		Tap(shop.chestItemViewcollection[0].btnBuyItem, 30);
+
+		Assert.True(player.Tutorial.IsShowChestShopStep);
+		Assert.Equal(1, player.Tutorial.FirstTimeOpenChestState);
+		Assert.True(shop.view.closeButton.gameObject.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
 }
