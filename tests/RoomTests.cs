@@ -82,7 +82,7 @@ public class RoomTests
 		Engine.Step(2);
 
 		Assert.True(rooms[1].model.IsUnlocked);
-		Assert.Equal(3, BigDouble.ToDouble(Player.Detail.gas), 6);
+		Assert.True(Player.Detail.gas == 3);
 		Assert.Equal(2, Player.Detail.totalRoomIDUnlocked);
 		Assert.True(rooms[1].model.RoomRevenue > 0);
 		for (int i = 2; i < 9; i++)

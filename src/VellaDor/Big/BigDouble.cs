@@ -41,8 +41,10 @@ namespace VellaDor.Big
 				return;
 			}
 			int shift = (int)Math.Floor(Math.Log10(Math.Abs(numerator)));
-			numerator /= Math.Pow(10, shift);
+			numerator = shift < 0 ? numerator * Math.Pow(10, -shift) : numerator / Math.Pow(10, shift);
 			exponent += shift;
+			// The last digits of a double are the rounding of the operations before: 18 - 15 is 3.
+			numerator = Math.Round(numerator, 14);
 			// Division can leave 9.999... or 10 through rounding.
 			if (Math.Abs(numerator) >= 10) { numerator /= 10; exponent++; }
 			else if (Math.Abs(numerator) < 1) { numerator *= 10; exponent--; }
