@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -39,6 +42,39 @@ public class GameStartTests
 	static string NewDataFolder()
 	{
 		return Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	}
+
+	// The server stand-in, started with `dotnet run` on stubs/GameServer (built on the way, if needed), on a free port.
+	internal static int FreePort()
+	{
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
+	}
+
+	internal static Process StartServer(int port)
+	{
+		string root = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(root, "stubs", "GameServer", "GameServer.csproj")))
+		{
+			root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+		}
+		string data = Path.Combine(Path.GetTempPath(), "gameserver-" + port);
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- --port " + port + " --data " + data);
+		start.WorkingDirectory = root;
+		start.RedirectStandardOutput = true;
+		Process server = Process.Start(start);
+		string line;
+		string output = "";
+		while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("Game server listening"))
+		{
+			output += line + "\n";
+		}
+		Assert.True(line != null, "the server stand-in did not start:\n" + output);
+		server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+		return server;
 	}
 
 	[Fact]

@@ -107,9 +107,9 @@ public class ShopTests
 	[Fact]
 	public void TheServerLogsADiamondSpendOnceAndRefusesAPaidPack()
 	{
-		int port = HttpTests.FreePort();
+		int port = GameStartTests.FreePort();
 		string server = Path.Combine(Path.GetTempPath(), "gameserver-" + port, "server.json");
-		using (Process process = HttpTests.StartServer(port, "1.0"))
+		using (Process process = GameStartTests.StartServer(port))
 		{
 			try
 			{

@@ -70,8 +70,8 @@ public class SocialTests
 	[Fact]
 	public void HigherProgressOnTheServerIsOfferedAndTheCloudCopyChosenIsPlayedAfterTheRestart()
 	{
-		int port = HttpTests.FreePort();
-		using (Process server = HttpTests.StartServer(port, "1.0"))
+		int port = GameStartTests.FreePort();
+		using (Process server = GameStartTests.StartServer(port))
 		{
 			try
 			{
@@ -115,8 +115,8 @@ public class SocialTests
 	[Fact]
 	public void TheFirstStartSignsInToTheGameServiceAndTheSettingsButtonSignsInOnALaterStart()
 	{
-		int port = HttpTests.FreePort();
-		using (Process server = HttpTests.StartServer(port, "1.0"))
+		int port = GameStartTests.FreePort();
+		using (Process server = GameStartTests.StartServer(port))
 		{
 			try
 			{
