@@ -5,8 +5,6 @@ using global::System;
 using global::FlatBuffers;
 
 public sealed class PlayerDetailData : Table {
-  public static PlayerDetailData GetRootAsPlayerDetailData(ByteBuffer _bb) { return GetRootAsPlayerDetailData(_bb, new PlayerDetailData()); }
-  public static PlayerDetailData GetRootAsPlayerDetailData(ByteBuffer _bb, PlayerDetailData obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public PlayerDetailData __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public string Provider { get { int o = __offset(4); return o != 0 ? __string(o + bb_pos) : null; } }
@@ -53,7 +51,6 @@ public sealed class PlayerDetailData : Table {
   public int TotalOfWinnignBattle { get { int o = __offset(64); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public int TotalFriends { get { int o = __offset(66); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public string GetFriendIDs(int j) { int o = __offset(68); return o != 0 ? __string(__vector(o) + j * 4) : null; }
-  public int FriendIDsLength { get { int o = __offset(68); return o != 0 ? __vector_len(o) : 0; } }
   public long LastTimeBattle { get { int o = __offset(70); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public long LastTimeGetDailyReward { get { int o = __offset(72); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
   public int CurrentDailyReward { get { int o = __offset(74); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
@@ -122,12 +119,6 @@ public sealed class PlayerDetailData : Table {
 
 
 public sealed class LastTimePlayedData : Table {
-  public static LastTimePlayedData GetRootAsLastTimePlayedData(ByteBuffer _bb) { return GetRootAsLastTimePlayedData(_bb, new LastTimePlayedData()); }
-  public static LastTimePlayedData GetRootAsLastTimePlayedData(ByteBuffer _bb, LastTimePlayedData obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
-  public LastTimePlayedData __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
-
-  public long LastTime { get { int o = __offset(4); return o != 0 ? bb.GetLong(o + bb_pos) : (long)0; } }
-
   public static void StartLastTimePlayedData(FlatBufferBuilder builder) { builder.StartObject(1); }
   public static void AddLastTime(FlatBufferBuilder builder, long lastTime) { builder.AddLong(0, lastTime, 0); }
   public static Offset<LastTimePlayedData> EndLastTimePlayedData(FlatBufferBuilder builder) {

@@ -5,8 +5,6 @@ using global::System;
 using global::FlatBuffers;
 
 public sealed class WeaponOrAbilityInfo : Table {
-  public static WeaponOrAbilityInfo GetRootAsWeaponOrAbilityInfo(ByteBuffer _bb) { return GetRootAsWeaponOrAbilityInfo(_bb, new WeaponOrAbilityInfo()); }
-  public static WeaponOrAbilityInfo GetRootAsWeaponOrAbilityInfo(ByteBuffer _bb, WeaponOrAbilityInfo obj) { return (obj.__init(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public WeaponOrAbilityInfo __init(int _i, ByteBuffer _bb) { bb_pos = _i; bb = _bb; return this; }
 
   public string Name { get { int o = __offset(4); return o != 0 ? __string(o + bb_pos) : null; } }
@@ -52,7 +50,6 @@ public sealed class WeaponNAbilitySaveData : Table {
     return WeaponNAbilitySaveData.EndWeaponNAbilitySaveData(builder);
   }
 
-  public static void StartWeaponNAbilitySaveData(FlatBufferBuilder builder) { builder.StartObject(3); }
   public static void AddWeapon(FlatBufferBuilder builder, VectorOffset weaponOffset) { builder.AddOffset(0, weaponOffset.Value, 0); }
   public static VectorOffset CreateWeaponVector(FlatBufferBuilder builder, Offset<WeaponOrAbilityInfo>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void AddActiveAbility(FlatBufferBuilder builder, VectorOffset activeAbilityOffset) { builder.AddOffset(1, activeAbilityOffset.Value, 0); }
@@ -63,7 +60,6 @@ public sealed class WeaponNAbilitySaveData : Table {
     int o = builder.EndObject();
     return new Offset<WeaponNAbilitySaveData>(o);
   }
-  public static void FinishWeaponNAbilitySaveDataBuffer(FlatBufferBuilder builder, Offset<WeaponNAbilitySaveData> offset) { builder.Finish(offset.Value); }
 };
 
 };  // namespace Vellador.Flatbuffer

@@ -43,8 +43,6 @@ namespace VellaDor.Service
     /// </summary>
     public class ReceiptData
     {
-        public string Store;
-        public string TransactionID;
         public string Payload;
     }
 

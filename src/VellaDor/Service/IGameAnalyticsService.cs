@@ -1,10 +1,9 @@
 namespace VellaDor.Service
 {
     /// <summary>
-    /// An analytics provider, started with its tracking code.
+    /// An analytics provider.
     /// </summary>
     public interface IGameAnalyticsService
     {
-        void Init(string trackingCode, bool production);
     }
 }

@@ -12,14 +12,6 @@ namespace VellaDor.Database.Google
 
         public ActiveAbilityRawData[] dataArray;
 
-		[HideInInspector]
-		[SerializeField]
-		public string SheetName = string.Empty;
-
-		[HideInInspector]
-		[SerializeField]
-		public string WorksheetName = string.Empty;
-
         /// <summary>
         /// Replaces a null array with an empty one so callers can loop without a null check.
         /// </summary>

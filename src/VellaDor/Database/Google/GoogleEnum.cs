@@ -47,7 +47,6 @@ namespace VellaDor.Database.Google
 	{
 		Damage = 0,
 		AttackSpeed = 1,
-		ZombieSpeed = 2,
 		ZombieHP = 3,
 		PernaltyZombie = 4,
 		DamageNAttackSpeed = 5,

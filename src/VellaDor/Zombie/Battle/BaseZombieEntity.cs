@@ -10,8 +10,6 @@ namespace VellaDor.Zombie.Battle {
 	/// takes one point of the battle's health. Either way it is no longer alive.
 	/// </summary>
 	public class BaseZombieEntity : TimeScaleIndependentUpdate {
-		public ZombieRawData rawData;
-		public bool IsBoss;
 		public float currentSpeed;
 		public double currentHP;
 		public double gasReward;
@@ -34,8 +32,6 @@ namespace VellaDor.Zombie.Battle {
 		public void Setup (ZombieRawData rawData, bool isBoss, float upgradeFactor, Vector3[] path) {
 			float factor = upgradeFactor * (isBoss ? BattleConstant.BOSS_FACTOR : 1f);
 			float size = rawData.Size * (isBoss ? BattleConstant.BOSS_FACTOR : 1f);
-			this.rawData = rawData;
-			IsBoss = isBoss;
 			currentHP = rawData.HP * factor;
 			gasReward = rawData.Gasreward * factor;
 			currentSpeed = rawData.Speed;

@@ -26,9 +26,6 @@ namespace VellaDor.Zombie.UI
 		public IWeaponAndAbilityCollection weaponAndAbilityCollection { get; set; }
 
 		private const string ItemTemplate = "Prefabs/InventoryItem";
-		private const int COLUMNS = 4;
-		private const float HSPACE = 17.5f;
-		private const float VSPACE = 21.5f;
 
 		public List<InventoryItemView> listWeaponItemView = new List<InventoryItemView>();
 		public List<InventoryItemView> listAbilityItemView = new List<InventoryItemView>();
@@ -59,17 +56,12 @@ namespace VellaDor.Zombie.UI
 			CreateItems(template, weaponAndAbilityCollection.passiveAbilityCollection.data, view.inventory.AbilityContent, listAbilityItemView);
 		}
 
-		/// <summary>
-		/// Lays the slots out row by row, COLUMNS to a row, centred on the content.
-		/// </summary>
 		private void CreateItems(GameObject template, IEnumerable<IWeaponAndAbility> items, Transform content, List<InventoryItemView> list)
 		{
 			foreach (IWeaponAndAbility data in items)
 			{
-				int index = list.Count;
 				GameObject item = GameObject.Instantiate(template) as GameObject;
 				item.transform.SetParent(content, false);
-				item.transform.localPosition = new Vector3(-(COLUMNS - 1) / 2f * HSPACE + (index % COLUMNS) * HSPACE, -(index / COLUMNS) * VSPACE, 0f);
 				InventoryItemView itemView = item.GetComponent<InventoryItemView>();
 				itemView.Init(data);
 				list.Add(itemView);

@@ -6,24 +6,17 @@ namespace VellaDor.Zombie.UI {
     /// <summary>
     /// Drags the blueprint strip sideways. It sits on the strip's holder (the parent of
     /// BluePrintContent) and moves that object along X while the finger is down on dragArea. On
-    /// release the strip glides on at the finger's speed, capped by maxScrollSpeed, and slows to a
-    /// stop; then OnScrollEnd fires so the owner can snap it to a slot. Disabling the component
-    /// stops a drag from starting.
+    /// release the strip stops where the finger leaves it and OnScrollEnd fires so the owner can
+    /// snap it to a slot. Disabling the component stops a drag from starting.
     /// </summary>
     public class ScrollToolBoxView : MonoBehaviour {
-        /// <summary>
-        /// Speed lost per second while gliding, in world units per second.
-        /// </summary>
-        private const float DECELERATION = 200f;
-
         /// <summary>
         /// The touch area that starts a drag.
         /// </summary>
         public tk2dUIItem dragArea;
 
         /// <summary>
-        /// Highest glide speed after release, in world units per second; 0 stops the strip where
-        /// the finger leaves it.
+        /// Highest glide speed after release; the game sets 0, so the strip never glides.
         /// </summary>
         public float maxScrollSpeed;
 
@@ -33,9 +26,7 @@ namespace VellaDor.Zombie.UI {
         public event Action OnScrollEnd;
 
         private bool isDragging;
-        private bool isGliding;
         private float lastTouchX;
-        private float speed;
 
         private void Awake() {
             dragArea.OnDown += OnDragStart;
@@ -46,11 +37,9 @@ namespace VellaDor.Zombie.UI {
             if (!enabled) {
                 return;
             }
-            // A running snap or glide gives way to the finger.
+            // A running snap gives way to the finger.
             transform.DOKill();
-            isGliding = false;
             isDragging = true;
-            speed = 0;
             lastTouchX = TouchWorldX();
         }
 
@@ -59,46 +48,23 @@ namespace VellaDor.Zombie.UI {
                 return;
             }
             isDragging = false;
-            speed = Mathf.Clamp(speed, -maxScrollSpeed, maxScrollSpeed);
-            if (speed == 0) {
-                EndScroll();
-            } else {
-                isGliding = true;
+            if (OnScrollEnd != null) {
+                OnScrollEnd();
             }
         }
 
         private void Update() {
             if (isDragging) {
                 float touchX = TouchWorldX();
-                float deltaX = touchX - lastTouchX;
+                Vector3 position = transform.localPosition;
+                position.x += touchX - lastTouchX;
+                transform.localPosition = position;
                 lastTouchX = touchX;
-                MoveX(deltaX);
-                speed = deltaX / Time.deltaTime;
-            } else if (isGliding) {
-                MoveX(speed * Time.deltaTime);
-                float slowDown = DECELERATION * Time.deltaTime;
-                speed = Mathf.Abs(speed) <= slowDown ? 0 : speed - Mathf.Sign(speed) * slowDown;
-                if (speed == 0) {
-                    isGliding = false;
-                    EndScroll();
-                }
             }
-        }
-
-        private void MoveX(float deltaX) {
-            Vector3 position = transform.localPosition;
-            position.x += deltaX;
-            transform.localPosition = position;
         }
 
         private float TouchWorldX() {
             return Camera.main.ScreenToWorldPoint(dragArea.Touch.position).x;
-        }
-
-        private void EndScroll() {
-            if (OnScrollEnd != null) {
-                OnScrollEnd();
-            }
         }
     }
 }

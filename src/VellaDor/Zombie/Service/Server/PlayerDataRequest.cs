@@ -30,8 +30,6 @@ namespace VellaDor.Zombie.Service.Server
 
 	public class PlayerDataResponse : BaseResponse
 	{
-		public string statusCode;
-		public int code;
 		public PlayerDataMessage message;
 	}
 
