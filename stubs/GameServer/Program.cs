@@ -15,7 +15,6 @@ namespace GameServer
 	public class Store
 	{
 		public Dictionary<string, Progress> players = new Dictionary<string, Progress>();
-		public Dictionary<string, Dictionary<string, string>> devices = new Dictionary<string, Dictionary<string, string>>();
 		public List<JsonElement> actions = new List<JsonElement>();
 		public List<JsonElement> purchases = new List<JsonElement>();
 	}
@@ -126,17 +125,6 @@ namespace GameServer
 						answer = new { statusCode = "NotFound", code = 404, message = "no data for " + parts[1] };
 					}
 					break;
-				case "GET checkAvailableToPushData":
-					// A device may push when the user has nothing stored yet or its own push is the one kept.
-					Progress kept;
-					bool available = !store.players.TryGetValue(parts[1], out kept) || kept.deviceID == parts[2];
-					answer = new { statusCode = "OK", code = 200, message = available };
-					break;
-				case "POST deviceInfo":
-					store.devices[fields["sys_uid"]] = fields;
-					Save();
-					answer = new { statusCode = "OK", code = 200, message = "device " + fields["sys_uid"] + " saved" };
-					break;
 				case "POST log_action":
 					foreach (JsonElement entry in JsonDocument.Parse(fields["data"]).RootElement.EnumerateArray())
 					{
@@ -155,13 +143,6 @@ namespace GameServer
 				case "POST verifyIAP":
 					// No purchase can be checked with a store here, so every receipt is refused.
 					answer = new { statusCode = "OK", code = 200, isValid = false };
-					break;
-				case "POST verify-purchase":
-					answer = new { status = "invalid", code = 200, message = "purchase " + fields["productId"] + " not verified" };
-					break;
-				case "GET json":
-					// Geo look-up: only the caller's address is known.
-					answer = new { ip, country_code = "", country_name = "", region_code = "", region_name = "", city = "", time_zone = "" };
 					break;
 				default:
 					status = 404;
