@@ -23,7 +23,7 @@ namespace DG.Tweening
 
 		public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
 		{
-			return Make(getter, setter, endValue, duration, null, (a, b, p) => a + (b - a) * p);
+			return Make(getter, setter, endValue, duration, null, Color.LerpUnclamped);
 		}
 
 		// Kills the running tweens of this target; returns how many.

@@ -6,29 +6,12 @@ namespace DG.Tweening
 	public sealed class Sequence : Tween
 	{
 		readonly List<Tween> children = new List<Tween>();
-		float lastInsertPosition;
 		float localTime;
 		int appliedLoop = -1;
 
 		internal Sequence()
 		{
 			easeType = Ease.Linear;
-		}
-
-		public Sequence Append(Tween t)
-		{
-			return Insert(duration, t);
-		}
-
-		public Sequence Join(Tween t)
-		{
-			return Insert(lastInsertPosition, t);
-		}
-
-		public Sequence AppendInterval(float interval)
-		{
-			duration += interval;
-			return this;
 		}
 
 		// The tween starts at atPosition (plus its own delay) on this sequence's timeline.
@@ -39,7 +22,6 @@ namespace DG.Tweening
 			t.autoKill = false;
 			t.isPlaying = true;
 			children.Add(t);
-			lastInsertPosition = atPosition;
 			float end = atPosition + t.delay + t.FullDuration;
 			if (end > duration)
 			{

@@ -10,11 +10,6 @@ namespace DG.Tweening
 			return a + (b - a) * p;
 		}
 
-		static Color LerpColor(Color a, Color b, float p)
-		{
-			return a + (b - a) * p;
-		}
-
 		static Vector3 LerpVector(Vector3 a, Vector3 b, float p)
 		{
 			return a + (b - a) * p;
@@ -33,7 +28,7 @@ namespace DG.Tweening
 
 		public static Tweener DOColor(this tk2dBaseSprite target, Color endValue, float duration)
 		{
-			return DOTween.Make(() => target.color, c => target.color = c, endValue, duration, target, LerpColor);
+			return DOTween.Make(() => target.color, c => target.color = c, endValue, duration, target, Color.LerpUnclamped);
 		}
 
 		// Tweens the sprite's own scale (not the transform's).

@@ -6,7 +6,7 @@ namespace DG.Tweening
 	public abstract class Tween
 	{
 		// What the tween moves; DOKill and DOTween.Kill find tweens by it.
-		public object target;
+		internal object target;
 
 		internal float duration;
 		internal float delay;

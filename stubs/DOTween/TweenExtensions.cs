@@ -11,15 +11,6 @@ namespace DG.Tweening
 			return t;
 		}
 
-		// The overshoot of the Back eases, or the number of flashes of the Flash eases.
-		public static T SetEase<T>(this T t, Ease ease, float overshoot) where T : Tween
-		{
-			t.easeType = ease;
-			t.easeOvershootOrAmplitude = overshoot;
-			t.easePeriod = 0f;
-			return t;
-		}
-
 		// The amplitude and period (in seconds) of the Elastic eases; Back eases take the first as overshoot.
 		public static T SetEase<T>(this T t, Ease ease, float amplitude, float period) where T : Tween
 		{

@@ -1,19 +1,15 @@
-// Stand-in for the Facebook SDK for Unity: a local user who can log in, whose friends (none by default) can be invited, and whose app events go to the log.
+// Stand-in for the Facebook SDK for Unity: a local user who can log in, whose friends (none by default) can be invited, and whose purchases go to the log.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace Facebook.Unity
 {
-	public class AccessToken
+	internal class AccessToken
 	{
-		public static AccessToken CurrentAccessToken { get; internal set; }
+		public static AccessToken CurrentAccessToken { get; set; }
 
-		public string TokenString { get; internal set; }
-
-		public string UserId { get; internal set; }
-
-		public IEnumerable<string> Permissions { get; internal set; }
+		public string TokenString { get; set; }
 	}
 
 	/// <summary>
@@ -37,8 +33,6 @@ namespace Facebook.Unity
 			get { return Environment.GetEnvironmentVariable("FB_USER_EMAIL") ?? "player@localhost"; }
 		}
 
-		public static bool IsInitialized { get; private set; }
-
 		public static bool IsLoggedIn
 		{
 			get { return AccessToken.CurrentAccessToken != null; }
@@ -46,7 +40,6 @@ namespace Facebook.Unity
 
 		public static void Init(InitDelegate onInitComplete = null)
 		{
-			IsInitialized = true;
 			if (onInitComplete != null)
 			{
 				onInitComplete();
@@ -56,7 +49,7 @@ namespace Facebook.Unity
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
 		{
 			List<string> granted = new List<string>(permissions ?? new string[] { "public_profile" });
-			AccessToken.CurrentAccessToken = new AccessToken { UserId = UserId, TokenString = Guid.NewGuid().ToString("N"), Permissions = granted };
+			AccessToken.CurrentAccessToken = new AccessToken { TokenString = Guid.NewGuid().ToString("N") };
 			Debug.Log("FB: logged in as " + UserName + " (" + UserId + ")");
 			Dictionary<string, object> answer = new Dictionary<string, object>();
 			answer["user_id"] = UserId;
@@ -165,11 +158,6 @@ namespace Facebook.Unity
 			{
 				callback(new Result(answer, null, recipients.Count == 0));
 			}
-		}
-
-		public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
-		{
-			Debug.Log("FB app event: " + logEvent + (valueToSum.HasValue ? " " + valueToSum.Value : "") + Describe(parameters));
 		}
 
 		public static void LogPurchase(float logPurchase, string currency = null, Dictionary<string, object> parameters = null)

@@ -10,7 +10,7 @@ namespace FlatBuffers
 
 		public ByteBuffer(byte[] buffer) : this(buffer, 0) { }
 
-		public ByteBuffer(byte[] buffer, int pos)
+		internal ByteBuffer(byte[] buffer, int pos)
 		{
 			_buffer = buffer;
 			Position = pos;
@@ -18,11 +18,11 @@ namespace FlatBuffers
 
 		public int Position { get; set; }
 
-		public int Length { get { return _buffer.Length; } }
+		internal int Length { get { return _buffer.Length; } }
 
-		public byte[] Data { get { return _buffer; } }
+		internal byte[] Data { get { return _buffer; } }
 
-		public byte[] ToSizedArray()
+		internal byte[] ToSizedArray()
 		{
 			var result = new byte[_buffer.Length - Position];
 			Buffer.BlockCopy(_buffer, Position, result, 0, result.Length);
@@ -47,24 +47,19 @@ namespace FlatBuffers
 		}
 
 		public byte Get(int index) { return _buffer[index]; }
-		public sbyte GetSbyte(int index) { return (sbyte)_buffer[index]; }
-		public short GetShort(int offset) { return (short)Read(offset, 2); }
-		public ushort GetUshort(int offset) { return (ushort)Read(offset, 2); }
+		internal short GetShort(int offset) { return (short)Read(offset, 2); }
 		public int GetInt(int offset) { return (int)Read(offset, 4); }
-		public uint GetUint(int offset) { return (uint)Read(offset, 4); }
 		public long GetLong(int offset) { return (long)Read(offset, 8); }
-		public ulong GetUlong(int offset) { return Read(offset, 8); }
 		public float GetFloat(int offset) { return BitConverter.Int32BitsToSingle(GetInt(offset)); }
 		public double GetDouble(int offset) { return BitConverter.Int64BitsToDouble(GetLong(offset)); }
-		public string GetStringUTF8(int offset, int length) { return Encoding.UTF8.GetString(_buffer, offset, length); }
+		internal string GetStringUTF8(int offset, int length) { return Encoding.UTF8.GetString(_buffer, offset, length); }
 
-		public void PutByte(int offset, byte value) { _buffer[offset] = value; }
-		public void PutSbyte(int offset, sbyte value) { _buffer[offset] = (byte)value; }
-		public void PutShort(int offset, short value) { Write(offset, (ulong)(ushort)value, 2); }
-		public void PutInt(int offset, int value) { Write(offset, (ulong)(uint)value, 4); }
-		public void PutLong(int offset, long value) { Write(offset, (ulong)value, 8); }
-		public void PutFloat(int offset, float value) { PutInt(offset, BitConverter.SingleToInt32Bits(value)); }
-		public void PutDouble(int offset, double value) { PutLong(offset, BitConverter.DoubleToInt64Bits(value)); }
-		public void PutBytes(int offset, byte[] bytes) { Buffer.BlockCopy(bytes, 0, _buffer, offset, bytes.Length); }
+		internal void PutByte(int offset, byte value) { _buffer[offset] = value; }
+		internal void PutShort(int offset, short value) { Write(offset, (ulong)(ushort)value, 2); }
+		internal void PutInt(int offset, int value) { Write(offset, (ulong)(uint)value, 4); }
+		internal void PutLong(int offset, long value) { Write(offset, (ulong)value, 8); }
+		internal void PutFloat(int offset, float value) { PutInt(offset, BitConverter.SingleToInt32Bits(value)); }
+		internal void PutDouble(int offset, double value) { PutLong(offset, BitConverter.DoubleToInt64Bits(value)); }
+		internal void PutBytes(int offset, byte[] bytes) { Buffer.BlockCopy(bytes, 0, _buffer, offset, bytes.Length); }
 	}
 }

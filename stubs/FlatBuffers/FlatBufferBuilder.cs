@@ -26,8 +26,6 @@ namespace FlatBuffers
 
 		public int Offset { get { return _bb.Length - _space; } }
 
-		public ByteBuffer DataBuffer { get { return _bb; } }
-
 		public byte[] SizedByteArray() { return _bb.ToSizedArray(); }
 
 		private void GrowBuffer()
@@ -39,7 +37,7 @@ namespace FlatBuffers
 			_bb = new ByteBuffer(bigger, _bb.Position);
 		}
 
-		public void Pad(int size)
+		private void Pad(int size)
 		{
 			for (int i = 0; i < size; i++) _bb.PutByte(--_space, 0);
 		}
@@ -53,21 +51,21 @@ namespace FlatBuffers
 			Pad(alignSize);
 		}
 
-		public void PutBool(bool x) { _bb.PutByte(_space -= 1, (byte)(x ? 1 : 0)); }
-		public void PutByte(byte x) { _bb.PutByte(_space -= 1, x); }
-		public void PutShort(short x) { _bb.PutShort(_space -= 2, x); }
-		public void PutInt(int x) { _bb.PutInt(_space -= 4, x); }
+		private void PutBool(bool x) { _bb.PutByte(_space -= 1, (byte)(x ? 1 : 0)); }
+		private void PutByte(byte x) { _bb.PutByte(_space -= 1, x); }
+		private void PutShort(short x) { _bb.PutShort(_space -= 2, x); }
+		private void PutInt(int x) { _bb.PutInt(_space -= 4, x); }
 		public void PutLong(long x) { _bb.PutLong(_space -= 8, x); }
-		public void PutFloat(float x) { _bb.PutFloat(_space -= 4, x); }
+		private void PutFloat(float x) { _bb.PutFloat(_space -= 4, x); }
 		public void PutDouble(double x) { _bb.PutDouble(_space -= 8, x); }
 
-		public void AddBool(bool x) { Prep(1, 0); PutBool(x); }
-		public void AddByte(byte x) { Prep(1, 0); PutByte(x); }
-		public void AddShort(short x) { Prep(2, 0); PutShort(x); }
+		private void AddBool(bool x) { Prep(1, 0); PutBool(x); }
+		private void AddByte(byte x) { Prep(1, 0); PutByte(x); }
+		private void AddShort(short x) { Prep(2, 0); PutShort(x); }
 		public void AddInt(int x) { Prep(4, 0); PutInt(x); }
-		public void AddLong(long x) { Prep(8, 0); PutLong(x); }
-		public void AddFloat(float x) { Prep(4, 0); PutFloat(x); }
-		public void AddDouble(double x) { Prep(8, 0); PutDouble(x); }
+		private void AddLong(long x) { Prep(8, 0); PutLong(x); }
+		private void AddFloat(float x) { Prep(4, 0); PutFloat(x); }
+		private void AddDouble(double x) { Prep(8, 0); PutDouble(x); }
 
 		// An offset is stored relative to the place it is written at.
 		public void AddOffset(int off)
@@ -85,8 +83,6 @@ namespace FlatBuffers
 		private void Slot(int voffset) { _vtable[voffset] = Offset; }
 
 		public void AddBool(int o, bool x, bool d) { if (x != d) { AddBool(x); Slot(o); } }
-		public void AddByte(int o, byte x, int d) { if (x != d) { AddByte(x); Slot(o); } }
-		public void AddShort(int o, short x, int d) { if (x != d) { AddShort(x); Slot(o); } }
 		public void AddInt(int o, int x, int d) { if (x != d) { AddInt(x); Slot(o); } }
 		public void AddLong(int o, long x, long d) { if (x != d) { AddLong(x); Slot(o); } }
 		public void AddFloat(int o, float x, double d) { if (x != d) { AddFloat(x); Slot(o); } }

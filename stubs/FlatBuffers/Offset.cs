@@ -10,12 +10,12 @@ namespace FlatBuffers
 	public struct StringOffset
 	{
 		public int Value;
-		public StringOffset(int value) { Value = value; }
+		internal StringOffset(int value) { Value = value; }
 	}
 
 	public struct VectorOffset
 	{
 		public int Value;
-		public VectorOffset(int value) { Value = value; }
+		internal VectorOffset(int value) { Value = value; }
 	}
 }

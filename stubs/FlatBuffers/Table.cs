@@ -9,8 +9,6 @@ namespace FlatBuffers
 		protected int bb_pos;
 		protected ByteBuffer bb;
 
-		public ByteBuffer ByteBuffer { get { return bb; } }
-
 		// The vtable sits at the table position minus the signed offset stored there; its first
 		// short is its own size, so a slot beyond it was not written.
 		protected int __offset(int vtableOffset)

@@ -60,7 +60,7 @@ namespace GooglePlayGames
 			return Instance;
 		}
 
-		public ILocalUser localUser
+		ILocalUser ISocialPlatform.localUser
 		{
 			get { return user; }
 		}
@@ -83,22 +83,22 @@ namespace GooglePlayGames
 			}
 		}
 
-		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
+		void ISocialPlatform.ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
 			platform.ReportProgress(achievementID, progress, callback);
 		}
 
-		public void LoadAchievements(Action<IAchievement[]> callback)
+		void ISocialPlatform.LoadAchievements(Action<IAchievement[]> callback)
 		{
 			platform.LoadAchievements(callback);
 		}
 
-		public void ShowAchievementsUI()
+		void ISocialPlatform.ShowAchievementsUI()
 		{
 			platform.ShowAchievementsUI();
 		}
 
-		public void ShowLeaderboardUI()
+		void ISocialPlatform.ShowLeaderboardUI()
 		{
 			platform.ShowLeaderboardUI();
 		}
@@ -110,11 +110,6 @@ namespace GooglePlayGames
 		{
 			internal ILocalUser platformUser;
 			internal bool signedOut;
-
-			public string userName
-			{
-				get { return platformUser.userName; }
-			}
 
 			public string id
 			{

@@ -54,11 +54,6 @@ public class JSONObject
 		AddField(name, Number(val));
 	}
 
-	public void AddField(string name, double val)
-	{
-		AddField(name, Number(val));
-	}
-
 	public void AddField(string name, bool val)
 	{
 		AddField(name, Scalar(Kind.Bool, val ? "true" : "false"));
@@ -101,15 +96,6 @@ public class JSONObject
 	}
 
 	// JSON has no NaN or infinity: those print as null.
-	static JSONObject Number(double val)
-	{
-		if (double.IsNaN(val) || double.IsInfinity(val))
-		{
-			return new JSONObject();
-		}
-		return Scalar(Kind.Number, val.ToString("R", CultureInfo.InvariantCulture));
-	}
-
 	static JSONObject Number(float val)
 	{
 		if (float.IsNaN(val) || float.IsInfinity(val))

@@ -1,4 +1,4 @@
-// Stand-in for Simple Waypoint System: waypoint paths and splineMove, which moves its object along one on the frame loop.
+// Stand-in for Simple Waypoint System: waypoint paths, and splineMove, which would move its object along one.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -28,7 +28,7 @@ namespace SWS
 	public class BezierPathManager : PathManager
 	{
 		// Points set along each stretch between two waypoints.
-		public int detail = 10;
+		int detail = 10;
 
 		// Each stretch is a cubic Bezier whose handles follow the neighbouring waypoints, so the curve
 		// passes through every waypoint smoothly.
@@ -60,77 +60,24 @@ namespace SWS
 		}
 	}
 
+	// Moves its object along the path that a scene sets; no scene data is loaded here, so it has no path and
+	// its object stays where it is.
 	public class splineMove : MonoBehaviour
 	{
-		// The path to follow.
-		public PathManager pathContainer;
 		// Units a second.
 		public float speed = 5f;
 
-		Vector3[] points = new Vector3[0];
-		int nextPoint;
-		bool moving;
-		float pausedFor;
-
-		// Puts the object on the first point of the path and moves it along from there.
 		public void StartMove()
 		{
-			points = pathContainer != null ? pathContainer.GetPathPoints() : new Vector3[0];
-			pausedFor = 0f;
-			if (points.Length == 0)
-			{
-				moving = false;
-				return;
-			}
-			transform.position = points[0];
-			nextPoint = 1;
-			moving = true;
 		}
 
-		// Stops for this many seconds, then goes on (0 stops until the next StartMove).
 		public void Pause(float seconds = 0f)
 		{
-			pausedFor = seconds > 0f ? seconds : float.PositiveInfinity;
 		}
 
 		public void ChangeSpeed(float value)
 		{
 			speed = value;
-		}
-
-		void Update()
-		{
-			if (!moving)
-			{
-				return;
-			}
-			if (pausedFor > 0f)
-			{
-				pausedFor -= Time.deltaTime;
-				return;
-			}
-			float step = speed * Time.deltaTime;
-			while (step > 0f && nextPoint < points.Length)
-			{
-				Vector3 here = transform.position;
-				Vector3 to = points[nextPoint] - here;
-				float left = to.magnitude;
-				if (left <= step)
-				{
-					transform.position = points[nextPoint];
-					step -= left;
-					nextPoint++;
-				}
-				else
-				{
-					transform.position = here + to * (step / left);
-					step = 0f;
-				}
-			}
-			if (nextPoint >= points.Length)
-			{
-				moving = false;
-			}
 		}
 	}
 }

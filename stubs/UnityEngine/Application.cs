@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the application (quitting, links, data path, platform) and the device it runs on.
+// Stand-in for the Unity engine: the application (quitting, links, data path, version) and the device it runs on.
 using System;
 using System.IO;
 
@@ -9,11 +9,6 @@ namespace UnityEngine
 		public static string persistentDataPath
 		{
 			get { return DataFolder.Path; }
-		}
-
-		public static RuntimePlatform platform
-		{
-			get { return RuntimePlatform.LinuxPlayer; }
 		}
 
 		public static string version
@@ -36,18 +31,6 @@ namespace UnityEngine
 		{
 			Console.WriteLine("OpenURL: " + url);
 		}
-	}
-
-	public enum RuntimePlatform
-	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13,
-		LinuxEditor = 16
 	}
 
 	public static class SystemInfo

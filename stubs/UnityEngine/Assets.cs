@@ -23,7 +23,7 @@ namespace UnityEngine
 		{
 		}
 
-		public Texture2D(int width, int height)
+		internal Texture2D(int width, int height)
 		{
 			w = width;
 			h = height;
@@ -32,17 +32,10 @@ namespace UnityEngine
 
 	public sealed class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
-
+		// A sprite cut from a blank texture is blank.
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			Sprite sprite = new Sprite();
-			sprite.texture = texture;
-			sprite.rect = rect;
-			sprite.pivot = new Vector2(rect.width * pivot.x, rect.height * pivot.y);
-			return sprite;
+			return new Sprite();
 		}
 	}
 }

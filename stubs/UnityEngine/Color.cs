@@ -1,10 +1,7 @@
 // Stand-in for the Unity engine: the colour value types (Color with float channels, Color32 with bytes).
-using System;
-using System.Globalization;
-
 namespace UnityEngine
 {
-	public struct Color : IEquatable<Color>
+	public struct Color
 	{
 		public float r;
 		public float g;
@@ -17,10 +14,6 @@ namespace UnityEngine
 			this.g = g;
 			this.b = b;
 			this.a = a;
-		}
-
-		public Color(float r, float g, float b) : this(r, g, b, 1f)
-		{
 		}
 
 		public static Color red
@@ -43,89 +36,24 @@ namespace UnityEngine
 			get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); }
 		}
 
-		public static Color Lerp(Color a, Color b, float t)
+		// t is not clamped, so an ease may overshoot.
+		internal static Color LerpUnclamped(Color a, Color b, float t)
 		{
-			t = Mathf.Clamp01(t);
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
-
-		public static Color operator +(Color a, Color b)
-		{
-			return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
-		}
-
-		public static Color operator -(Color a, Color b)
-		{
-			return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
-		}
-
-		public static Color operator *(Color a, Color b)
-		{
-			return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
-		}
-
-		public static Color operator *(Color a, float t)
-		{
-			return new Color(a.r * t, a.g * t, a.b * t, a.a * t);
-		}
-
-		public static Color operator *(float t, Color a)
-		{
-			return a * t;
-		}
-
-		public static Color operator /(Color a, float t)
-		{
-			return new Color(a.r / t, a.g / t, a.b / t, a.a / t);
-		}
-
-		public static bool operator ==(Color a, Color b)
-		{
-			return Math.Abs(a.r - b.r) + Math.Abs(a.g - b.g) + Math.Abs(a.b - b.b) + Math.Abs(a.a - b.a) < 1e-5f;
-		}
-
-		public static bool operator !=(Color a, Color b)
-		{
-			return !(a == b);
-		}
-
-		public static implicit operator Vector4(Color c)
-		{
-			return new Vector4(c.r, c.g, c.b, c.a);
 		}
 
 		public static implicit operator Color(Vector4 v)
 		{
 			return new Color(v.x, v.y, v.z, v.w);
 		}
-
-		public bool Equals(Color other)
-		{
-			return r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a);
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Color && Equals((Color)other);
-		}
-
-		public override int GetHashCode()
-		{
-			return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-		}
 	}
 
-	public struct Color32 : IEquatable<Color32>
+	public struct Color32
 	{
-		public byte r;
-		public byte g;
-		public byte b;
-		public byte a;
+		byte r;
+		byte g;
+		byte b;
+		byte a;
 
 		public Color32(byte r, byte g, byte b, byte a)
 		{
@@ -135,39 +63,9 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		static byte ToByte(float f)
-		{
-			return (byte)Math.Round(Mathf.Clamp01(f) * 255f);
-		}
-
-		public static implicit operator Color32(Color c)
-		{
-			return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-		}
-
 		public static implicit operator Color(Color32 c)
 		{
 			return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-		}
-
-		public bool Equals(Color32 other)
-		{
-			return r == other.r && g == other.g && b == other.b && a == other.a;
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Color32 && Equals((Color32)other);
-		}
-
-		public override int GetHashCode()
-		{
-			return r | (g << 8) | (b << 16) | (a << 24);
-		}
-
-		public override string ToString()
-		{
-			return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a);
 		}
 	}
 }

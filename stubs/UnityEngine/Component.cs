@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: components, behaviours and script behaviours (coroutines, Invoke).
-using System;
 using System.Collections;
 using System.Reflection;
 
@@ -33,29 +32,14 @@ namespace UnityEngine
 			return go.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return go.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>()
+		internal T[] GetComponents<T>()
 		{
 			return go.GetComponents<T>();
 		}
 
 		public T GetComponentInChildren<T>()
 		{
-			return go.GetComponentInChildren<T>();
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive)
-		{
-			return go.GetComponentInChildren<T>(includeInactive);
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return go.GetComponentsInChildren<T>();
+			return (T)(object)go.GetComponentInChildren(typeof(T));
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -83,11 +67,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled
-		{
-			get { return isEnabled && go.activeInHierarchy && go.inScene; }
-		}
-
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -101,18 +80,13 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo method = Messages.FindByName(GetType(), methodName, value == null ? 0 : 1);
+			MethodInfo method = Messages.FindByName(GetType(), methodName, 0);
 			if (method == null)
 			{
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started: no such method on " + GetType().Name);
 				return null;
 			}
-			IEnumerator routine = (IEnumerator)method.Invoke(this, value == null ? new object[0] : new[] { value });
+			IEnumerator routine = (IEnumerator)method.Invoke(this, new object[0]);
 			return Coroutines.Start(this, routine, methodName);
 		}
 
@@ -140,17 +114,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			Invocations.Add(this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Invocations.Add(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Invocations.Cancel(this, null);
+			Invocations.Add(this, methodName, time);
 		}
 
 		public void CancelInvoke(string methodName)

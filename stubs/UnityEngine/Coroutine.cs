@@ -28,17 +28,17 @@ namespace UnityEngine
 	{
 		public abstract bool keepWaiting { get; }
 
-		public object Current
+		object IEnumerator.Current
 		{
 			get { return null; }
 		}
 
-		public bool MoveNext()
+		bool IEnumerator.MoveNext()
 		{
 			return keepWaiting;
 		}
 
-		public virtual void Reset()
+		void IEnumerator.Reset()
 		{
 		}
 	}
@@ -274,18 +274,16 @@ namespace UnityEngine
 			internal MonoBehaviour owner;
 			internal string methodName;
 			internal double due;
-			internal float repeatRate;
 		}
 
 		static readonly List<Call> calls = new List<Call>();
 
-		internal static void Add(MonoBehaviour owner, string methodName, float time, float repeatRate)
+		internal static void Add(MonoBehaviour owner, string methodName, float time)
 		{
 			Call call = new Call();
 			call.owner = owner;
 			call.methodName = methodName;
 			call.due = Time.scaledTime + time;
-			call.repeatRate = repeatRate;
 			calls.Add(call);
 		}
 
@@ -302,18 +300,10 @@ namespace UnityEngine
 				{
 					continue;
 				}
+				calls.Remove(call);
 				if (call.owner.isDestroyed)
 				{
-					calls.Remove(call);
 					continue;
-				}
-				if (call.repeatRate > 0f)
-				{
-					call.due += call.repeatRate;
-				}
-				else
-				{
-					calls.Remove(call);
 				}
 				Messages.Send(call.owner, call.methodName);
 			}

@@ -10,47 +10,12 @@ namespace UnityEngine
 			Console.WriteLine(Text(message));
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Log(message);
-		}
-
-		public static void LogFormat(string format, params object[] args)
-		{
-			Log(string.Format(format, args));
-		}
-
-		public static void LogWarning(object message)
-		{
-			Console.WriteLine("Warning: " + Text(message));
-		}
-
-		public static void LogWarning(object message, Object context)
-		{
-			LogWarning(message);
-		}
-
-		public static void LogWarningFormat(string format, params object[] args)
-		{
-			LogWarning(string.Format(format, args));
-		}
-
 		public static void LogError(object message)
 		{
 			Console.WriteLine("Error: " + Text(message));
 		}
 
-		public static void LogError(object message, Object context)
-		{
-			LogError(message);
-		}
-
-		public static void LogErrorFormat(string format, params object[] args)
-		{
-			LogError(string.Format(format, args));
-		}
-
-		public static void LogException(Exception exception)
+		internal static void LogException(Exception exception)
 		{
 			Console.WriteLine("Exception: " + exception);
 		}

@@ -1,9 +1,9 @@
 // Stand-in for the Unity engine: the engine loop (frames, messages, destruction) and the small API a host or a test drives it with.
 //
 // Host / test API, static class UnityEngine.Engine:
-//   const float FrameTime                            every frame lasts 1/30 s (scaled by Time.timeScale for Time.time and
-//                                                    deltaTime; Time.realtimeSinceStartup counts the frames' unscaled time,
-//                                                    not the wall clock, so runs are repeatable)
+//   const float FrameTime                            every frame lasts 1/30 s (Time.time, deltaTime and
+//                                                    Time.realtimeSinceStartup count the frames' time, not the wall clock,
+//                                                    so runs are repeatable)
 //   void Step()                                      runs one frame: scene loads and other deferred work, Start, Update,
 //                                                    Invoke, coroutines, LateUpdate, Destroy, end-of-frame coroutines
 //   void Step(int frames)                            runs that many frames

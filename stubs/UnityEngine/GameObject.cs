@@ -15,10 +15,6 @@ namespace UnityEngine
 		internal Scene owningScene;
 		Transform ownTransform;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, new Type[0])
 		{
 		}
@@ -50,11 +46,6 @@ namespace UnityEngine
 		}
 
 		public string tag { get; set; } = "Untagged";
-
-		public Scene scene
-		{
-			get { return owningScene; }
-		}
 
 		public bool activeSelf
 		{
@@ -96,12 +87,10 @@ namespace UnityEngine
 			}
 			foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type t in new[] { required.m_Type0, required.m_Type1 })
+				Type t = required.m_Type0;
+				if (components.Find(existing => t.IsInstanceOfType(existing)) == null)
 				{
-					if (t != null && components.Find(existing => t.IsInstanceOfType(existing)) == null)
-					{
-						AddComponent(t);
-					}
+					AddComponent(t);
 				}
 			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
@@ -133,7 +122,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponents<T>()
+		internal T[] GetComponents<T>()
 		{
 			List<T> found = new List<T>();
 			foreach (Component c in components)
@@ -146,24 +135,9 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
+		internal Component GetComponentInChildren(Type type)
 		{
-			return GetComponentInChildren<T>(false);
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive)
-		{
-			return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return GetComponentInChildren(type, false);
-		}
-
-		public Component GetComponentInChildren(Type type, bool includeInactive)
-		{
-			if (!includeInactive && !activeInHierarchy)
+			if (!activeInHierarchy)
 			{
 				return null;
 			}
@@ -176,7 +150,7 @@ namespace UnityEngine
 			}
 			foreach (Transform child in ownTransform.children)
 			{
-				Component found = child.go.GetComponentInChildren(type, includeInactive);
+				Component found = child.go.GetComponentInChildren(type);
 				if (found != null)
 				{
 					return found;
@@ -187,11 +161,6 @@ namespace UnityEngine
 				return AddComponent(type);
 			}
 			return null;
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return GetComponentsInChildren<T>(false);
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive)

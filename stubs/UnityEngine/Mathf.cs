@@ -10,21 +10,10 @@ namespace UnityEngine
 		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Abs(float f)
 		{
 			return Math.Abs(f);
-		}
-
-		public static int Abs(int value)
-		{
-			return Math.Abs(value);
-		}
-
-		public static float Min(float a, float b)
-		{
-			return a < b ? a : b;
 		}
 
 		public static int Min(int a, int b)
@@ -32,7 +21,7 @@ namespace UnityEngine
 			return a < b ? a : b;
 		}
 
-		public static float Max(float a, float b)
+		internal static float Max(float a, float b)
 		{
 			return a > b ? a : b;
 		}
@@ -52,7 +41,7 @@ namespace UnityEngine
 			return value < min ? min : value > max ? max : value;
 		}
 
-		public static float Clamp01(float value)
+		internal static float Clamp01(float value)
 		{
 			return Clamp(value, 0f, 1f);
 		}
@@ -60,11 +49,6 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t)
 		{
 			return a + (b - a) * Clamp01(t);
-		}
-
-		public static float LerpUnclamped(float a, float b, float t)
-		{
-			return a + (b - a) * t;
 		}
 
 		public static float Floor(float f)
@@ -102,29 +86,9 @@ namespace UnityEngine
 			return (float)Math.Pow(f, p);
 		}
 
-		public static float Log(float f)
-		{
-			return (float)Math.Log(f);
-		}
-
 		public static float Log(float f, float p)
 		{
 			return (float)Math.Log(f, p);
-		}
-
-		public static float Sin(float f)
-		{
-			return (float)Math.Sin(f);
-		}
-
-		public static float Cos(float f)
-		{
-			return (float)Math.Cos(f);
-		}
-
-		public static float Atan(float f)
-		{
-			return (float)Math.Atan(f);
 		}
 
 		public static float Atan2(float y, float x)
@@ -137,7 +101,7 @@ namespace UnityEngine
 			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
 		}
 
-		public static float Repeat(float t, float length)
+		internal static float Repeat(float t, float length)
 		{
 			return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
 		}

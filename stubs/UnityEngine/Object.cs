@@ -68,16 +68,11 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			Destroy(obj, 0f);
-		}
-
-		public static void Destroy(Object obj, float t)
-		{
 			if (!IsAlive(obj))
 			{
 				return;
 			}
-			Engine.ScheduleDestroy(obj, t);
+			Engine.ScheduleDestroy(obj, 0f);
 		}
 
 		public static void DestroyImmediate(Object obj)
@@ -105,44 +100,24 @@ namespace UnityEngine
 
 		// Cloning ---------------------------------------------------------------------------
 
-		public static Object Instantiate(Object original)
-		{
-			return Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Cloner.Clone(original, null, true, position, rotation);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Cloner.Clone(original, parent, true, position, rotation);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)Instantiate((Object)original);
+			return (T)Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity);
 		}
 
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
-			return (T)Instantiate((Object)original, parent);
+			return (T)Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)Instantiate((Object)original, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation, parent);
 		}
 
 		// Finding ---------------------------------------------------------------------------

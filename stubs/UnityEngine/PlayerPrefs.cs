@@ -45,19 +45,9 @@ namespace UnityEngine
 			Entries.Remove(key);
 		}
 
-		public static void DeleteAll()
-		{
-			Entries.Clear();
-		}
-
 		public static void SetInt(string key, int value)
 		{
 			Set(key, "int", value.ToString(CultureInfo.InvariantCulture));
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture));
 		}
 
 		public static void SetString(string key, string value)
@@ -67,35 +57,14 @@ namespace UnityEngine
 
 		public static int GetInt(string key)
 		{
-			return GetInt(key, 0);
-		}
-
-		public static int GetInt(string key, int defaultValue)
-		{
 			Entry e = Get(key, "int");
-			return e == null ? defaultValue : int.Parse(e.value, CultureInfo.InvariantCulture);
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			Entry e = Get(key, "float");
-			return e == null ? defaultValue : float.Parse(e.value, CultureInfo.InvariantCulture);
+			return e == null ? 0 : int.Parse(e.value, CultureInfo.InvariantCulture);
 		}
 
 		public static string GetString(string key)
 		{
-			return GetString(key, "");
-		}
-
-		public static string GetString(string key, string defaultValue)
-		{
 			Entry e = Get(key, "string");
-			return e == null ? defaultValue : e.value;
+			return e == null ? "" : e.value;
 		}
 
 		public static void Save()

@@ -4,18 +4,10 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random generator = new System.Random();
-		static int currentSeed;
 
 		public static void InitState(int seed)
 		{
-			currentSeed = seed;
 			generator = new System.Random(seed);
-		}
-
-		public static int seed
-		{
-			get { return currentSeed; }
-			set { InitState(value); }
 		}
 
 		// Integer range: the maximum is exclusive; an empty range answers the minimum.

@@ -162,14 +162,6 @@ namespace UnityEngine
 	{
 		readonly byte[] content;
 
-		public TextAsset() : this(new byte[0])
-		{
-		}
-
-		public TextAsset(string text) : this(System.Text.Encoding.UTF8.GetBytes(text))
-		{
-		}
-
 		internal TextAsset(byte[] content)
 		{
 			this.content = content;
@@ -179,16 +171,6 @@ namespace UnityEngine
 		{
 			get { return System.Text.Encoding.UTF8.GetString(content).TrimStart('\uFEFF'); }
 		}
-
-		public byte[] bytes
-		{
-			get { return content; }
-		}
-
-		public override string ToString()
-		{
-			return text;
-		}
 	}
 
 	public static class JsonUtility
@@ -196,26 +178,6 @@ namespace UnityEngine
 		public static T FromJson<T>(string json)
 		{
 			return JsonConvert.DeserializeObject<T>(json, UnityJson.Settings);
-		}
-
-		public static object FromJson(string json, Type type)
-		{
-			return JsonConvert.DeserializeObject(json, type, UnityJson.Settings);
-		}
-
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			JsonConvert.PopulateObject(json, objectToOverwrite, UnityJson.Settings);
-		}
-
-		public static string ToJson(object obj)
-		{
-			return ToJson(obj, false);
-		}
-
-		public static string ToJson(object obj, bool prettyPrint)
-		{
-			return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, UnityJson.Settings);
 		}
 	}
 

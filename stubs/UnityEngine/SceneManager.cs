@@ -12,16 +12,10 @@ namespace UnityEngine
 
 		public bool allowSceneActivation { get; set; } = true;
 
-		public event Action<AsyncOperation> completed;
-
 		internal void Complete()
 		{
 			progress = 1f;
 			isDone = true;
-			if (completed != null)
-			{
-				completed(this);
-			}
 		}
 	}
 }
@@ -43,39 +37,19 @@ namespace UnityEngine.SceneManagement
 			this.handle = handle;
 		}
 
-		public string name
+		internal string name
 		{
 			get { return IsValid() ? SceneManager.scenes[handle].name : null; }
 		}
 
-		public bool isLoaded
+		internal bool isLoaded
 		{
 			get { return IsValid() && SceneManager.scenes[handle].loaded; }
 		}
 
-		public bool IsValid()
+		bool IsValid()
 		{
 			return handle != 0 && SceneManager.scenes.ContainsKey(handle);
-		}
-
-		public static bool operator ==(Scene a, Scene b)
-		{
-			return a.handle == b.handle;
-		}
-
-		public static bool operator !=(Scene a, Scene b)
-		{
-			return a.handle != b.handle;
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Scene && ((Scene)other).handle == handle;
-		}
-
-		public override int GetHashCode()
-		{
-			return handle;
 		}
 	}
 
@@ -92,11 +66,6 @@ namespace UnityEngine.SceneManagement
 		static int nextHandle = 1;
 		static int activeHandle;
 		static int buildingHandle;
-
-		public static Scene GetActiveScene()
-		{
-			return new Scene(ActiveHandle());
-		}
 
 		public static Scene GetSceneByName(string name)
 		{
@@ -123,22 +92,12 @@ namespace UnityEngine.SceneManagement
 		// As in Unity, the scene is built on the next frame.
 		public static void LoadScene(string sceneName)
 		{
-			LoadScene(sceneName, LoadSceneMode.Single);
-		}
-
-		public static void LoadScene(string sceneName, LoadSceneMode mode)
-		{
 			if (!Known(sceneName))
 			{
 				return;
 			}
 			int handle = Add(sceneName);
-			Engine.Later(() => Build(handle, mode));
-		}
-
-		public static AsyncOperation LoadSceneAsync(string sceneName)
-		{
-			return LoadSceneAsync(sceneName, LoadSceneMode.Single);
+			Engine.Later(() => Build(handle, LoadSceneMode.Single));
 		}
 
 		// Progress climbs over the following frames to 0.9, where it waits for allowSceneActivation; the frame after,

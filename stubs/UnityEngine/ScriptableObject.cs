@@ -5,17 +5,12 @@ namespace UnityEngine
 {
 	public class ScriptableObject : Object
 	{
-		public static ScriptableObject CreateInstance(Type type)
+		internal static ScriptableObject CreateInstance(Type type)
 		{
 			ScriptableObject instance = (ScriptableObject)Activator.CreateInstance(type, true);
 			Messages.Send(instance, "Awake");
 			Messages.Send(instance, "OnEnable");
 			return instance;
-		}
-
-		public static T CreateInstance<T>() where T : ScriptableObject
-		{
-			return (T)CreateInstance(typeof(T));
 		}
 	}
 }

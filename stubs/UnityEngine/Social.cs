@@ -10,7 +10,7 @@ namespace UnityEngine
 		static ISocialPlatform active;
 
 		// The platform behind the calls below; a plug-in may put its own in place.
-		public static ISocialPlatform Active
+		internal static ISocialPlatform Active
 		{
 			get
 			{
@@ -57,7 +57,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface ISocialPlatform
+	internal interface ISocialPlatform
 	{
 		ILocalUser localUser { get; }
 		void ReportProgress(string achievementID, double progress, Action<bool> callback);
@@ -68,7 +68,6 @@ namespace UnityEngine.SocialPlatforms
 
 	public interface IUserProfile
 	{
-		string userName { get; }
 		string id { get; }
 	}
 
@@ -80,10 +79,8 @@ namespace UnityEngine.SocialPlatforms
 
 	public interface IAchievement
 	{
-		string id { get; set; }
-		double percentCompleted { get; set; }
+		string id { get; }
 		bool completed { get; }
-		DateTime lastReportedDate { get; }
 	}
 
 	// The editor's local platform: one user on this device, who signs in on the next frame.
@@ -92,11 +89,6 @@ namespace UnityEngine.SocialPlatforms
 		sealed class LocalUser : ILocalUser
 		{
 			internal bool signedIn;
-
-			public string userName
-			{
-				get { return signedIn ? "Local User" : ""; }
-			}
 
 			public string id
 			{
@@ -125,7 +117,6 @@ namespace UnityEngine.SocialPlatforms
 		{
 			public string id { get; set; }
 			public double percentCompleted { get; set; }
-			public DateTime lastReportedDate { get; internal set; }
 
 			public bool completed
 			{
@@ -152,7 +143,6 @@ namespace UnityEngine.SocialPlatforms
 				achievements[achievementID] = a;
 			}
 			a.percentCompleted = Math.Max(a.percentCompleted, progress);
-			a.lastReportedDate = DateTime.Now;
 			if (callback != null)
 			{
 				callback(user.signedIn);

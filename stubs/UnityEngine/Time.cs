@@ -8,16 +8,10 @@ namespace UnityEngine
 		internal static float lastDelta;
 		internal static float lastUnscaledDelta;
 		internal static int frames;
-		static float scale = 1f;
 
 		public static float time
 		{
 			get { return (float)scaledTime; }
-		}
-
-		public static float unscaledTime
-		{
-			get { return (float)unscaledClock; }
 		}
 
 		public static float deltaTime
@@ -35,22 +29,16 @@ namespace UnityEngine
 			get { return (float)unscaledClock; }
 		}
 
-		public static int frameCount
+		internal static int frameCount
 		{
 			get { return frames; }
-		}
-
-		public static float timeScale
-		{
-			get { return scale; }
-			set { scale = value < 0f ? 0f : value; }
 		}
 
 		internal static void Advance(float frameTime)
 		{
 			frames++;
 			lastUnscaledDelta = frameTime;
-			lastDelta = frameTime * scale;
+			lastDelta = frameTime;
 			unscaledClock += frameTime;
 			scaledTime += lastDelta;
 		}
@@ -62,7 +50,6 @@ namespace UnityEngine
 			lastDelta = 0f;
 			lastUnscaledDelta = 0f;
 			frames = 0;
-			scale = 1f;
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public Transform root
+		internal Transform root
 		{
 			get
 			{
@@ -34,11 +34,6 @@ namespace UnityEngine
 				}
 				return t;
 			}
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
 		}
 
 		public void SetParent(Transform newParent)
@@ -86,11 +81,6 @@ namespace UnityEngine
 		static float Divide(float a, float b)
 		{
 			return b == 0f ? a : a / b;
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
 		}
 
 		public Transform Find(string n)
@@ -179,18 +169,18 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); }
 		}
 
-		public Vector3 TransformPoint(Vector3 p)
+		internal Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 world = rotation * Vector3.Scale(lossyScale, p) + position;
 			return world;
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 local = Quaternion.Inverse(rotation) * (p - position);
 			Vector3 s = lossyScale;

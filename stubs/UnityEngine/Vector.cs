@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-	public struct Vector2 : IEquatable<Vector2>
+	public struct Vector2
 	{
 		public float x;
 		public float y;
@@ -20,94 +20,9 @@ namespace UnityEngine
 			get { return new Vector2(0f, 0f); }
 		}
 
-		public static Vector2 one
-		{
-			get { return new Vector2(1f, 1f); }
-		}
-
-		public static Vector2 up
-		{
-			get { return new Vector2(0f, 1f); }
-		}
-
-		public static Vector2 down
-		{
-			get { return new Vector2(0f, -1f); }
-		}
-
-		public static Vector2 left
-		{
-			get { return new Vector2(-1f, 0f); }
-		}
-
-		public static Vector2 right
-		{
-			get { return new Vector2(1f, 0f); }
-		}
-
-		public float magnitude
-		{
-			get { return (float)Math.Sqrt(x * x + y * y); }
-		}
-
-		public float sqrMagnitude
-		{
-			get { return x * x + y * y; }
-		}
-
-		public Vector2 normalized
-		{
-			get
-			{
-				float m = magnitude;
-				return m > 1e-5f ? this / m : zero;
-			}
-		}
-
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-		}
-
 		public static Vector2 operator +(Vector2 a, Vector2 b)
 		{
 			return new Vector2(a.x + b.x, a.y + b.y);
-		}
-
-		public static Vector2 operator -(Vector2 a, Vector2 b)
-		{
-			return new Vector2(a.x - b.x, a.y - b.y);
-		}
-
-		public static Vector2 operator -(Vector2 a)
-		{
-			return new Vector2(-a.x, -a.y);
-		}
-
-		public static Vector2 operator *(Vector2 a, float d)
-		{
-			return new Vector2(a.x * d, a.y * d);
-		}
-
-		public static Vector2 operator *(float d, Vector2 a)
-		{
-			return new Vector2(a.x * d, a.y * d);
-		}
-
-		public static Vector2 operator /(Vector2 a, float d)
-		{
-			return new Vector2(a.x / d, a.y / d);
-		}
-
-		public static bool operator ==(Vector2 a, Vector2 b)
-		{
-			return (a - b).sqrMagnitude < 1e-10f;
-		}
-
-		public static bool operator !=(Vector2 a, Vector2 b)
-		{
-			return !(a == b);
 		}
 
 		public static implicit operator Vector3(Vector2 v)
@@ -119,29 +34,9 @@ namespace UnityEngine
 		{
 			return new Vector2(v.x, v.y);
 		}
-
-		public bool Equals(Vector2 other)
-		{
-			return x.Equals(other.x) && y.Equals(other.y);
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Vector2 && Equals((Vector2)other);
-		}
-
-		public override int GetHashCode()
-		{
-			return x.GetHashCode() ^ (y.GetHashCode() << 2);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
-		}
 	}
 
-	public struct Vector3 : IEquatable<Vector3>
+	public struct Vector3
 	{
 		public float x;
 		public float y;
@@ -152,13 +47,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 			this.z = z;
-		}
-
-		public Vector3(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-			z = 0f;
 		}
 
 		public static Vector3 zero
@@ -201,11 +89,6 @@ namespace UnityEngine
 			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
 		}
 
-		public float sqrMagnitude
-		{
-			get { return x * x + y * y + z * z; }
-		}
-
 		public Vector3 normalized
 		{
 			get
@@ -220,33 +103,29 @@ namespace UnityEngine
 			return (a - b).magnitude;
 		}
 
-		public static Vector3 Cross(Vector3 a, Vector3 b)
+		internal static Vector3 Cross(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 
-		public static Vector3 Scale(Vector3 a, Vector3 b)
+		internal static Vector3 Scale(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		}
 
-		public static Vector3 Min(Vector3 a, Vector3 b)
+		internal static Vector3 Min(Vector3 a, Vector3 b)
 		{
 			return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
 		}
 
-		public static Vector3 Max(Vector3 a, Vector3 b)
+		internal static Vector3 Max(Vector3 a, Vector3 b)
 		{
 			return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
 		}
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
 		{
-			return LerpUnclamped(a, b, Mathf.Clamp01(t));
-		}
-
-		public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
-		{
+			t = Mathf.Clamp01(t);
 			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}
 
@@ -271,11 +150,6 @@ namespace UnityEngine
 			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		}
 
-		public static Vector3 operator -(Vector3 a)
-		{
-			return new Vector3(-a.x, -a.y, -a.z);
-		}
-
 		public static Vector3 operator *(Vector3 a, float d)
 		{
 			return new Vector3(a.x * d, a.y * d, a.z * d);
@@ -291,43 +165,18 @@ namespace UnityEngine
 			return new Vector3(a.x / d, a.y / d, a.z / d);
 		}
 
-		public static bool operator ==(Vector3 a, Vector3 b)
-		{
-			return (a - b).sqrMagnitude < 1e-10f;
-		}
-
-		public static bool operator !=(Vector3 a, Vector3 b)
-		{
-			return !(a == b);
-		}
-
-		public bool Equals(Vector3 other)
-		{
-			return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z);
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Vector3 && Equals((Vector3)other);
-		}
-
-		public override int GetHashCode()
-		{
-			return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
-		}
-
 		public override string ToString()
 		{
 			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 		}
 	}
 
-	public struct Vector4 : IEquatable<Vector4>
+	public struct Vector4
 	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
+		internal float x;
+		internal float y;
+		internal float z;
+		internal float w;
 
 		public Vector4(float x, float y, float z, float w)
 		{
@@ -335,26 +184,6 @@ namespace UnityEngine
 			this.y = y;
 			this.z = z;
 			this.w = w;
-		}
-
-		public bool Equals(Vector4 other)
-		{
-			return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Vector4 && Equals((Vector4)other);
-		}
-
-		public override int GetHashCode()
-		{
-			return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 		}
 	}
 }

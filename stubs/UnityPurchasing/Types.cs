@@ -8,33 +8,22 @@ namespace UnityEngine.Purchasing
 	public enum ProductType
 	{
 		Consumable,
-		NonConsumable,
-		Subscription,
 	}
 
 	public enum PurchaseProcessingResult
 	{
 		Complete,
-		Pending,
 	}
 
 	public enum PurchaseFailureReason
 	{
-		PurchasingUnavailable,
-		ExistingPurchasePending,
 		ProductUnavailable,
-		SignatureInvalid,
-		UserCancelled,
 		PaymentDeclined,
-		DuplicateTransaction,
-		Unknown,
 	}
 
+	// The local store always initializes, so no reason is ever given.
 	public enum InitializationFailureReason
 	{
-		PurchasingUnavailable,
-		NoProductsAvailable,
-		AppNotKnown,
 	}
 
 	public interface IStoreListener

@@ -14,7 +14,7 @@ public class InjectAttribute : Attribute
 		this.name = name;
 	}
 
-	public object name { get; private set; }
+	internal object name { get; private set; }
 }
 
 [AttributeUsage(AttributeTargets.Method)]

@@ -9,7 +9,7 @@ using strange.extensions.signal.impl;
 
 namespace strange.extensions.command.impl
 {
-	public class CommandBinder : ICommandBinder
+	internal class CommandBinder : ICommandBinder
 	{
 		private readonly InjectionBinder injectionBinder;
 
@@ -59,7 +59,7 @@ namespace strange.extensions.command.impl
 			{
 				injectionBinder.Bind(signalType).ToSingleton();
 			}
-			BaseSignal signal = (BaseSignal)injectionBinder.GetInstance(signalType);
+			BaseSignal signal = (BaseSignal)injectionBinder.GetInstance(signalType, null);
 			binding = new CommandBinding();
 			Action<object[]> run = values =>
 			{
@@ -81,7 +81,7 @@ namespace strange.extensions.command.impl
 		}
 
 		// The command gets the event as IEvent, and the event's data by the data's own type.
-		private void OnEvent(IEvent evt)
+		private void OnEvent(TmEvent evt)
 		{
 			CommandBinding binding;
 			if (!eventBindings.TryGetValue(evt.type, out binding))
@@ -113,7 +113,7 @@ namespace strange.extensions.command.impl
 		}
 	}
 
-	public class CommandBinding : ICommandBinding
+	internal class CommandBinding : ICommandBinding
 	{
 		internal readonly List<Type> commands = new List<Type>();
 		internal bool once;

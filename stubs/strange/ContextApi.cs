@@ -5,12 +5,6 @@ namespace strange.extensions.context.api
 {
 	public interface IContext
 	{
-		// Maps the bindings (and, when the context starts up by itself, launches it).
-		IContext Start();
-
-		// Dispatches ContextEvent.START on the context dispatcher.
-		void Launch();
-
 		void AddView(View view);
 
 		void RemoveView(View view);

@@ -5,13 +5,13 @@ using strange.extensions.dispatcher.eventdispatcher.api;
 
 namespace strange.extensions.dispatcher.eventdispatcher.impl
 {
-	public class EventDispatcher : IEventDispatcher
+	internal class EventDispatcher : IEventDispatcher
 	{
 		// Per event key, the callbacks in the order they were added (EventCallback or EmptyCallback).
 		private readonly Dictionary<object, List<Delegate>> listeners = new Dictionary<object, List<Delegate>>();
 
 		// The command binder hears every event before the listeners do.
-		internal Action<IEvent> commandTrigger;
+		internal Action<TmEvent> commandTrigger;
 
 		public void Dispatch(object eventType)
 		{
@@ -20,7 +20,7 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
 
 		public void Dispatch(object eventType, object data)
 		{
-			IEvent evt = new TmEvent(eventType, this, data);
+			TmEvent evt = new TmEvent(eventType, data);
 			if (commandTrigger != null)
 			{
 				commandTrigger(evt);
@@ -96,18 +96,15 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
 		}
 	}
 
-	public class TmEvent : IEvent
+	internal class TmEvent : IEvent
 	{
-		public TmEvent(object type, object target, object data)
+		public TmEvent(object type, object data)
 		{
 			this.type = type;
-			this.target = target;
 			this.data = data;
 		}
 
 		public object type { get; set; }
-
-		public object target { get; set; }
 
 		public object data { get; set; }
 	}

@@ -7,13 +7,9 @@ namespace strange.extensions.dispatcher.eventdispatcher.api
 
 	public delegate void EmptyCallback();
 
-	// What a listener with an EventCallback receives: the event key, the dispatcher that sent it, and the data sent along.
+	// What a listener with an EventCallback receives: the data sent along with the event.
 	public interface IEvent
 	{
-		object type { get; set; }
-
-		object target { get; set; }
-
 		object data { get; set; }
 	}
 

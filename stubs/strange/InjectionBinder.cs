@@ -6,7 +6,7 @@ using strange.extensions.injector.api;
 
 namespace strange.extensions.injector.impl
 {
-	public class InjectionBinder : IInjectionBinder
+	internal class InjectionBinder : IInjectionBinder
 	{
 		private const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
@@ -37,11 +37,6 @@ namespace strange.extensions.injector.impl
 		public T GetInstance<T>(object name)
 		{
 			return (T)GetInstance(typeof(T), name);
-		}
-
-		public object GetInstance(Type type)
-		{
-			return GetInstance(type, null);
 		}
 
 		// A new binding of a type takes the place of the type's unnamed binding, until it is given a name.
@@ -259,7 +254,7 @@ namespace strange.extensions.injector.impl
 		}
 	}
 
-	public class InjectionBinding : IInjectionBinding
+	internal class InjectionBinding : IInjectionBinding
 	{
 		private readonly InjectionBinder binder;
 		internal readonly Type type;

@@ -1,5 +1,4 @@
 // Stands in for StrangeIoC: the injection binder's interfaces (strange.extensions.injector.api).
-using System;
 
 namespace strange.extensions.injector.api
 {
@@ -10,8 +9,6 @@ namespace strange.extensions.injector.api
 		T GetInstance<T>();
 
 		T GetInstance<T>(object name);
-
-		object GetInstance(Type type);
 	}
 
 	public interface IInjectionBinding

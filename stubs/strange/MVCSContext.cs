@@ -102,7 +102,7 @@ namespace strange.extensions.context.impl
 
 		// Views below a registering view that have not registered yet (inactive ones too) register with it, deepest
 		// first, then the view itself.
-		public void AddView(View view)
+		void IContext.AddView(View view)
 		{
 			View[] family = view.GetComponentsInChildren<View>(true);
 			for (int i = family.Length - 1; i >= 0; i--)
@@ -129,23 +129,23 @@ namespace strange.extensions.context.impl
 			}
 		}
 
-		public void RemoveView(View view)
+		void IContext.RemoveView(View view)
 		{
 			waitingViews.Remove(view);
 			mediator.Unmediate(view);
 		}
 
-		public void EnableView(View view)
+		void IContext.EnableView(View view)
 		{
 			mediator.Enable(view);
 		}
 
-		public void DisableView(View view)
+		void IContext.DisableView(View view)
 		{
 			mediator.Disable(view);
 		}
 
-		public void OnRemove()
+		void IContext.OnRemove()
 		{
 			live.Remove(this);
 		}

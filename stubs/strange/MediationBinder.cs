@@ -6,7 +6,7 @@ using strange.extensions.mediation.api;
 
 namespace strange.extensions.mediation.impl
 {
-	public class MediationBinder : IMediationBinder
+	internal class MediationBinder : IMediationBinder
 	{
 		private readonly InjectionBinder injectionBinder;
 
@@ -99,7 +99,7 @@ namespace strange.extensions.mediation.impl
 		}
 	}
 
-	public class MediationBinding : IMediationBinding
+	internal class MediationBinding : IMediationBinding
 	{
 		internal readonly List<Type> mediators = new List<Type>();
 

@@ -1,4 +1,4 @@
-// Stands in for StrangeIoC: signals, Signal and Signal<T1>..Signal<T1,T2,T3,T4> (strange.extensions.signal.impl).
+// Stands in for StrangeIoC: signals, Signal and Signal<T1>..Signal<T1,T2,T3> (strange.extensions.signal.impl).
 using System;
 using System.Collections.Generic;
 
@@ -11,13 +11,13 @@ namespace strange.extensions.signal.impl
 
 		private readonly List<Listener> listeners = new List<Listener>();
 
-		protected BaseSignal(params Type[] valueTypes)
+		internal BaseSignal(params Type[] valueTypes)
 		{
 			this.valueTypes = valueTypes;
 		}
 
 		// A callback is kept once as a listener and once as a one-time listener at most; listeners run in the order added.
-		protected void Add(Delegate callback, Action<object[]> call, bool once)
+		internal void Add(Delegate callback, Action<object[]> call, bool once)
 		{
 			foreach (Listener listener in listeners)
 			{
@@ -29,12 +29,12 @@ namespace strange.extensions.signal.impl
 			listeners.Add(new Listener(callback, call, once));
 		}
 
-		protected void Remove(Delegate callback)
+		internal void Remove(Delegate callback)
 		{
 			listeners.RemoveAll(listener => listener.callback.Equals(callback));
 		}
 
-		protected void Send(params object[] values)
+		internal void Send(params object[] values)
 		{
 			foreach (Listener listener in listeners.ToArray())
 			{
@@ -81,11 +81,6 @@ namespace strange.extensions.signal.impl
 		public void AddOnce(Action callback)
 		{
 			Add(callback, values => callback(), true);
-		}
-
-		public void RemoveListener(Action callback)
-		{
-			Remove(callback);
 		}
 
 		public void Dispatch()
@@ -154,51 +149,9 @@ namespace strange.extensions.signal.impl
 		{
 		}
 
-		public void AddListener(Action<T, U, V> callback)
-		{
-			Add(callback, values => callback((T)values[0], (U)values[1], (V)values[2]), false);
-		}
-
-		public void AddOnce(Action<T, U, V> callback)
-		{
-			Add(callback, values => callback((T)values[0], (U)values[1], (V)values[2]), true);
-		}
-
-		public void RemoveListener(Action<T, U, V> callback)
-		{
-			Remove(callback);
-		}
-
 		public void Dispatch(T type1, U type2, V type3)
 		{
 			Send(type1, type2, type3);
-		}
-	}
-
-	public class Signal<T, U, V, W> : BaseSignal
-	{
-		public Signal() : base(typeof(T), typeof(U), typeof(V), typeof(W))
-		{
-		}
-
-		public void AddListener(Action<T, U, V, W> callback)
-		{
-			Add(callback, values => callback((T)values[0], (U)values[1], (V)values[2], (W)values[3]), false);
-		}
-
-		public void AddOnce(Action<T, U, V, W> callback)
-		{
-			Add(callback, values => callback((T)values[0], (U)values[1], (V)values[2], (W)values[3]), true);
-		}
-
-		public void RemoveListener(Action<T, U, V, W> callback)
-		{
-			Remove(callback);
-		}
-
-		public void Dispatch(T type1, U type2, V type3, W type4)
-		{
-			Send(type1, type2, type3, type4);
 		}
 	}
 }

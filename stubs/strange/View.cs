@@ -12,7 +12,7 @@ namespace strange.extensions.mediation.impl
 		internal IContext context;
 		internal List<Mediator> mediators;
 
-		public bool registeredWithContext { get; internal set; }
+		internal bool registeredWithContext { get; set; }
 
 		// The view registers with the context of the nearest ContextView above it.
 		protected virtual void Awake()

@@ -4,15 +4,8 @@ using UnityEngine;
 
 public class tk2dUIScrollableArea : MonoBehaviour
 {
-	public enum Axes
-	{
-		XAxis,
-		YAxis
-	}
-
 	// The object that holds the content and moves when the area scrolls.
 	public GameObject contentContainer;
-	public Axes scrollAxes = Axes.YAxis;
 	public bool allowSwipeScrolling = true;
 
 	float contentLength;
@@ -30,16 +23,6 @@ public class tk2dUIScrollableArea : MonoBehaviour
 		}
 	}
 
-	public float VisibleAreaLength
-	{
-		get { return visibleAreaLength; }
-		set
-		{
-			visibleAreaLength = value;
-			Value = this.value;
-		}
-	}
-
 	// The scroll position, 0 at the start of the content and 1 at its end; setting it moves the content.
 	public float Value
 	{
@@ -53,14 +36,7 @@ public class tk2dUIScrollableArea : MonoBehaviour
 			}
 			float offset = this.value * Mathf.Max(0f, contentLength - visibleAreaLength);
 			Vector3 p = contentContainer.transform.localPosition;
-			if (scrollAxes == Axes.XAxis)
-			{
-				p.x = -offset;
-			}
-			else
-			{
-				p.y = offset;
-			}
+			p.y = offset;
 			contentContainer.transform.localPosition = p;
 		}
 	}
@@ -72,13 +48,6 @@ public class tk2dUIToggleButton : MonoBehaviour
 	public tk2dUIItem uiItem;
 
 	internal tk2dUIToggleButtonGroup group;
-	bool isOn;
-
-	public bool IsOn
-	{
-		get { return isOn; }
-		set { isOn = value; }
-	}
 
 	void OnEnable()
 	{
@@ -96,16 +65,12 @@ public class tk2dUIToggleButton : MonoBehaviour
 		}
 	}
 
-	// A button in a group is selected by its click; a lone one flips.
+	// A button in a group is selected by its click.
 	void ButtonClicked()
 	{
 		if (group != null)
 		{
 			group.Select(this);
-		}
-		else
-		{
-			IsOn = !IsOn;
 		}
 	}
 }
@@ -130,7 +95,7 @@ public class tk2dUIToggleButtonGroup : MonoBehaviour
 		}
 	}
 
-	// Setting it turns that button on and the others off, and fires OnChange when it changed.
+	// Setting it fires OnChange when it changed.
 	public int SelectedIndex
 	{
 		get { return selectedIndex; }
@@ -141,7 +106,6 @@ public class tk2dUIToggleButtonGroup : MonoBehaviour
 				return;
 			}
 			selectedIndex = value;
-			ApplySelection();
 			if (OnChange != null)
 			{
 				OnChange(this);
@@ -158,7 +122,6 @@ public class tk2dUIToggleButtonGroup : MonoBehaviour
 				toggleBtns[i].group = this;
 			}
 		}
-		ApplySelection();
 	}
 
 	internal void Select(tk2dUIToggleButton button)
@@ -167,17 +130,6 @@ public class tk2dUIToggleButtonGroup : MonoBehaviour
 		if (index >= 0)
 		{
 			SelectedIndex = index;
-		}
-	}
-
-	void ApplySelection()
-	{
-		for (int i = 0; i < toggleBtns.Length; i++)
-		{
-			if (toggleBtns[i] != null)
-			{
-				toggleBtns[i].IsOn = i == selectedIndex;
-			}
 		}
 	}
 }
@@ -200,8 +152,8 @@ public class tk2dUIProgressBar : MonoBehaviour
 public class tk2dUILayout : MonoBehaviour
 {
 	// The corners of the layout's box, in the layout's own units.
-	public Vector3 bMin = new Vector3(0f, -1f, 0f);
-	public Vector3 bMax = new Vector3(1f, 0f, 0f);
+	Vector3 bMin = new Vector3(0f, -1f, 0f);
+	Vector3 bMax = new Vector3(1f, 0f, 0f);
 
 	// The lowest corner of the box, in world units.
 	public Vector3 GetMinBounds()

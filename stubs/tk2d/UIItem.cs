@@ -6,7 +6,7 @@ public struct tk2dUITouch
 {
 	public Vector2 position;
 
-	public tk2dUITouch(Vector2 position)
+	internal tk2dUITouch(Vector2 position)
 	{
 		this.position = position;
 	}
@@ -34,12 +34,7 @@ public class tk2dUIItem : MonoBehaviour
 	// active, enabled item takes it; returns whether it did.
 	public bool SimulateClick()
 	{
-		return SimulateClick(ScreenPositionOfItem());
-	}
-
-	public bool SimulateClick(Vector2 screenPosition)
-	{
-		if (!SimulatePress(screenPosition))
+		if (!SimulatePress())
 		{
 			return false;
 		}
@@ -50,16 +45,11 @@ public class tk2dUIItem : MonoBehaviour
 	// The start of a hold: OnDown.
 	public bool SimulatePress()
 	{
-		return SimulatePress(ScreenPositionOfItem());
-	}
-
-	public bool SimulatePress(Vector2 screenPosition)
-	{
 		if (!enabled || !gameObject.activeInHierarchy)
 		{
 			return false;
 		}
-		touch = new tk2dUITouch(screenPosition);
+		touch = new tk2dUITouch(ScreenPositionOfItem());
 		isPressed = true;
 		if (OnDown != null)
 		{
