@@ -478,13 +478,17 @@ public static class Program
 	// Sets a serialized field, as the scene's data would.
 	static void Set(object obj, string name, object value)
 	{
+		FieldOf(obj, name).SetValue(obj, value);
+	}
+
+	static FieldInfo FieldOf(object obj, string name)
+	{
 		for (Type t = obj.GetType(); t != null; t = t.BaseType)
 		{
 			FieldInfo field = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 			if (field != null)
 			{
-				field.SetValue(obj, value);
-				return;
+				return field;
 			}
 		}
 		throw new InvalidOperationException(obj.GetType().Name + " has no field " + name);
@@ -587,17 +591,10 @@ public static class Program
 			for (int i = 2; i < words.Length; i++)
 			{
 				string[] pair = words[i].Split('=');
-				for (Type t = component.GetType(); t != null; t = t.BaseType)
-				{
-					FieldInfo field = t.GetField(pair[0], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-					if (field != null)
-					{
-						field.SetValue(component, pair[1] == "null" ? null : field.FieldType.IsEnum ? Enum.Parse(field.FieldType, pair[1])
-							: typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) ? Resources.Load(pair[1], field.FieldType)
-							: Convert.ChangeType(pair[1], field.FieldType, CultureInfo.InvariantCulture));
-						break;
-					}
-				}
+				Type type = FieldOf(component, pair[0]).FieldType;
+				Set(component, pair[0], pair[1] == "null" ? null : type.IsEnum ? Enum.Parse(type, pair[1])
+					: typeof(UnityEngine.Object).IsAssignableFrom(type) ? Resources.Load(pair[1], type)
+					: Convert.ChangeType(pair[1], type, CultureInfo.InvariantCulture));
 			}
 		});
 	}
