@@ -269,6 +269,18 @@ public static class Program
 		Engine.RegisterScene("MainNewUI", BuildMainNewUI);
 		RegisterBattlePrefabs();
 		Engine.RegisterPrefab("Prefabs/InventoryItem", BuildInventoryItem);
+		// A room: its level-up parts in its level-up state, so they show and answer only in level-up mode.
+		Engine.RegisterPrefab("Prefabs/Room", prefab =>
+		{
+			Component room = Add(prefab, "RoomView");
+			Transform levelUpState = ((GameObject)Member(room, "levelUpState")).transform;
+			object levelUpUI = Member(room, "levelUpUI");
+			foreach (FieldInfo part in levelUpUI.GetType().GetFields())
+			{
+				object value = part.GetValue(levelUpUI);
+				(value as GameObject ?? ((Component)value).gameObject).transform.SetParent(levelUpState, false);
+			}
+		});
 		RegisterBluePrintPrefabs();
 		// A day of the daily reward calendar: its time label under a holder of its own, which the day hides.
 		Engine.RegisterPrefab("Prefabs/DailyRewardItem", prefab =>
@@ -358,6 +370,9 @@ public static class Program
 		// The popups' close buttons that close whichever popup is open, and the backdrops, hidden until a popup opens.
 		Add(((Component)Member(shop, "closeButton")).gameObject, "UICloseCurrentPopup");
 		Add(((Component)Member(Find(panel, "ProgressSyncPopupView"), "btnClose")).gameObject, "UICloseCurrentPopup");
+		GameObject calendarClose = ((Component)Member(Find(panel, "DailyRewardPopupView"), "btnClose")).gameObject;
+		calendarClose.AddComponent<tk2dUIItem>();
+		Add(calendarClose, "UICloseCurrentPopup");
 		Component container = Find(panel, "UIPopupPanelView");
 		((Component)Member(container, "fadeBG")).gameObject.SetActive(false);
 		((Component)Member(container, "iAPfadeBG")).gameObject.SetActive(false);
@@ -377,8 +392,8 @@ public static class Program
 			image.partThree.localPosition = new Vector3(20f, 0f, 0f);
 		}
 
-		// Tagged objects, and the level-up popup's parts and the story's backdrop that the scene holds hidden.
-		((Component)Member(Find(root, "PlayerInfoView"), "smallDiamonIcon")).gameObject.tag = "DiamondIcon";
+		// Tagged objects (the diamond counter the gems fly to, shown throughout), and the level-up popup's parts and the story's backdrop that the scene holds hidden.
+		((Component)Member(Find(root, "PlayerInfoView"), "lbDiamond")).gameObject.tag = "DiamondIcon";
 		Find(root, "ZombieRootObject").gameObject.tag = "ZombieRoot";
 		Component levelUp = Find(root, "PlayerLevelUpPopup");
 		((GameObject)Member(levelUp, "levelUpPopup")).SetActive(false);

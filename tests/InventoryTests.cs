@@ -50,6 +50,7 @@ public class InventoryTests
 	// Opens the inventory from the room's weapon slot and taps the item's slot, then its button.
 	static InventoryItemView TapInInventory(RoomViewModel room, string name, Func<InventoryItemView, tk2dUIItem> button)
 	{
+		RoomTests.EnterLevelUpMode();
 		room.view.levelUpUI.btnWeapon.SimulateClick();
 		Engine.Step(30);
 		InventoryItemView slot = ServiceLocator.Get<InventoryMediator>().listWeaponItemView.Find(e => e.data.Name == name);

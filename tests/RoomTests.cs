@@ -27,6 +27,14 @@ public class RoomTests
 		return rooms;
 	}
 
+	// Level-up mode, from the level-up button, as a player who has it unlocked enters it.
+	internal static void EnterLevelUpMode()
+	{
+		ServiceLocator.Get<ButtonController>().EnableAllButton();
+		Engine.Find<LevelUpView>().btnLevelUp.SimulateClick();
+		Engine.Step(2);
+	}
+
 	static IPlayerData Player
 	{
 		get { return ServiceLocator.Get<IPlayerData>(); }
@@ -104,6 +112,7 @@ public class RoomTests
 		BigDouble price = room.model.NextUpgradePrice;
 		BigDouble revenue = room.model.RoomRevenue;
 		AddGas(price);
+		EnterLevelUpMode();
 
 		room.view.btnLevelUp.SimulatePress();
 		Engine.Step(10);
@@ -157,6 +166,7 @@ public class RoomTests
 	{
 		RoomViewModel room = StartWithFirstRoom()[0];
 		room.model.Level = 30;
+		EnterLevelUpMode();
 
 		room.view.levelUpUI.btnInfo.SimulateClick();
 		Engine.Step(10);
