@@ -57,10 +57,18 @@ public class SocialTests
 		Assert.Equal(GamePopup.FacebookExtendTime, popups.currentPopup.Name);
 		Assert.Equal("TID_PAYDAY_1", payday.lbHeader.text);
 
+		// With no video ready, the network fails the show: payday is not extended.
+		Environment.SetEnvironmentVariable("ADS_VIDEO", "none");
+		payday.btnAwesome.SimulateClick();
+		Engine.Run(5f);
+		Environment.SetEnvironmentVariable("ADS_VIDEO", null);
+		Assert.True(player.Bonus.FacebookTimeRemain < 2 * 3600);
+		popups.Open(GamePopup.FacebookExtendTime);
+
 		payday.btnAwesome.SimulateClick();
 		Engine.Run(10f);
 
-		Assert.InRange(player.Bonus.FacebookTimeRemain, 4 * 3600 - 12, 4 * 3600 - 2);
+		Assert.InRange(player.Bonus.FacebookTimeRemain, 4 * 3600 - 17, 4 * 3600 - 7);
 		Assert.Equal(GamePopup.FacebookExtendTime, popups.currentPopup.Name);
 		Assert.Equal("TID_PAYDAY_4", payday.lbHeader.text);
 		Assert.Empty(Engine.Exceptions);
@@ -103,6 +111,16 @@ public class SocialTests
 				var player = ServiceLocator.Get<IPlayerData>();
 				Assert.Equal(7, player.Detail.level);
 				Assert.Equal("5000000", player.Detail.gas.ToString());
+				// That start reported the copy, so it is not offered again.
+				popups = ServiceLocator.Get<PopupController>();
+				Assert.Null(popups.currentPopup);
+				// Signed in from the settings, the sync asks the server for this player's copy.
+				popups.Open(GamePopup.Shop);
+				UIShopMediator shop = ServiceLocator.Get<UIShopMediator>();
+				shop.view.settings.btnGameCenter.SimulateClick();
+				Engine.Step(2);
+				shop.view.settings.btnSync.SimulateClick();
+				StepUntil(() => popups.currentPopup.Name == GamePopup.ProgressSync);
 				Assert.Empty(Engine.Exceptions);
 			}
 			finally

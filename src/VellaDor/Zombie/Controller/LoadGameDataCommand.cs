@@ -42,13 +42,21 @@ namespace VellaDor.Zombie.Controller
             inventory.LoadFromFile(SaveGameKeyManager.WEAPON_AND_ABILITY_DATA_FLATBUFFERS);
             if (PlayerPrefs.HasKey(SaveGameKeyManager.ALLOW_USING_SERVER_DATA))
             {
-                var server = JsonConvert.DeserializeObject<PlayerDataResponse>(SaveGame.Instance.Load<string>(SaveGameKeyManager.SERVER_DATA)).message.data.info.Detail;
+                PlayerDataDetail server = ChosenServerCopy();
                 playerData.Detail.level = server.Level;
                 playerData.Detail.gas = server.Gas.ToBigDouble();
                 playerData.Detail.survivor = server.Survivor.ToBigDouble();
                 playerData.Detail.diamond = BigDouble.create(server.Diamond, 0);
                 PlayerPrefs.DeleteKey(SaveGameKeyManager.ALLOW_USING_SERVER_DATA);
             }
+        }
+
+        /// <summary>
+        /// The server's copy of the progress that the success popup stored.
+        /// </summary>
+        internal static PlayerDataDetail ChosenServerCopy()
+        {
+            return JsonConvert.DeserializeObject<PlayerDataResponse>(SaveGame.Instance.Load<string>(SaveGameKeyManager.SERVER_DATA)).message.data.info.Detail;
         }
     }
 }

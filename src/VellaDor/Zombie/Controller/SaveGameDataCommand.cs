@@ -2,6 +2,7 @@ using strange.extensions.command.impl;
 using UnityEngine;
 using Vellador.Flatbuffer;
 using Vellador.SaveGame;
+using VellaDor.Zombie.Service.Server;
 
 namespace VellaDor.Zombie.Controller
 {
@@ -31,6 +32,13 @@ namespace VellaDor.Zombie.Controller
             ((WeaponAndAbilityCollection)weaponAndAbilityCollection).SaveToFile(SaveGameKeyManager.WEAPON_AND_ABILITY_DATA_FLATBUFFERS);
             PlayerPrefs.SetInt(SaveGameKeyManager.PLAYER_LEVEL, playerData.Detail.level);
             PlayerPrefs.SetString(SaveGameKeyManager.PLAYER_GAS, playerData.Detail.gas.ToString());
+            // A copy chosen from the server replaces the local progress at the next load, so the next start reports it.
+            if (PlayerPrefs.HasKey(SaveGameKeyManager.ALLOW_USING_SERVER_DATA))
+            {
+                PlayerDataDetail server = LoadGameDataCommand.ChosenServerCopy();
+                PlayerPrefs.SetInt(SaveGameKeyManager.PLAYER_LEVEL, server.Level);
+                PlayerPrefs.SetString(SaveGameKeyManager.PLAYER_GAS, server.Gas.ToBigDouble().ToString());
+            }
             // What a room keeps across a restart, one entry a field; CreateRoomCommand reads it back.
             foreach (RoomViewModel room in roomViewModels)
             {

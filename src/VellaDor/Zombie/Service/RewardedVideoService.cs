@@ -70,6 +70,12 @@ namespace VellaDor.Zombie.Service
                 {
                     onVideoSkipped(this);
                 }
+            }, () =>
+            {
+                if (onVideoFailed != null)
+                {
+                    onVideoFailed(this);
+                }
             });
         }
 

@@ -395,12 +395,13 @@ namespace VellaDor.Zombie.UI {
 			};
 
 
-			// Sync works only when signed in. The activity indicator is stopped in both the
+			// Sync works only when signed in, for the signed-in user. The activity indicator is stopped in both the
 			// success and failure callbacks.
 			view.settings.btnSync.OnClick += delegate () {
 				if (gameSocialService.IsLogin) {
 					Handheld.StartActivityIndicator();
 					string deviceId = SystemInfo.deviceUniqueIdentifier;
+					playerModel.OtherInfo.PlayerID = Social.localUser.id;
 					ServiceLocator.Get<ProgressSyncPopupMediator>().GetPlayerDataFromServer(playerModel.OtherInfo.PlayerID, deviceId, delegate (PlayerDataResponse response) {
 						ServiceLocator.Get<ProgressSyncPopupMediator>().view.AllowToClose();
 						popupController.Open(GamePopup.ProgressSync);
