@@ -370,9 +370,7 @@ public static class Program
 		// The popups' close buttons that close whichever popup is open, and the backdrops, hidden until a popup opens.
 		Add(((Component)Member(shop, "closeButton")).gameObject, "UICloseCurrentPopup");
 		Add(((Component)Member(Find(panel, "ProgressSyncPopupView"), "btnClose")).gameObject, "UICloseCurrentPopup");
-		GameObject calendarClose = ((Component)Member(Find(panel, "DailyRewardPopupView"), "btnClose")).gameObject;
-		calendarClose.AddComponent<tk2dUIItem>();
-		Add(calendarClose, "UICloseCurrentPopup");
+		ClosesPopup(((Component)Member(Find(panel, "DailyRewardPopupView"), "btnClose")).gameObject);
 		Component container = Find(panel, "UIPopupPanelView");
 		((Component)Member(container, "fadeBG")).gameObject.SetActive(false);
 		((Component)Member(container, "iAPfadeBG")).gameObject.SetActive(false);
@@ -457,7 +455,12 @@ public static class Program
 	// A button on the popup that closes whichever popup is open.
 	static void CloseButton(GameObject popup)
 	{
-		GameObject button = Child(popup, "CloseButton");
+		ClosesPopup(Child(popup, "CloseButton"));
+	}
+
+	// Makes the object a button that closes whichever popup is open.
+	static void ClosesPopup(GameObject button)
+	{
 		button.AddComponent<tk2dUIItem>();
 		Add(button, "UICloseCurrentPopup");
 	}
