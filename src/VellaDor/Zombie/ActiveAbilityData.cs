@@ -58,7 +58,6 @@ namespace VellaDor.Zombie
             }
             set
             {
-                image = value;
             }
         }
 
@@ -70,7 +69,6 @@ namespace VellaDor.Zombie
             }
             set
             {
-                rarityType = value;
             }
         }
 
@@ -166,7 +164,6 @@ namespace VellaDor.Zombie
             }
             set
             {
-                this.ability = value;
             }
         }
 
@@ -182,7 +179,6 @@ namespace VellaDor.Zombie
             }
             set
             {
-                this.activeTime = value;
             }
         }
 
@@ -197,7 +193,6 @@ namespace VellaDor.Zombie
             }
             set
             {
-                this.coolDown = value;
             }
         }
 
@@ -212,7 +207,6 @@ namespace VellaDor.Zombie
             }
             set
             {
-                this.abilityName = value;
             }
         }
 

@@ -64,7 +64,6 @@ namespace VellaDor.Zombie
             }
             set
             {
-                image = value;
             }
         }
 
@@ -76,7 +75,6 @@ namespace VellaDor.Zombie
             }
             set
             {
-                rarityType = value;
             }
         }
 

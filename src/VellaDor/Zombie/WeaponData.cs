@@ -60,7 +60,6 @@ namespace VellaDor.Zombie
             }
             set
             {
-                image = value;
             }
         }
 
@@ -72,7 +71,6 @@ namespace VellaDor.Zombie
             }
             set
             {
-                rarityType = value;
             }
         }
 
@@ -180,7 +178,6 @@ var sumSurvivor = ServiceLocator.Get<IPlayerData> ().Detail.totalFriends;
             }
             set
             {
-                this.atk = value;
             }
         }
 
@@ -217,7 +214,6 @@ var sumSurvivor = ServiceLocator.Get<IPlayerData> ().Detail.totalFriends;
             }
             set
             {
-                speed = value;
             }
         }
 
@@ -231,7 +227,6 @@ var sumSurvivor = ServiceLocator.Get<IPlayerData> ().Detail.totalFriends;
             }
             set
             {
-                this.areaDame = value;
             }
         }
 
