@@ -131,5 +131,10 @@ namespace VellaDor.Zombie
         {
             StartCoroutine(Delay());
         }
+
+        void OnDestroy()
+        {
+            ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.PlayerLevelUp, OnPlayerLevelUp);
+        }
     }    
 }
