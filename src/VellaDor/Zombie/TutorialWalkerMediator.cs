@@ -45,6 +45,13 @@ namespace VellaDor.Zombie
             view.walkerItem.OnClick += () => { this.OnClick(); };
         }
 
+        public override void OnRemove()
+        {
+            dispatcher.RemoveListener(GameEvent.RoomUIAddFriendState, this.disableKillZombie);
+            dispatcher.RemoveListener(GameEvent.RoomUINormalState, this.enableKillZombie);
+            dispatcher.RemoveListener(GameEvent.RoomUILevelUpState, this.disableKillZombie);
+        }
+
         void OnZombieDie()
         {
             isDestroy = true;
