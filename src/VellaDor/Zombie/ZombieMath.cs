@@ -15,7 +15,7 @@ namespace VellaDor.Zombie {
 		public override string ToString(){
 			// Shows the prefix as a whole number with group separators: 12.345 with K shows "12"
 			// then K.
-			return prefixValue.ToString("###,###") + postfixValue;
+			return prefixValue.ToString("###,##0") + postfixValue;
 		}
 	}
 
@@ -115,7 +115,7 @@ namespace VellaDor.Zombie {
 
         public static double NextSpecialBoxPrice(double currentPrice) {
 			// 10% more, rounded: 100 becomes 110.
-			return Math.Round(currentPrice * 1.1f);
+			return Math.Round(currentPrice * 1.1);
 		}
 
 		public static BigDouble NextOneBoxGasPrice(BigDouble currentPrice) {
@@ -267,12 +267,12 @@ namespace VellaDor.Zombie {
 				if ( !Char.IsNumber(value[value.Length - 1]) ) {
 					if ( !Char.IsNumber(value[value.Length - 2]) ){
 						// GetHashCode on the enum yields its underlying value, used as the power
-						// of 1000; the scaling runs in float precision.
+						// of 1000.
 						int power = ToEnum< PostFixShortcut >(value.Substring(value.Length - 2, 2)).GetHashCode();
-						return Convert.ToDouble(value.Substring(0, value.Length - 2)) * Mathf.Pow(10, 3 * power);
+						return Convert.ToDouble(value.Substring(0, value.Length - 2)) * Math.Pow(10, 3 * power);
 					}
 					int power2 = ToEnum< PostFixShortcut >((value[value.Length - 1]).ToString()).GetHashCode();
-					return Convert.ToDouble(value.Substring(0, value.Length - 1)) * Mathf.Pow(10, 3 * power2);
+					return Convert.ToDouble(value.Substring(0, value.Length - 1)) * Math.Pow(10, 3 * power2);
 				}
 				return Convert.ToDouble(value);
 			}
