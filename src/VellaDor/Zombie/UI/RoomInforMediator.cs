@@ -102,8 +102,8 @@ namespace VellaDor.Zombie.UI
 		/// -screenWith. DOKill stops half-finished tweens so quick swipes don't fight.
 		/// </summary>
 		private void SwipeRoomEffect(bool moveLeft){
-			view.pantry.DOKill();
-			view.nextPantry.DOKill ();
+			view.pantry.transform.DOKill();
+			view.nextPantry.transform.DOKill ();
 			Vector3 backGroundPos = view.nextPantry.transform.position;
 			float moveX = moveLeft ? screenWith : -screenWith;
 			view.nextPantry.transform.position = new Vector3 (moveX, backGroundPos.y, backGroundPos.z);

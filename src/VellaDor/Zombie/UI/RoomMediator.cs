@@ -449,10 +449,10 @@ namespace VellaDor.Zombie.UI {
         }
 
         void OnBluePrintButtonClick() {
-            // Building goes ahead only when the room is locked, gas is strictly above the price,
+            // Building goes ahead only when the room is locked, gas covers the price,
             // and either this is not the first unlock or the blueprint requirement is met.
             // Otherwise the blueprint viewer opens, if one is registered.
-            if ((!roomModel.IsFirstTimeUnlocked || (roomModel.BluePrint.TotalBluePrint == roomModel.UnlockCondition.BlueprintNumber || roomModel.IsAbleToBuildWithBluePrint)) && playerModel.Detail.gas > roomModel.UnlockCondition.BigPrice && !roomModel.IsUnlocked) {
+            if ((!roomModel.IsFirstTimeUnlocked || (roomModel.BluePrint.TotalBluePrint == roomModel.UnlockCondition.BlueprintNumber || roomModel.IsAbleToBuildWithBluePrint)) && playerModel.Detail.gas >= roomModel.UnlockCondition.BigPrice && !roomModel.IsUnlocked) {
                 OnBuildFloorClick();
             } else {
                 if (ServiceLocator.IsSet<ToolBoxPopupMediator>()) {
@@ -577,6 +577,7 @@ namespace VellaDor.Zombie.UI {
         /// </summary>
         private void OnLevelUpButtonDown() {
             if (roomModel.IsUnlocked) {
+                CancelInvoke("ChangeIconBG");
                 view.levelUpUI.bg.SetActive(true);
                 view.levelUpUI.bgWithArrow.SetActive(false);
                 countinousLevelUp = CountinousLevelUp();
@@ -654,9 +655,8 @@ namespace VellaDor.Zombie.UI {
             if (!pauseStatus && roomModel.IsUnlocked) {
                 if (roomModel.AutoCollectProduction) {
                     view.SetGasProduction(ZombieMath.ConvertToWackyString(roomModel.CurrentRoomRevenue, 2));
-                    // On resume the bar is divided by BaseLoadingTime, whereas the countdown
-                    // itself uses TotalLoadingTime.
-                    view.UpdatePosgressBar(roomModel.CurrentLoadingTime / roomModel.Info.BaseLoadingTime);
+                    // On resume the bar is divided by TotalLoadingTime, as in the countdown.
+                    view.UpdatePosgressBar(roomModel.CurrentLoadingTime / roomModel.TotalLoadingTime);
                 }
             }
         }
@@ -1074,6 +1074,7 @@ namespace VellaDor.Zombie.UI {
             dispatcher.RemoveListener(GameEvent.ChangeGameState, OnChangeGameState);
             dispatcher.RemoveListener(GameEvent.CloseButtonClick, OnCloseButtonClick);
             dispatcher.RemoveListener(GameEvent.ShowRevenueRate, ShowRevenueRate);
+            dispatcher.RemoveListener(GameEvent.OnCardQuantityChange, OnCardQuantityChange);
             view.btnBuildFloor.OnClick -= OnBuildFloorClick;
 
             
