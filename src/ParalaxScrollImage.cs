@@ -55,15 +55,15 @@ public class ParalaxScrollImage : MonoBehaviour
    
     private void DoScrolling()
     {
-        // Subtracting Vector3.left moves the tiles toward +x, whatever the value of direction;
-        // direction only sets which side the recycled tile is placed on.
-        partOne.transform.localPosition -= Vector3.left * Time.deltaTime * scrollSpeed;
-        partTwo.transform.localPosition -= Vector3.left * Time.deltaTime * scrollSpeed;
-        partThree.transform.localPosition -= Vector3.left * Time.deltaTime * scrollSpeed;
+        // The tiles move away from directionVector: toward +x for Backward, toward -x for
+        // Forward; the recycled tile is placed on the directionVector side.
+        partOne.transform.localPosition -= directionVector * Time.deltaTime * scrollSpeed;
+        partTwo.transform.localPosition -= directionVector * Time.deltaTime * scrollSpeed;
+        partThree.transform.localPosition -= directionVector * Time.deltaTime * scrollSpeed;
 
-        // Only partThree is checked, so tiles must be ordered with partThree leading in +x. The
-        // rotation below keeps that order after each swap.
-        if (partThree.localPosition.x > tillingStep)
+        // Only partThree is checked, so tiles must be ordered with partThree leading in the
+        // direction of motion. The rotation below keeps that order after each swap.
+        if (-partThree.localPosition.x * directionVector.x > tillingStep)
         {
             partThree.localPosition = partOne.localPosition + directionVector * swapOffset;
             Transform tempT = partOne;

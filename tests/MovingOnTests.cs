@@ -62,6 +62,14 @@ public class MovingOnTests
 		((MVCSContext)Engine.Find<ZombieContextView>().context).injectionBinder.GetInstance<EquipWeaponAndAbilitySignal>().Dispatch(weapon.Name, 1);
 		int finished = 0;
 		ServiceLocator.Get<SignalManager>().dispatcher.AddListener(GameEvent.MovingOnFinished, () => finished++);
+		// A background layer that scrolls forward: its tiles, 20 apart, lead toward -x from partThree.
+		ParalaxScrollImage forward = new GameObject("Forward").AddComponent<ParalaxScrollImage>();
+		forward.direction = ParalaxScrollImage.ScrollDirection.Forward;
+		forward.scrollSpeed = 6f;
+		forward.swapOffset = 20f;
+		forward.tillingStep = 40f;
+		forward.partOne.localPosition = new Vector3(20f, 0f, 0f);
+		forward.partThree.localPosition = new Vector3(-20f, 0f, 0f);
 
 		Engine.Find<GoView>().btnGO.SimulateClick();
 		Engine.Step(30);
@@ -86,6 +94,11 @@ public class MovingOnTests
 		Assert.Equal(6, Player.Detail.maxTotalRoomUnlock);
 		Assert.Equal(new[] { 2 }, rooms[0].model.BluePrint.Data);
 		Assert.Equal(0, weapon.roomIdEquip);
+		// The forward layer scrolled toward -x and recycled its tiles: still one strip, 20 apart.
+		float[] tiles = { forward.partThree.localPosition.x, forward.partTwo.localPosition.x, forward.partOne.localPosition.x };
+		Assert.InRange(tiles[0], -40f, -20f);
+		Assert.Equal(20f, tiles[1] - tiles[0], 3);
+		Assert.Equal(20f, tiles[2] - tiles[1], 3);
 
 		Assert.False(Engine.Find<GoView>().IsEnable);
 
