@@ -16,8 +16,8 @@ public class UIOpenPopup : MonoBehaviour {
 	}
 
 	private void Btn_OnClick(){
-		// Clicks do nothing while a popup is open.
-		if (ServiceLocator.Get<PopupController>().currentPopup != null)
+		// Without the close option, clicks do nothing while a popup is open.
+		if (!closeCurrentPopup && ServiceLocator.Get<PopupController>().currentPopup != null)
 			return;
 
 		if (closeCurrentPopup) {

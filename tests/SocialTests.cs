@@ -76,6 +76,22 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void TheLoginButtonTappedWhileThePopupOfTheShopIsOpenClosesItAndOpensTheLoginPopup()
+	{
+		BoostTests.StartPastTutorial(NewDataFolder());
+		var popups = ServiceLocator.Get<PopupController>();
+		popups.Open(GamePopup.Shop);
+		Engine.Step(10);
+
+		Engine.Find<UIOpenPopup>().GetComponent<tk2dUIItem>().SimulateClick();
+		Engine.Step(10);
+
+		Assert.Equal(GamePopup.FacebookLogin, popups.currentPopup.Name);
+		Assert.False(Engine.FindAll<UIShopView>()[0].gameObject.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void HigherProgressOnTheServerIsOfferedAndTheCloudCopyChosenIsPlayedAfterTheRestart()
 	{
 		int port = GameStartTests.FreePort();
