@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using static VellaDor.Zombie.Common.Debugger;
 using VellaDor.Utils;
 using VellaDor.Zombie;
@@ -70,12 +71,11 @@ public class LoadingScene : MonoBehaviour {
             var appVersionRequest = new AppVersionRequest ();
             appVersionRequest.Send ().Success (appVersionResponse => {
                 try {
-                    // The version text is read as a float, so "1.10" counts as 1.1 and is lower
-                    // than "1.9"; any parse error skips the check.
-                    float myVersion = float.Parse (NativePlatform.Instance.GetAppVersion ());
-                    var serverVersion = appVersionResponse.message.latestVersion;
-                    // The 0.0001 margin allows for float rounding when both versions are equal.
-                    if (myVersion + 0.0001f >= serverVersion) {
+                    // Both versions are compared as dotted numbers, whatever the device's
+                    // culture, so "1.10" is higher than "1.9"; any parse error skips the check.
+                    Version myVersion = new Version (NativePlatform.Instance.GetAppVersion ());
+                    var serverVersion = new Version (appVersionResponse.message.latestVersion.ToString ("0.0###", CultureInfo.InvariantCulture));
+                    if (myVersion >= serverVersion) {
                         TryPullingDataFromServer ();
                     } else {
                         updatePopup.Show ();

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -142,6 +143,36 @@ public class SocialTests
 			finally
 			{
 				server.Kill(true);
+			}
+		}
+	}
+
+	[Fact]
+	public void AServerWithANewerVersionStopsTheStartAtTheUpdatePopupOnADeviceWithADecimalComma()
+	{
+		int port = GameStartTests.FreePort();
+		Environment.SetEnvironmentVariable("GAME_LATEST_VERSION", "1.5");
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		using (Process server = GameStartTests.StartServer(port))
+		{
+			try
+			{
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				NewProcess(NewDataFolder(), port);
+				Program.RegisterScenes();
+				SceneManager.LoadScene("Loading");
+				Engine.Step();
+				UpdatePopup update = Engine.Find<LoadingScene>().updatePopup;
+				StepUntil(() => !string.IsNullOrEmpty(update.lbInfo.text) || ServiceLocator.Get<RoomViewModelCollection>() != null);
+
+				Assert.StartsWith("A new version", update.lbInfo.text);
+				Assert.Empty(Engine.Exceptions);
+			}
+			finally
+			{
+				server.Kill(true);
+				CultureInfo.CurrentCulture = culture;
+				Environment.SetEnvironmentVariable("GAME_LATEST_VERSION", null);
 			}
 		}
 	}
