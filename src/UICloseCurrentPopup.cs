@@ -15,12 +15,6 @@ public class UICloseCurrentPopup : MonoBehaviour
         uiItem = GetComponent<tk2dUIItem>();
     }
 
-    private void Start ()
-    {
-        
-        ServiceLocator.Get<VellaDor.Zombie.SignalManager>().dispatcher.AddListener(VellaDor.Zombie.Common.GameEvent.InGamePopupClose, OnPopupClose);
-	}
-
     void OnPopupClose()
     {
         // Level up and add friend screens manage the buttons themselves, so they are left alone
@@ -37,6 +31,7 @@ public class UICloseCurrentPopup : MonoBehaviour
         {
             uiItem.OnClick += UiItem_OnClick;
         }
+        ServiceLocator.Get<VellaDor.Zombie.SignalManager>().dispatcher.AddListener(VellaDor.Zombie.Common.GameEvent.InGamePopupClose, OnPopupClose);
     }
 
   
@@ -106,8 +101,6 @@ public class UICloseCurrentPopup : MonoBehaviour
         {
             uiItem.OnClick -= UiItem_OnClick;
         }
-        // Removed in OnDisable but added only in Start, so after re-enabling the listener is not
-        // restored.
         ServiceLocator.Get<VellaDor.Zombie.SignalManager>().dispatcher.RemoveListener(VellaDor.Zombie.Common.GameEvent.InGamePopupClose, OnPopupClose);
     }
 }

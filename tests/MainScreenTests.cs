@@ -37,6 +37,16 @@ public class MainScreenTests
 
 		Assert.False(shop.gameObject.activeSelf);
 		Assert.Equal(GameState.Normal, ServiceLocator.Get<GameGlobalState>().currentState);
+
+		// Opened again, the shop that another popup replaces brings the main buttons back, as on its first opening.
+		UIUpgradeView upgrade = Engine.FindAll<UIUpgradeView>()[0];
+		upgrade.upgradeItem.SimulateClick();
+		Engine.Step(30);
+		Assert.Equal(-20f, upgrade.transform.localPosition.y, 2);
+		shop.view.statsView.btnOpenToolBox.SimulateClick();
+		Engine.Step(30);
+		Assert.Equal(GamePopup.BluePrintUnAvailable, ServiceLocator.Get<PopupController>().currentPopup.Name);
+		Assert.Equal(-5f, upgrade.transform.localPosition.y, 2);
 		Assert.Empty(Engine.Exceptions);
 	}
 }
