@@ -24,6 +24,11 @@ public class YoloBoostAnimation : MonoBehaviour {
 		playerModel = ServiceLocator.Get<SignalManager>().playerData;
 	}
 	
+	void OnDestroy()
+	{
+		ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.YoloBoost, ElectricMove);
+	}
+	
 	
 	public void ElectricMove(IEvent payLoad)
 	{
@@ -38,6 +43,8 @@ public class YoloBoostAnimation : MonoBehaviour {
 		electric.SetActive(true);
 		rig.velocity= new Vector2(0, velosity);
 		IEnumerator coroutine = ElectricMoveIE(time);
+		// A boost that comes while the last one runs starts over, so the old run cannot stop it.
+		StopAllCoroutines();
 		StartCoroutine(coroutine);
 	}
 	

@@ -121,6 +121,18 @@ public class BoostTests
 		Assert.Equal(ZombieGameConstant.FogAwaySecond, Player.Bonus.FogAwayTimeRemain);
 		Assert.True(room.model.RoomRevenue == revenue * 2);
 		Assert.True(IsOpen(GamePopup.FogAwayFinish));
+
+		// The boost's animation, destroyed as a scene change does, does not answer the boost that closing sends.
+		GameObject yolo = new GameObject("YoloBoostAnimation");
+		yolo.SetActive(false);
+		YoloBoostAnimation animation = yolo.AddComponent<YoloBoostAnimation>();
+		animation.electric.AddComponent<Rigidbody2D>();
+		yolo.SetActive(true);
+		Engine.Step();
+		UnityEngine.Object.Destroy(yolo);
+		Engine.Step();
+		Engine.Find<FogAwayFinishPopupView>().btnAwesome.SimulateClick();
+		Assert.False(animation.electric.activeSelf);
 		Assert.Empty(Engine.Exceptions);
 	}
 
