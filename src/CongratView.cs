@@ -37,6 +37,8 @@ public class CongratView : MonoBehaviour
     {
         if (show)
         {
+            OpenAll.SetActive(false);
+            bluePrintFull.SetActive(true);
             NewPartObj.SetActive(false);
             DuplicatedObj.SetActive(true);
 

@@ -28,7 +28,7 @@ public class OnActiveAnimate : MonoBehaviour
         transform.localScale = onUpScale;
         // Killing first keeps a punch from an earlier enable from stacking on the reset scale.
         transform.DOKill();
-         transform.DOPunchScale(onDownScale, 0.3f, 8, 0.5f).SetEase(ease)
+         transform.DOPunchScale(onDownScale, tweenDuration, vibrato, elasticity).SetEase(ease)
             .OnComplete(() => { transform.localScale = onUpScale; })
             ;
         

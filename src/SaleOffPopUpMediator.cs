@@ -107,6 +107,8 @@ public class SaleOffPopUpMediator : EventMediator,IPopupView
 		view.item.data.description = bestValue ? "TID_IAP_4000" : "TID_IAP_1500";
 		view.item.SetData (view.item.data);
 		view.item.tagValue.SetSprite (bestValue ? "tag_bestValue" : "tag_popular");
+		// A store that finished initializing earlier gives its localized price now.
+		OnInitializationFinished (true);
 	}
 
 	/// <summary>
