@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -76,6 +77,22 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void TheLoginButtonTappedWhileThePopupOfTheShopIsOpenClosesItAndOpensTheLoginPopup()
+	{
+		BoostTests.StartPastTutorial(NewDataFolder());
+		var popups = ServiceLocator.Get<PopupController>();
+		popups.Open(GamePopup.Shop);
+		Engine.Step(10);
+
+		Engine.Find<UIOpenPopup>().GetComponent<tk2dUIItem>().SimulateClick();
+		Engine.Step(10);
+
+		Assert.Equal(GamePopup.FacebookLogin, popups.currentPopup.Name);
+		Assert.False(Engine.FindAll<UIShopView>()[0].gameObject.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void HigherProgressOnTheServerIsOfferedAndTheCloudCopyChosenIsPlayedAfterTheRestart()
 	{
 		int port = GameStartTests.FreePort();
@@ -126,6 +143,36 @@ public class SocialTests
 			finally
 			{
 				server.Kill(true);
+			}
+		}
+	}
+
+	[Fact]
+	public void AServerWithANewerVersionStopsTheStartAtTheUpdatePopupOnADeviceWithADecimalComma()
+	{
+		int port = GameStartTests.FreePort();
+		Environment.SetEnvironmentVariable("GAME_LATEST_VERSION", "1.5");
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		using (Process server = GameStartTests.StartServer(port))
+		{
+			try
+			{
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				NewProcess(NewDataFolder(), port);
+				Program.RegisterScenes();
+				SceneManager.LoadScene("Loading");
+				Engine.Step();
+				UpdatePopup update = Engine.Find<LoadingScene>().updatePopup;
+				StepUntil(() => !string.IsNullOrEmpty(update.lbInfo.text) || ServiceLocator.Get<RoomViewModelCollection>() != null);
+
+				Assert.StartsWith("A new version", update.lbInfo.text);
+				Assert.Empty(Engine.Exceptions);
+			}
+			finally
+			{
+				server.Kill(true);
+				CultureInfo.CurrentCulture = culture;
+				Environment.SetEnvironmentVariable("GAME_LATEST_VERSION", null);
 			}
 		}
 	}
