@@ -97,5 +97,14 @@ namespace DG.Tweening
 			t.isPlaying = false;
 			return t;
 		}
+
+		// A tween that was never made (null) is let be, as DOTween does.
+		public static void Kill(this Tween t)
+		{
+			if (t != null)
+			{
+				t.Kill();
+			}
+		}
 	}
 }

@@ -644,6 +644,7 @@ namespace VellaDor.Zombie.UI {
         }
 
         void NormalAnimation() {
+            sequence.Kill();
             sequence = DOTween.Sequence();
             // Eight yoyo scale loops of 2 s each after a random 1.8 to 2.5 s delay, repeated
             // forever, so rooms do not sway in step.
