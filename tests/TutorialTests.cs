@@ -40,6 +40,11 @@ public class TutorialTests
 		Engine.Step(frames);
 	}
 
+	static int ActiveCopies(string prefab)
+	{
+		return Array.FindAll(Engine.FindAll<GameObject>(), g => g.name == prefab + "(Clone)" && g.activeSelf).Length;
+	}
+
 	[Fact]
 	public void ANewPlayerIsLedFromTheFirstStoryToCoffeeTimeAndARestartResumesTheSavedStep()
 	{
@@ -149,6 +154,23 @@ public class TutorialTests
 		Assert.True(player.Tutorial.IsShowChestShopStep);
 		Assert.Equal(1, player.Tutorial.FirstTimeOpenChestState);
 		Assert.True(shop.view.closeButton.gameObject.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TwoRoomsFilledBeforeACollectLeaveNoRoomHighlightBehindInTheFifteenGasStep()
+	{
+		// The first rooms are built while the first story still shows.
+		RoomViewModelCollection rooms = GameStartTests.StartGame(Path.Combine(Path.GetTempPath(), "tutorial-test-" + Guid.NewGuid().ToString("N")));
+		Tap(rooms[0].view.btnBuildFloor);
+		AddGas(15);
+		Tap(rooms[1].view.btnBuildFloor);
+		EndStory(StoryName.GameIntroduction);
+		Assert.Equal((int)TutorialStepName.Collect15Gas, Tutorial.currentIndex);
+		Engine.Step((int)(rooms[1].model.TotalLoadingTime / 0.02f) + 5);
+		Assert.Equal(2, ActiveCopies("FXRoomRevenueBlink"));
+		rooms[0].view.roomUI.SimulateClick();
+		Assert.Equal(0, ActiveCopies("FXRoomRevenueBlink"));
 		Assert.Empty(Engine.Exceptions);
 	}
 }

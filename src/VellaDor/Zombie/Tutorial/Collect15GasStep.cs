@@ -33,14 +33,14 @@ namespace VellaDor.Zombie.Tutorial
 
 		void OnRoomRevenueCountdownFinished (RoomMediator room, IRoomData data)
 		{
-			// Each finished countdown spawns a new highlight into the same field, so only the
-			// latest one is recycled on the next gas change.
 			blinkRoomFX = ObjectPool.Spawn(TutorialResourceConfig.FXRoomRevenueBlink);
 			blinkRoomFX.transform.SetParent(room.gameObject.transform);
 			blinkRoomFX.transform.localPosition = Vector3.zero;
 
+			// Each finished countdown's highlight is recycled on the next gas change.
+			GameObject blink = blinkRoomFX;
 			ServiceLocator.Get<SignalManager>().changeGasSignal.AddOnce((BigDouble nextGas, bool status)=>{
-				ObjectPool.Recycle(blinkRoomFX);
+				ObjectPool.Recycle(blink);
 			});
 		}
 
