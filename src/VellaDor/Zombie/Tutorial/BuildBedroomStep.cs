@@ -46,7 +46,7 @@ namespace VellaDor.Zombie.Tutorial
 				buildRoomBlinkFX.transform.SetParent(room.transform);
 				buildRoomBlinkFX.transform.localPosition = Vector3.zero;
 
-				ServiceLocator.Get<SignalManager>().roomUnlockSuccessSignal.AddOnce(OnUnlockRoomSuccess);
+				ServiceLocator.Get<SignalManager>().roomUnlockSuccessSignal.AddListener(OnUnlockRoomSuccess);
 			}
 
 			ServiceLocator.Get<IGameStory>().OnEndMission -= OnEndMission;
@@ -57,6 +57,7 @@ namespace VellaDor.Zombie.Tutorial
 			// Collection index 0 corresponds to room ID 1, so other unlocks are ignored.
 			if(roomMediator.roomModel.Info.ID == 1 )
 			{
+				ServiceLocator.Get<SignalManager>().roomUnlockSuccessSignal.RemoveListener(OnUnlockRoomSuccess);
 				ObjectPool.Recycle(buildRoomBlinkFX);
 				Finished();
 			}

@@ -39,7 +39,7 @@ namespace VellaDor.Zombie.Tutorial
 			buildRoomBlinkFX.transform.SetParent(room.transform);
 			buildRoomBlinkFX.transform.localPosition = Vector3.zero;
 
-			ServiceLocator.Get<SignalManager>().roomUnlockSuccessSignal.AddOnce(OnUnlockRoomSuccess);
+			ServiceLocator.Get<SignalManager>().roomUnlockSuccessSignal.AddListener(OnUnlockRoomSuccess);
 		}
 
 		void OnUnlockRoomSuccess (RoomMediator roomMediator, IRoomData data)
@@ -47,6 +47,7 @@ namespace VellaDor.Zombie.Tutorial
 			// Only room ID 2 ends the step; other unlocks keep it waiting.
 			if(roomMediator.roomModel.Info.ID == 2 )
 			{
+				ServiceLocator.Get<SignalManager>().roomUnlockSuccessSignal.RemoveListener(OnUnlockRoomSuccess);
 				ObjectPool.Recycle(buildRoomBlinkFX);
 				Finished();
 			}
