@@ -115,7 +115,7 @@ namespace VellaDor.Zombie.Tutorial
 			}
 			// When neither room can be upgraded, the bottom button is re-enabled with a close
 			// blink so the player can leave.
-			if(!levelUpBlinkRoomOne.activeSelf && !levelUpBlinkRoomTwo.activeSelf)
+			if(!levelUpBlinkRoomOne.activeSelf && !levelUpBlinkRoomTwo.activeSelf && blinkButtonClose == null)
 			{
 				levelUpButton.IsEnable = true;
 				blinkButtonClose = ObjectPool.Spawn(TutorialResourceConfig.FXCircleButtonCloseBlink);
