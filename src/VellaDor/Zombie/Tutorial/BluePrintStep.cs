@@ -58,6 +58,7 @@ namespace VellaDor.Zombie.Tutorial
 
 		void OnBluePrintButtonClick ()
 		{
+			ServiceLocator.Get<RoomViewModelCollection>()[9].view.buildFloorWithBluePrintUI.btnBluePrint.OnClick -= OnBluePrintButtonClick;
 			GameObject.DestroyImmediate(blinkObj);
 		}
 

@@ -94,11 +94,11 @@ namespace VellaDor.Zombie.Tutorial
 			ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.FirstWinBattle ,OnFirstWinBattle) ;
 			if( battleButtonBlink != null )
 			{
-				battleButtonBlink.SetActive( false ) ;
+				ObjectPool.Recycle( battleButtonBlink ) ;
 			}
 			if( battleStartButtonBlink != null )
 			{
-				battleStartButtonBlink.SetActive( false ) ;
+				ObjectPool.Recycle( battleStartButtonBlink ) ;
 			}
 			ServiceLocator.Get<RoutineRunner>().StartCoroutine( WaitToNormalState() ) ;
 		}

@@ -293,8 +293,8 @@ namespace VellaDor.Zombie.Tutorial
 
         void OnEndEquipPassiveInstanceActiveAbility(int hashCode)
         {
-            // Nudges the view to scroll by dispatching a swipe of 10. This handler never
-            // unsubscribes itself.
+            // Nudges the view to scroll by dispatching a swipe of 10.
+            ServiceLocator.Get<IGameStory>().OnEndMission -= OnEndEquipPassiveInstanceActiveAbility;
             ServiceLocator.Get<SignalManager>().dispatcher.Dispatch(GameEvent.OnSwipe, 10f);
         }
 
