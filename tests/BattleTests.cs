@@ -129,4 +129,18 @@ public class BattleTests
 		Assert.True(zombies[1].currentHP < fullHP);
 		Assert.Equal(fullHP, zombies[2].currentHP);
 	}
+
+	[Fact]
+	public void AFlamethrowerThatNeedsNoTargetFiresItsFlameAndTheFlameEnds()
+	{
+		var battle = StartBattle(1, "Flamethrower");
+		BaseWeaponEntity weapon = battle.WeaponCollection[0];
+		weapon.Properties.IsNeededToFindTarget = false;
+		RunUntil(() => weapon.LastFireProjectile != null);
+		BaseProjectile flame = weapon.LastFireProjectile;
+
+		RunUntil(() => flame.projectileState == ProjectileState.Stop);
+		Assert.Equal(ProjectileState.Stop, flame.projectileState);
+		Assert.Empty(Engine.Exceptions);
+	}
 }

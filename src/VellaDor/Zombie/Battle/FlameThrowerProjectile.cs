@@ -25,8 +25,8 @@ namespace VellaDor.Zombie.Battle
             float K;
 
             // The lead assumes the target walks left, whatever its movementDirection. Only
-            // impactPoint is used.
-            var result = fts.solve_ballistic_arc_lateral(transform.position, speed * 10, targetPosition, target.currentSpeed * Vector3.left,
+            // impactPoint is used. Without a target there is no lead.
+            var result = fts.solve_ballistic_arc_lateral(transform.position, speed * 10, targetPosition, (target != null ? target.currentSpeed : 0) * Vector3.left,
                                     -5, out v0_0, out K, out impactPoint);
             transform.eulerAngles = Vector2.zero;
             transform.position = weapon.transform.position;
