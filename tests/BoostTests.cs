@@ -72,8 +72,12 @@ public class BoostTests
 	[Fact]
 	public void FreeCoffeeTimeDoublesTheRoomsRevenueForItsTimeThenTheFinishPopupTellsWhatItMade()
 	{
-		RoomViewModel room = StartPastTutorial(NewFolder())[0];
+		RoomViewModelCollection rooms = StartPastTutorial(NewFolder());
+		RoomViewModel room = rooms[0];
 		BigDouble revenue = room.model.RoomRevenue;
+		// The third room is not placed yet, so it has no view; the boost reaches it all the same.
+		Assert.Null(rooms[2].view);
+		float loadingTime = rooms[2].model.TotalLoadingTime;
 
 		Engine.Find<CoffeeTimeView>().btnViewAd.SimulateClick();
 		Engine.Step(10);
@@ -89,6 +93,7 @@ public class BoostTests
 		Engine.Run(ZombieGameConstant.CoffeeTimeSecond);
 
 		Assert.True(room.model.RoomRevenue == revenue);
+		Assert.Equal(loadingTime, rooms[2].model.TotalLoadingTime);
 		Assert.False(Player.Bonus.IsCoffeeTimeActivated);
 		Assert.Equal(GameState.Normal, State);
 		Assert.True(IsOpen(GamePopup.CoffeeTimeFinish));

@@ -73,11 +73,11 @@ namespace VellaDor.Zombie.Controller
             playerData.Bonus.IsSuperCoffeeTimeAvailable = false;
             for (int i = 0; i < roomViewModelCollection.Count; i++)
             {
-                // Rooms with no view are left as they are here.
-                if (roomViewModelCollection[i].view == null) continue;
                 roomViewModelCollection[i].model.CurrentRoomRevenue *= (1f / ZombieGameConstant.CoffeTimeProfitBonus);
                 roomViewModelCollection[i].model.RoomRevenue *= (1f / ZombieGameConstant.CoffeTimeProfitBonus);
                 roomViewModelCollection[i].model.TotalLoadingTime *= (ZombieGameConstant.CoffeTimeProfitBonus);
+                // Every room was boosted and is undone; only a room with a view shows it.
+                if (roomViewModelCollection[i].view == null) continue;
                 roomViewModelCollection[i].view.SetGasProduction(ZombieMath.ConvertToWackyString(roomViewModelCollection[i].model.CurrentRoomRevenue, 2));
             }
             dispatcher.Dispatch(GameEvent.CoffeeTimeFinished);
