@@ -132,6 +132,7 @@ namespace VellaDor.Zombie.Controller
             }
             effectManager.roomUnlockFX = ObjectPool.Spawn(ResourceConfig.FXRoomBuilding, this.roomView.transform);
             effectManager.roomUnlockFX.transform.localPosition = Vector3.zero;
+            GameObject unlockFX = effectManager.roomUnlockFX;
 			roomModel.IsUnlocked = true;
 			roomModel.CurrentLoadingTime = 0;
 			roomModel.CurrentRoomRevenue = 0;
@@ -140,10 +141,10 @@ namespace VellaDor.Zombie.Controller
 			ZombieMath.ReCalculatedRoomRevenue(roomModel, playerModel);
 			roomView.InitEventWhenUnlockRoomSuccess();
 			roomUnlockSuccessSignal.Dispatch(roomView,roomModel);
-            // The effect is recycled after 4 seconds; if another unlock replaced roomUnlockFX
-            // meanwhile, that newer effect is the one recycled.
+            // This unlock's own effect is recycled after 4 seconds, even if another unlock
+            // replaced roomUnlockFX meanwhile.
             yield return new WaitForSeconds(4);
-            ObjectPool.Recycle(effectManager.roomUnlockFX);
+            ObjectPool.Recycle(unlockFX);
         }
     }
 }
