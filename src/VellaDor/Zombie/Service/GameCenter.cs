@@ -62,6 +62,10 @@ namespace VellaDor.Zombie.Service
                     }
                 });
             }
+            else if (callback != null)
+            {
+                callback (true);
+            }
             #endif
         }
 
@@ -127,10 +131,13 @@ namespace VellaDor.Zombie.Service
             return;
             #endif
             Social.LoadAchievements (delegate(IAchievement[] listAchievement) {
+                // The list holds only the achievements with progress; one not in it is reported too.
+                bool found = false;
                 for (int a = 0; a < listAchievement.Length; a++)
                 {
                     if (listAchievement [a].id == achievementID)
                     {
+                        found = true;
                         if (!listAchievement [a].completed)
                         {
                             Social.ReportProgress (achievementID, 100f, delegate(bool success) {
@@ -138,6 +145,12 @@ namespace VellaDor.Zombie.Service
                             });
                         }
                     }
+                }
+                if (!found)
+                {
+                    Social.ReportProgress (achievementID, 100f, delegate(bool success) {
+
+                    });
                 }
             });
         }

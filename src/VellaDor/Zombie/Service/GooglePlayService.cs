@@ -73,6 +73,10 @@ namespace VellaDor.Zombie.Service
                     }
                 });
             }
+            else if (callback != null)
+            {
+                callback (true);
+            }
         }
 
         public void Logout (Action<bool> callback)
