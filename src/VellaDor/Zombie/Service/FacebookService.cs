@@ -96,7 +96,7 @@ namespace VellaDor.Zombie.Service
             }
             catch (Exception e)
             {
-
+                Debugger.LogError ("Facebook profile exception: " + e.Message);
             }
         }
 
@@ -122,6 +122,7 @@ namespace VellaDor.Zombie.Service
         public void Logout (Action<bool> callback)
         {
             FB.LogOut ();
+            callback (true);
         }
 
         public bool IsLogin {
