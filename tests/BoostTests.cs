@@ -102,6 +102,23 @@ public class BoostTests
 	}
 
 	[Fact]
+	public void ARoomBuiltWhileCoffeeTimeRunsKeepsItsOwnRevenueWhenTheBoostEnds()
+	{
+		RoomViewModelCollection rooms = StartPastTutorial(NewFolder());
+		Signals.changeGasSignal.Dispatch(BigDouble.create(1, 9), true);
+		Signals.coffeeTimeSignal.Dispatch();
+		Engine.Step(10);
+		rooms[1].view.btnBuildFloor.SimulateClick();
+		Engine.Step(10);
+		Assert.True(rooms[1].model.IsUnlocked);
+		Engine.Run(ZombieGameConstant.CoffeeTimeSecond + 2);
+
+		Assert.False(Player.Bonus.IsCoffeeTimeActivated);
+		Assert.True(rooms[1].model.RoomRevenue == ZombieMath.RoomRevenue(rooms[1].model, Player));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void ASecondFogAwayPrizeKeepsTheBonusUntilItsOwnTimeAndTheBoostIsSoldForDiamonds()
 	{
 		RoomViewModel room = StartPastTutorial(NewFolder(), diamonds: 25)[0];

@@ -139,6 +139,12 @@ namespace VellaDor.Zombie.Controller
 			// Example: base 10, room bonus 2, player bonus 0.5 gives 10 / 2 * 0.5 = 2.5.
 			roomModel.TotalLoadingTime = roomModel.Info.BaseLoadingTime / roomModel.LoadingTimeBonus * playerModel.Bonus.LoadingTimeBonus;
 			ZombieMath.ReCalculatedRoomRevenue(roomModel, playerModel);
+			// A room built while coffee time runs takes its boost too, which the boost's end undoes.
+			if (playerModel.Bonus.IsCoffeeTimeActivated)
+			{
+				roomModel.RoomRevenue *= ZombieGameConstant.CoffeTimeProfitBonus;
+				roomModel.TotalLoadingTime *= (1f / ZombieGameConstant.CoffeTimeProfitBonus);
+			}
 			roomView.InitEventWhenUnlockRoomSuccess();
 			roomUnlockSuccessSignal.Dispatch(roomView,roomModel);
             // This unlock's own effect is recycled after 4 seconds, even if another unlock
