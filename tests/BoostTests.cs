@@ -72,8 +72,12 @@ public class BoostTests
 	[Fact]
 	public void FreeCoffeeTimeDoublesTheRoomsRevenueForItsTimeThenTheFinishPopupTellsWhatItMade()
 	{
-		RoomViewModel room = StartPastTutorial(NewFolder())[0];
+		RoomViewModelCollection rooms = StartPastTutorial(NewFolder());
+		RoomViewModel room = rooms[0];
 		BigDouble revenue = room.model.RoomRevenue;
+		// The third room is not placed yet, so it has no view; the boost reaches it all the same.
+		Assert.Null(rooms[2].view);
+		float loadingTime = rooms[2].model.TotalLoadingTime;
 
 		Engine.Find<CoffeeTimeView>().btnViewAd.SimulateClick();
 		Engine.Step(10);
@@ -89,10 +93,28 @@ public class BoostTests
 		Engine.Run(ZombieGameConstant.CoffeeTimeSecond);
 
 		Assert.True(room.model.RoomRevenue == revenue);
+		Assert.Equal(loadingTime, rooms[2].model.TotalLoadingTime);
 		Assert.False(Player.Bonus.IsCoffeeTimeActivated);
 		Assert.Equal(GameState.Normal, State);
 		Assert.True(IsOpen(GamePopup.CoffeeTimeFinish));
 		Assert.Equal("2", Engine.Find<CoffeeTimeFinishPopupView>().lbGasProduced.text);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ARoomBuiltWhileCoffeeTimeRunsKeepsItsOwnRevenueWhenTheBoostEnds()
+	{
+		RoomViewModelCollection rooms = StartPastTutorial(NewFolder());
+		Signals.changeGasSignal.Dispatch(BigDouble.create(1, 9), true);
+		Signals.coffeeTimeSignal.Dispatch();
+		Engine.Step(10);
+		rooms[1].view.btnBuildFloor.SimulateClick();
+		Engine.Step(10);
+		Assert.True(rooms[1].model.IsUnlocked);
+		Engine.Run(ZombieGameConstant.CoffeeTimeSecond + 2);
+
+		Assert.False(Player.Bonus.IsCoffeeTimeActivated);
+		Assert.True(rooms[1].model.RoomRevenue == ZombieMath.RoomRevenue(rooms[1].model, Player));
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -132,18 +132,25 @@ namespace VellaDor.Zombie.Controller
             }
             effectManager.roomUnlockFX = ObjectPool.Spawn(ResourceConfig.FXRoomBuilding, this.roomView.transform);
             effectManager.roomUnlockFX.transform.localPosition = Vector3.zero;
+            GameObject unlockFX = effectManager.roomUnlockFX;
 			roomModel.IsUnlocked = true;
 			roomModel.CurrentLoadingTime = 0;
 			roomModel.CurrentRoomRevenue = 0;
 			// Example: base 10, room bonus 2, player bonus 0.5 gives 10 / 2 * 0.5 = 2.5.
 			roomModel.TotalLoadingTime = roomModel.Info.BaseLoadingTime / roomModel.LoadingTimeBonus * playerModel.Bonus.LoadingTimeBonus;
 			ZombieMath.ReCalculatedRoomRevenue(roomModel, playerModel);
+			// A room built while coffee time runs takes its boost too, which the boost's end undoes.
+			if (playerModel.Bonus.IsCoffeeTimeActivated)
+			{
+				roomModel.RoomRevenue *= ZombieGameConstant.CoffeTimeProfitBonus;
+				roomModel.TotalLoadingTime *= (1f / ZombieGameConstant.CoffeTimeProfitBonus);
+			}
 			roomView.InitEventWhenUnlockRoomSuccess();
 			roomUnlockSuccessSignal.Dispatch(roomView,roomModel);
-            // The effect is recycled after 4 seconds; if another unlock replaced roomUnlockFX
-            // meanwhile, that newer effect is the one recycled.
+            // This unlock's own effect is recycled after 4 seconds, even if another unlock
+            // replaced roomUnlockFX meanwhile.
             yield return new WaitForSeconds(4);
-            ObjectPool.Recycle(effectManager.roomUnlockFX);
+            ObjectPool.Recycle(unlockFX);
         }
     }
 }
