@@ -233,4 +233,32 @@ public class BoostTests
 		Assert.True(Engine.Find<LuckyWheelOverviewView>().btnUseSpin.gameObject.activeSelf);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Fact]
+	public void TheWheelsOfferCountdownStopsFetchingOnceAVideoIsReady()
+	{
+		StartPastTutorial(NewFolder());
+		PopupController popups = ServiceLocator.Get<PopupController>();
+		tk2dTextMesh countdown = Engine.Find<LuckyWheelOverviewView>().lbOfferReadyCountDown;
+		try
+		{
+			// Opened with no video ready, the offer fetches one; closed and opened again at once, with a video ready.
+			Environment.SetEnvironmentVariable("ADS_VIDEO", "none");
+			popups.Open(GamePopup.LuckSpinOverview);
+			Engine.Run(2);
+			Environment.SetEnvironmentVariable("ADS_VIDEO", null);
+			popups.CloseCurrentPopup();
+			popups.Open(GamePopup.LuckSpinOverview);
+			for (int frame = 0; frame < 150; frame++)
+			{
+				Engine.Step();
+				Assert.EndsWith("TID_LUCKYWHEEL_18", countdown.text);
+			}
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("ADS_VIDEO", null);
+		}
+		Assert.Empty(Engine.Exceptions);
+	}
 }

@@ -179,9 +179,7 @@ namespace VellaDor.Zombie.UI
             }
             PopupController.OpenWithAnimate(transform);
 
-            // This check uses the CoffeeTime zone, while the click and offer handlers check
-            // LuckySpin.
-            if (adMediation.IsVideoAdsAvaliable(Zone.CoffeeTime))
+            if (adMediation.IsVideoAdsAvaliable(Zone.LuckySpin))
             {
                 view.lbWatchAd.text = ScriptLocalization.Get("TID_BT_LUCKYWHEEL_1");               
             } else
@@ -243,6 +241,11 @@ namespace VellaDor.Zombie.UI
 
             if (ServiceLocator.Get<AdMediation>().IsVideoAdsAvaliable(Zone.LuckySpin))
             {
+                if (popupLbCountdownTextIE != null)
+                {
+                    StopCoroutine(popupLbCountdownTextIE);
+                    popupLbCountdownTextIE = null;
+                }
                 // The remaining seconds fill the format string, and the suffix key depends on
                 // whether more than one second is left.
                 view.lbOfferReadyCountDown.text = string.Format(ScriptLocalization.Get("TID_LUCKYWHEEL_6"), playerData.Detail.saleManOfferTime) + (playerData.Detail.saleManOfferTime > 1 ? ScriptLocalization.Get("TID_LUCKYWHEEL_18") : ScriptLocalization.Get("TID_LUCKYWHEEL_19"));
@@ -262,6 +265,11 @@ namespace VellaDor.Zombie.UI
         {
             if (ServiceLocator.Get<AdMediation>().IsVideoAdsAvaliable(Zone.LuckySpin))
             {
+                if (popupLbCountdownTextIE != null)
+                {
+                    StopCoroutine(popupLbCountdownTextIE);
+                    popupLbCountdownTextIE = null;
+                }
                 view.lbOfferReadyCountDown.text = string.Format(ScriptLocalization.Get("TID_LUCKYWHEEL_6"), playerData.Detail.saleManOfferTime) + (playerData.Detail.saleManOfferTime > 1 ? ScriptLocalization.Get("TID_LUCKYWHEEL_18") : ScriptLocalization.Get("TID_LUCKYWHEEL_19"));
             }
         }
