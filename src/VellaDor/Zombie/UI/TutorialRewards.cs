@@ -127,7 +127,7 @@ namespace VellaDor.Zombie.UI
                         this.rewardIcon.transform.SetParent(notiRoot);
 
                         this.rewardIcon.transform
-                             .DOLocalMove(diamondIcon.transform.position, 0.8f).SetDelay(0.6f)
+                             .DOMove(diamondIcon.transform.position, 0.8f).SetDelay(0.6f)
                              .OnComplete(() =>
                              {
                                  this.rewardIcon.DOScale(Vector3.one * 0.5f, 0.2f)
