@@ -579,6 +579,9 @@ namespace VellaDor.Zombie.UI {
 			tapItemDataCollection = totalItemData.DiamondOrginalItemCollection.FindAll(e => e.ItemType == ItemType.TapUpgrade && e.ItemValue > tapBonus);
 			carItemUpdateCollection = totalItemData.DiamondOrginalItemCollection.FindAll(e => e.ItemType == ItemType.CarUpgrade && e.ItemValue > playerModel.Car.DistanceBonus);
 
+			// Sorted before the first tier is taken, so the lowest tier above the bonus is offered.
+			tapItemDataCollection.Sort((x, y) => x.ItemValue.CompareTo(y.ItemValue));
+			carItemUpdateCollection.Sort((x, y) => x.ItemValue.CompareTo(y.ItemValue));
 
 			if (tapItemDataCollection != null && tapItemDataCollection.Count > 0) {
 				diamondItemDataCollection.Add(tapItemDataCollection[0]);
@@ -588,9 +591,6 @@ namespace VellaDor.Zombie.UI {
 			if (carItemUpdateCollection != null && carItemUpdateCollection.Count > 0) {
 				diamondItemDataCollection.Add(carItemUpdateCollection[0]);
 			}
-			// This sort happens after tier [0] has already been added, so the first tier shown is
-			// whichever came first in source order.
-			tapItemDataCollection.Sort((x, y) => x.ItemValue.CompareTo(y.ItemValue));
 			SortDamondListByOrder(diamondItemDataCollection);
 
 			// Tool-box items are cached before they may be removed, so GenerateOnEnable can
@@ -924,11 +924,10 @@ namespace VellaDor.Zombie.UI {
 			// lastItemID is copied into a local first because a ref parameter cannot be captured
 			// by the lambda.
 			var index2 = itemDataCollection.FindIndex(e => e.ID == id);
-			// If the last shown item is no longer in the data list, the position falls back to the
-			// last view slot. With one row already shifted, the next entry then sits at index2 +
-			// 1.
+			// If the last shown item was the one bought, the entry that followed it has moved up
+			// into its place, the last view slot, so index2 + 1 must point at that slot.
 			if (index2 == -1) {
-				index2 = itemViewCollection.Count - 1;
+				index2 = itemViewCollection.Count - 2;
 			}
 			if (index2 + 1 < itemDataCollection.Count) {
 				var itemData2 = itemDataCollection[index2 + 1];
@@ -1026,8 +1025,7 @@ namespace VellaDor.Zombie.UI {
 
 					if (itemData.ItemType == ItemType.CarUpgrade) {
 						UIItemElementView valoChuyena = diamondItemViewCollection.Find(e => e.itemData == itemData);
-						// carItemUpdateCollection is not sorted after it is built, so which higher
-						// tier comes next depends on its source order.
+						// carItemUpdateCollection is sorted by ItemValue ascending too.
 						ItemData next = carItemUpdateCollection.Find(e => e.ItemValue > itemData.ItemValue);
 						if (next == null) {
 							ReArrangeItemWhenBuySuccess(itemData, playerModel.Detail.diamond, diamondItemViewCollection, diamondItemDataCollection, ref lastDiamondItemID);
@@ -1117,10 +1115,9 @@ namespace VellaDor.Zombie.UI {
 			int left = 0;
 			int right = listItemData.Count - 1;
 			while (left < right) {
-				// Skips affordable, unlocked items from the front. The comparison is strict, so an
-				// item whose price equals maxPrice stops this scan. The scan breaks when it runs
+				// Skips affordable, unlocked items from the front. The scan breaks when it runs
 				// off the end, which leaves left equal to Count.
-				while ((listItemData[left].RoomID[0] == -1 || CheckRoomContains(listItemData[left])) && maxPrice > listItemData[left].BigPrice) {
+				while ((listItemData[left].RoomID[0] == -1 || CheckRoomContains(listItemData[left])) && maxPrice >= listItemData[left].BigPrice) {
 					left++;
 					if (left == listItemData.Count) {
 						break;
