@@ -69,7 +69,8 @@ namespace VellaDor.Zombie.UI
 			LoadData();
 			var itemPrefab = Resources.Load<UnityEngine.GameObject>(ResourceConfig.DailyRewardItem);
 			// A new month restarts the calendar at the first reward.
-			if (AlleyDateTime.NowTime().Month != DateTime.FromFileTime(playerData.Detail.lastTimeGetDailyReward).Month)
+			var lastReward = new DateTime(playerData.Detail.lastTimeGetDailyReward);
+			if (AlleyDateTime.NowTime().Month != lastReward.Month || AlleyDateTime.NowTime().Year != lastReward.Year)
 				playerData.Detail.currentDailyReward = 0;
 			for (var i = 0; i < QUANTITY_OF_ITEM; i++)
 			{
@@ -96,7 +97,8 @@ namespace VellaDor.Zombie.UI
 
 		private IEnumerator Wait()
 		{
-			if (AlleyDateTime.NowTime().Month != DateTime.FromFileTime(playerData.Detail.lastTimeGetDailyReward).Month)
+			var lastReward = new DateTime(playerData.Detail.lastTimeGetDailyReward);
+			if (AlleyDateTime.NowTime().Month != lastReward.Month || AlleyDateTime.NowTime().Year != lastReward.Year)
 				playerData.Detail.currentDailyReward = 0;
 			var currentReward = playerData.Detail.currentDailyReward;
 			yield return new WaitForSeconds(1f);
