@@ -53,6 +53,14 @@ namespace VellaDor.Zombie.UI
             dispatcher.AddListener(GameEvent.BuyAnItemSuccess, OnBuyItemSuccess);
         }
 
+        public override void OnRemove()
+        {
+            dispatcher.RemoveListener(GameEvent.MovingOnUnlocked, OnMovingOnUnlocked);
+            dispatcher.RemoveListener(GameEvent.MovingOnFinished, OnMovingOnFinished);
+            dispatcher.RemoveListener(GameEvent.ChangeGameState, OnChangeGameState);
+            dispatcher.RemoveListener(GameEvent.BuyAnItemSuccess, OnBuyItemSuccess);
+        }
+
         private void OnBuyItemSuccess(IEvent payLoad)
         {
             ItemData i = (ItemData)payLoad.data;

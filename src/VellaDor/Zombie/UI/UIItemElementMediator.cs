@@ -57,6 +57,12 @@ namespace VellaDor.Zombie.UI
             dispatcher.AddListener(GameEvent.OnGetFreeChest, InitFreeChest);
         }
 
+        public override void OnRemove()
+        {
+            ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.PermamentProfitBonus, CurrentMultiplier);
+            dispatcher.RemoveListener(GameEvent.OnGetFreeChest, InitFreeChest);
+        }
+
         public void InitFreeChest()
         {
             if (view.itemData.Description != "Common chest")
