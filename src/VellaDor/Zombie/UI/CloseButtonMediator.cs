@@ -118,6 +118,7 @@ namespace VellaDor.Zombie.UI
             // Scales up briefly before hiding as a small close animation.
             transform.DOScale(UnityEngine.Vector3.one * 1.12f, 0.1f).OnComplete(() => {
                 gameObject.SetActive(false);
+                transform.localScale = UnityEngine.Vector3.one;
             });
 
         }

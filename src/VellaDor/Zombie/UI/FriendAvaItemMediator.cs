@@ -54,7 +54,7 @@ namespace VellaDor.Zombie.UI
 
             view.facebookAva.gameObject.transform.localScale = new Vector3(scaleNum, scaleNum, 1);
 
-            view.Init(Sprite.Create(www.texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f)));
+            view.Init(Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f)));
         }
     }
 }

@@ -92,6 +92,12 @@ namespace VellaDor.Zombie.UI {
 
                     
                 }
+                else if (iconGreyScale != null)
+                {
+                    // An empty slot shows the placeholder, not a greyed item drawn there before.
+                    iconGreyScale.transform.parent.gameObject.SetActive(false);
+                    icon.transform.parent.gameObject.SetActive(true);
+                }
 
                 if (levelBG!=null && activeAbilityBG!=null)
                 {

@@ -59,7 +59,7 @@ namespace VellaDor.Zombie.UI
             // instead of stacking one on top.
             DOTween.Kill(sprite);
 
-            Sequence mySequence = DOTween.Sequence();
+            Sequence mySequence = DOTween.Sequence().SetTarget(sprite);
             mySequence.Insert(0.0f, DOTween.To(() => sprite.color, x => sprite.color = x, Color.green, 0.5f)
                 .SetLoops(30, LoopType.Yoyo).SetEase(Ease.Flash).SetRecyclable(false));
 

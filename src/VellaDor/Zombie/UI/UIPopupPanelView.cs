@@ -96,7 +96,6 @@ namespace VellaDor.Zombie.UI
 
             for (int i = 0; i < config.products.Count; i++)
             {
-                // Skipped products still advance i, so the gaps stay in the x layout below.
                 if (config.products[i].saleoff)
                 {
                     continue;
@@ -105,9 +104,9 @@ namespace VellaDor.Zombie.UI
                 var product = config.products[i];
                 var newIAPItem = Instantiate(resData, Vector3.zero, Quaternion.identity) as GameObject;
                 newIAPItem.transform.SetParent(parentIapContent);
-                // Spacing uses the config index: the products at indexes 0, 1 and 3 sit at x 0, 18
-                // and 54.
-                var itemPosition = new Vector3(i * 18, -3.5f, 0);
+                // Spacing counts the entries already made, so a skipped product leaves no gap: the
+                // products at indexes 0, 1 and 3 sit at x 0, 18 and 36.
+                var itemPosition = new Vector3(IAPItemCollection.Count * 18, -3.5f, 0);
                 newIAPItem.transform.localPosition = itemPosition;
 
                 var iapItem = newIAPItem.GetComponent<IAPItem>();
