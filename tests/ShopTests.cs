@@ -81,6 +81,22 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void ABoughtLastGasRowIsTakenByTheNextDearerItem()
+	{
+		BoostTests.StartPastTutorial(NewFolder());
+		ServiceLocator.Get<SignalManager>().changeGasSignal.Dispatch(1000000, true);
+		Engine.FindAll<UIUpgradeView>()[0].upgradeItem.SimulateClick();
+		Engine.Step(30);
+		UIShopMediator shop = ServiceLocator.Get<UIShopMediator>();
+
+		// "Kitchen profit x3" at 900,000 is the last row; "Auto collect Clinic" at 3,800,000 is the next price up.
+		shop.gasItemViewCollection.Find(v => v.itemData.ID == 20).btnBuyItem.SimulateClick();
+		Engine.Step(10);
+
+		Assert.Equal(6, shop.gasItemViewCollection[shop.gasItemViewCollection.Count - 1].itemData.ID);
+	}
+
+	[Fact]
 	public void SurvivorsSpentThroughTheConfirmPopupLowerTheSurvivorProfitBonusOfTheRooms()
 	{
 		UIShopMediator shop = StartWithShop(NewFolder(), 0, 200, 0);

@@ -1206,7 +1206,7 @@ namespace VellaDor.Zombie.UI {
 
 			BigDouble itemPrice = listItemData[left].BigPrice;
 
-			while (left < right) {
+			while (left <= right) {
 				while (left <= l && listItemData[left].BigPrice < itemPrice) {
 					left++;
 				}
@@ -1214,20 +1214,18 @@ namespace VellaDor.Zombie.UI {
 				while (right >= f && listItemData[right].BigPrice > itemPrice) {
 					right--;
 				}
-				if (left < right) {
+				if (left <= right) {
 					Swap(left, right, listItemData);
 					left++;
 					right--;
 				}
 			}
-			// Moves the pivot element into its final slot at "right". When right equals f the
-			// pivot is already in place, so no swap is done.
-			if (right > f)
-				Swap(f, right, listItemData);
+			// The scans have crossed: f..right holds no price above the pivot's, left..l none
+			// below it.
 
 
-			if ((right + 1) < l) {
-				ListItemSort(right + 1, l, listItemData);
+			if (left < l) {
+				ListItemSort(left, l, listItemData);
 			}
 
 			if (right > f) {
