@@ -14,7 +14,6 @@ using UnityEngine.UI;
 using VellaDor.Zombie;
 using VellaDor.Zombie.Model;
 using VellaDor.Zombie.UI;
-using Schema;
 using VellaDor.Utils;
 
 
