@@ -53,7 +53,7 @@ public class LoadingScene : MonoBehaviour {
         var ratio = 1 / Camera.main.aspect;
         // Screens taller than 1.9 times their width get a 1.2 background scale, so a 9:19.5 screen
         // (ratio about 2.17) uses 1.2.
-        bg.transform.localScale = ratio > 1.9f ? new Vector2 (1.2f, 1.2f) : (Vector2) new Vector2 (1f, 1f);
+        bg.transform.localScale = ratio > 1.9f ? new Vector2 (1.2f, 1.2f) : new Vector2 (1f, 1f);
     }
 
     IEnumerator Start () {
