@@ -30,12 +30,11 @@ public class ToolboxBonusCommand : Command
 		var toolBox = new GetOneToolBox();
 		toolBox.name = this.text;
 		toolBox.rate = this.rate;
-		var rate = toolBox.rate;
 
 		float randomPercent = UnityEngine.Random.value;
 		// rate is a percent: 50 gives a 0.5 chance, 0.05 gives 0.0005. Random.value can reach 1,
 		// so 100 always wins.
-		if (randomPercent <= rate * 1f / 100f)
+		if (randomPercent <= rate / 100f)
 		{
 			ServiceLocator.Get<SignalManager>().changeToolboxSignal.Dispatch(1);
 			dispatcher.Dispatch(GameEvent.GetOneToolBox, toolBox);
