@@ -51,37 +51,37 @@ public class UIButtonSaleOffMediator : EventMediator
 			return;
 		}
 		view.IsEnable = true;
-		int num = 0;
+		int salePercent = 0;
 		// Only logins that are multiples of 5 from 5 on get here, so this counts offers shown:
 		// login 5 gives 0, 10 gives 1, 35 gives 6. The index mod 6 cycles 50, 30, 20 twice, and
 		// isFirstVersion picks the first cycle.
-		int num2 = playerLoginTime / 5 - 1;
-		bool isFirstVersion = num2 % 6 < 3;
-		switch (num2 % 6)
+		int offerIndex = playerLoginTime / 5 - 1;
+		bool isFirstVersion = offerIndex % 6 < 3;
+		switch (offerIndex % 6)
 		{
 		case 0:
-			num = 50;
+			salePercent = 50;
 			break;
 		case 1:
-			num = 30;
+			salePercent = 30;
 			break;
 		case 2:
-			num = 20;
+			salePercent = 20;
 			break;
 		case 3:
-			num = 50;
+			salePercent = 50;
 			break;
 		case 4:
-			num = 30;
+			salePercent = 30;
 			break;
 		case 5:
-			num = 20;
+			salePercent = 20;
 			break;
 		}
-		view.SetSaleText(string.Format(I2.Loc.ScriptLocalization.Get("TID_BTN_SALEOFF_PERCENT"), num));
+		view.SetSaleText(string.Format(I2.Loc.ScriptLocalization.Get("TID_BTN_SALEOFF_PERCENT"), salePercent));
 		// The popup is given the same percent and cycle index so its content matches the button
 		// label.
-		ServiceLocator.Get<SaleOffPopUpMediator>().SetData(num, isFirstVersion, num2 % 6);
+		ServiceLocator.Get<SaleOffPopUpMediator>().SetData(salePercent, isFirstVersion, offerIndex % 6);
 		ServiceLocator.Get<SignalManager>().dispatcher.AddListener(GameEvent.ChangeGameState, OnChangeGameSate);
 		ServiceLocator.Get<SignalManager>().dispatcher.AddListener(GameEvent.BuySaleOff, OnBuySaleOff);
 		Show();
