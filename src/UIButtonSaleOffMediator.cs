@@ -89,8 +89,8 @@ public class UIButtonSaleOffMediator : EventMediator
 
 	private void OnChangeGameSate()
 	{
-		// State 0 is treated as the home screen; any other state slides the button away.
-		if (ServiceLocator.Get<GameGlobalState>().currentState != 0)
+		// The normal state is the home screen; any other state slides the button away.
+		if (ServiceLocator.Get<GameGlobalState>().currentState != GameState.Normal)
 		{
 			Hide();
 		}
