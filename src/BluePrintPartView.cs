@@ -76,45 +76,45 @@ public class BluePrintPartView : MonoBehaviour
 
 	public GameObject ShowFullFX()
 	{
-		GameObject gameObject = ObjectPool.Spawn(ResourceConfig.FXBluePrintFull);
-		gameObject.transform.SetParent(mainPart.transform);
-		gameObject.transform.ResetToDefaultValue();
-		gameObject.transform.gameObject.SetActive(false);
-		return gameObject;
+		GameObject fullEffect = ObjectPool.Spawn(ResourceConfig.FXBluePrintFull);
+		fullEffect.transform.SetParent(mainPart.transform);
+		fullEffect.transform.ResetToDefaultValue();
+		fullEffect.transform.gameObject.SetActive(false);
+		return fullEffect;
 	}
 
 	public GameObject OpenPartWithFX(int position, int roomID, bool isDuplicated = false, bool allowChangeSprite = true)
 	{
 		OpenPart(position, roomID, allowChangeSprite);
-		string text = ResourceConfig.FXBluePrintSlotThree;
+		string effectPath = ResourceConfig.FXBluePrintSlotThree;
 		// For rooms up to 9 the first part uses the three-slot effect and the others the four-slot
 		// one. Later rooms choose by slot count, and counts other than 4, 6 or 8 keep the
 		// three-slot effect.
 		if (roomID <= 9)
 		{
-			text = ((position != 1) ? ResourceConfig.FXBluePrintSlotFour : ResourceConfig.FXBluePrintSlotThree);
+			effectPath = ((position != 1) ? ResourceConfig.FXBluePrintSlotFour : ResourceConfig.FXBluePrintSlotThree);
 		}
 		else
 		{
 			if (slotCollection.Count == 4)
 			{
-				text = ResourceConfig.FXBluePrintSlotFour;
+				effectPath = ResourceConfig.FXBluePrintSlotFour;
 			}
 			if (slotCollection.Count == 6)
 			{
-				text = ResourceConfig.FXBluePrintSlotSix;
+				effectPath = ResourceConfig.FXBluePrintSlotSix;
 			}
 			if (slotCollection.Count == 8)
 			{
-				text = ResourceConfig.FXBluePrintSlotEight;
+				effectPath = ResourceConfig.FXBluePrintSlotEight;
 			}
 		}
 		if (isDuplicated)
 		{
 			// Duplicated parts use a separate pooled prefab whose name ends in "_Duplicated".
-			text += "_Duplicated";
+			effectPath += "_Duplicated";
 		}
-		mEffect = ObjectPool.Spawn(text);
+		mEffect = ObjectPool.Spawn(effectPath);
 		mEffect.transform.SetParent(slotCollection[position - 1].transform);
 		mEffect.transform.ResetToDefaultValue();
 		return mEffect;
