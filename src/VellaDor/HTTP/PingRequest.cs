@@ -1,5 +1,4 @@
 using UnityEngine;
-using VellaDor.Common;
 namespace VellaDor.HTTP
 {
     public class PingRespone : BaseResponse

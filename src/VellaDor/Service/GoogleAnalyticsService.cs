@@ -7,7 +7,6 @@ using VellaDor.Zombie.Common;
 using VellaDor.Zombie.Service;
 using VellaDor.Big;
 using UnityEngine.Purchasing;
-using VellaDor.UI;
 
 namespace VellaDor.Service
 {
