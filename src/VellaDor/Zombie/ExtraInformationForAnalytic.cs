@@ -1,6 +1,5 @@
 using System;
 using IntegratedCommand = strange.extensions.command.impl.Command;
-using VellaDor.Zombie.Services;
 using VellaDor.Zombie.Model;
 using VellaDor.Zombie.Common;
 using strange.extensions.command.impl;

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using DG.Tweening.Core;
-using DG.Tweening.Plugins.Core.PathCore;
 using UnityEngine;
 using VellaDor.Utils;
 using VellaDor.Zombie.Model;

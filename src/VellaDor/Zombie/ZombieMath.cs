@@ -4,7 +4,6 @@ using VellaDor.Database;
 using VellaDor.Database.Google;
 using VellaDor.Big;
 using VellaDor.Zombie.Battle;
-using VellaDor.Zombie.Input;
 using UnityEngine;
 
 namespace VellaDor.Zombie {
