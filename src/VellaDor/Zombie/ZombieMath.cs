@@ -43,8 +43,7 @@ namespace VellaDor.Zombie {
 		public static void Init() {
 			WackyHashCode = new Dictionary<int, string>();
 			for ( int i = 0; i < 31; i++ ) {
-				string str = ((PostFixShortcut)((byte)i)).ToString();
-				WackyHashCode.Add(i, str);
+				WackyHashCode.Add(i, ((PostFixShortcut)i).ToString());
 			}
 		}
 
@@ -244,10 +243,9 @@ namespace VellaDor.Zombie {
 				int numOfIncreaseExponent = totalExponent / 3;
 				int remains = totalExponent % 3;
 				result.prefixValue = float.Parse (arr[0]) * Mathf.Pow (10, remains);
-				result.postfixValue = ((PostFixShortcut)((byte)numOfIncreaseExponent)).ToString ();
+				result.postfixValue = ((PostFixShortcut)numOfIncreaseExponent).ToString ();
 			} else {
-				string[] d = arr[0].Split('.');
-				string s = d[0];
+				string s = arr[0].Split('.')[0];
 				// Four to six integer digits take K: 12345 gives prefix 12.345.
 				if(s.Length >= 4){
 					result.postfixValue = PostFixShortcut.K.ToString();
@@ -345,8 +343,7 @@ namespace VellaDor.Zombie {
         {
             if (realValue >= minToConvert)
             {
-                BigDouble number = new BigDouble(realValue);
-                return number.ConvertToWackyString(2);
+                return new BigDouble(realValue).ConvertToWackyString(2);
             }
 
             // Values under minToConvert keep three significant digits: 12.345 gives "12.3".
