@@ -165,15 +165,15 @@ namespace VellaDor.Zombie
                         bonus = 1f + RoomView.currentRoomView.abilityModel.secondBonus;
                     }
                 }
-// Each survivor adds 2% damage; 10 friends give a factor of 1.2.
-var sumSurvivor = ServiceLocator.Get<IPlayerData> ().Detail.totalFriends;
+                // Each friend adds 2% damage; 10 friends give a factor of 1.2.
+                var totalFriends = ServiceLocator.Get<IPlayerData> ().Detail.totalFriends;
 
                 // Room IDs are 1-based, but the config list is 0-based, hence the minus one.
                 float wdm = ConfigReader.ReadRoomInfoData()[RoomView.currentRoomView.roomModel.Info.ID - 1].Weapondamagemultiplier;
                 // The room multiplier scales with room level as a percentage. Example: damage 14,
                 // wdm 5, room level 2 gives 14 + 14 * 5 * 2 / 100 = 15.4, before the room, passive
-                // and survivor factors.
-                return (double)(damage + (damage * wdm * roomModel.Level/100f)) * roomModel.AtkDmgBonus * bonus * (1f + sumSurvivor * 0.02f);
+                // and friend factors.
+                return (damage + (damage * wdm * roomModel.Level/100f)) * roomModel.AtkDmgBonus * bonus * (1f + totalFriends * 0.02f);
 
             }
             set
@@ -210,7 +210,7 @@ var sumSurvivor = ServiceLocator.Get<IPlayerData> ().Detail.totalFriends;
                 }
                 // Base attack speed does not change with weapon level; only room and passive
                 // bonuses scale it.
-                return (double)(Data.Attackspeed) * roomModel.AtkSpeedBonus * bonus;
+                return Data.Attackspeed * roomModel.AtkSpeedBonus * bonus;
             }
             set
             {
