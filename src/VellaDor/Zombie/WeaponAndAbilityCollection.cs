@@ -119,8 +119,7 @@ namespace VellaDor.Zombie
                 WeaponOrAbilityInfo.AddCards(fbb, listWeapon[i].Cards);
                 WeaponOrAbilityInfo.AddLevel(fbb, listWeapon[i].Level);
                 WeaponOrAbilityInfo.AddRoomIdEquip(fbb, listWeapon[i].roomIdEquip);
-                var elementCollection = WeaponOrAbilityInfo.EndWeaponOrAbilityInfo(fbb);
-                weaponList[i] = elementCollection;
+                weaponList[i] = WeaponOrAbilityInfo.EndWeaponOrAbilityInfo(fbb);
             }
 
             Offset<WeaponOrAbilityInfo>[] abilityActiveList = new Offset<WeaponOrAbilityInfo>[countAbilityActive];
@@ -132,8 +131,7 @@ namespace VellaDor.Zombie
                 WeaponOrAbilityInfo.AddCards(fbb, listAbilityActive[i].Cards);
                 WeaponOrAbilityInfo.AddLevel(fbb, listAbilityActive[i].Level);
                 WeaponOrAbilityInfo.AddRoomIdEquip(fbb, listAbilityActive[i].roomIdEquip);
-                var elementCollection = WeaponOrAbilityInfo.EndWeaponOrAbilityInfo(fbb);
-                abilityActiveList[i] = elementCollection;
+                abilityActiveList[i] = WeaponOrAbilityInfo.EndWeaponOrAbilityInfo(fbb);
             }
 
             Offset<WeaponOrAbilityInfo>[] abilityPassiveList = new Offset<WeaponOrAbilityInfo>[countAbilityPassive];
@@ -145,8 +143,7 @@ namespace VellaDor.Zombie
                 WeaponOrAbilityInfo.AddCards(fbb, listAbilityPassive[i].Cards);
                 WeaponOrAbilityInfo.AddLevel(fbb, listAbilityPassive[i].Level);
                 WeaponOrAbilityInfo.AddRoomIdEquip(fbb, listAbilityPassive[i].roomIdEquip);
-                var elementCollection = WeaponOrAbilityInfo.EndWeaponOrAbilityInfo(fbb);
-                abilityPassiveList[i] = elementCollection;
+                abilityPassiveList[i] = WeaponOrAbilityInfo.EndWeaponOrAbilityInfo(fbb);
             }
 
             // The vectors keep list order; empty lists give empty vectors, not absent ones.
@@ -154,8 +151,7 @@ namespace VellaDor.Zombie
             VectorOffset activeAbilityVec = WeaponNAbilitySaveData.CreateActiveAbilityVector(fbb, abilityActiveList);
             VectorOffset passiveAbilityVec = WeaponNAbilitySaveData.CreatePassiveAbilityVector(fbb, abilityPassiveList);
 
-            var root = WeaponNAbilitySaveData.CreateWeaponNAbilitySaveData(fbb, weaponVec, activeAbilityVec, passiveAbilityVec);
-            return root;
+            return WeaponNAbilitySaveData.CreateWeaponNAbilitySaveData(fbb, weaponVec, activeAbilityVec, passiveAbilityVec);
         }
 
         /// <summary>
