@@ -17,8 +17,7 @@ namespace VellaDor.Zombie
 
         public override void OnRegister()
         {
-            IZombie zom = view;
-            zom.zombieDieSignal.AddListener(OnZombieDie);
+            view.zombieDieSignal.AddListener(OnZombieDie);
             view.flyPigItem.OnClick += () => { this.OnClick(); };
         }
 

@@ -31,14 +31,12 @@ namespace VellaDor.Zombie
 
         public override void OnRegister()
         {
-            IZombie zom = view;
-
             #region Event
             dispatcher.AddListener(GameEvent.RoomUIAddFriendState, this.disableKillZombie);
             dispatcher.AddListener(GameEvent.RoomUINormalState, this.enableKillZombie);
             dispatcher.AddListener(GameEvent.RoomUILevelUpState, this.disableKillZombie);
             #endregion Event
-            zom.zombieDieSignal.AddListener(OnZombieDie);
+            view.zombieDieSignal.AddListener(OnZombieDie);
 
             isDestroy = false;
 
@@ -64,8 +62,7 @@ namespace VellaDor.Zombie
         {
             if (!this.isDestroy)
             {
-                IZombie zom = view;
-                zom.obj.SetActive(false);
+                view.obj.SetActive(false);
                 view.isStopped = true;
             }
         }
@@ -74,8 +71,7 @@ namespace VellaDor.Zombie
         {
             if (!this.isDestroy)
             {
-                IZombie zom = view;
-                zom.obj.SetActive(true);
+                view.obj.SetActive(true);
                 view.isStopped = false;
             }
         }

@@ -15,8 +15,7 @@ namespace VellaDor.Zombie
 
         public override void OnRegister()
         {
-            IZombie zom = view;
-            zom.zombieDieSignal.AddListener(view.Destroy);
+            view.zombieDieSignal.AddListener(view.Destroy);
             view.walkerItem.OnClick += () => { tapSignal.Dispatch(view); };
         }
     }
