@@ -1,4 +1,5 @@
 using UnityEngine;
+using VellaDor.Zombie.Controller;
 
 namespace VellaDor.Zombie.Model
 {
@@ -49,13 +50,13 @@ namespace VellaDor.Zombie.Model
 
   /// <summary>
   /// Returns the saved flags when the key exists, otherwise a fresh instance with every button
-  /// locked. Load and Save must keep using the same key string.
+  /// locked.
   /// </summary>
   public static ButtonEnableData Load()
    {
-      if (SaveGame.Instance.Exists("data.alley?tag=BTN_EN"))
+      if (SaveGame.Instance.Exists(SaveGameKeyManager.BUTTON_ENABLE))
       {
-        return SaveGame.Instance.Load<ButtonEnableData> ("data.alley?tag=BTN_EN");
+        return SaveGame.Instance.Load<ButtonEnableData> (SaveGameKeyManager.BUTTON_ENABLE);
       }
       else
       {
@@ -65,7 +66,7 @@ namespace VellaDor.Zombie.Model
   }
   public void Save()
   {
-      SaveGame.Instance.Save<ButtonEnableData> (this, "data.alley?tag=BTN_EN");
+      SaveGame.Instance.Save<ButtonEnableData> (this, SaveGameKeyManager.BUTTON_ENABLE);
   }
 }
 }
