@@ -26,7 +26,6 @@ namespace VellaDor.Zombie.Battle
 			// The time controller is fetched here, so Update must not run its speed check before
 			// StartMove.
 			timeController = ServiceLocator.Get<IBattleTimeController>();
-			currentBattleSpeed = currentBattleSpeed;
 
 			// The base speed is set before StartMove so the path starts with it. ChangeSpeed then
 			// applies the battle multiplier.
