@@ -90,7 +90,6 @@ namespace VellaDor.Zombie.Battle
             {
                 lastPos = transform.position;
                 this.gravity = gravity;
-                lastPos = transform.position;
                 AddImpulse(v0_0);
             }
         }
