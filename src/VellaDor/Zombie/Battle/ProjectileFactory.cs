@@ -14,16 +14,14 @@ namespace VellaDor.Zombie.Battle
         /// BaseProjectile returns null.
         /// </summary>
         public static BaseProjectile CreateProjectTile(string name, Transform parent,Vector3 position){
-			var obj = ObjectPool.Spawn(BattlePrefabName.PROJECTILE_FOLDER + name, parent, position);
-			return obj.GetComponent<BaseProjectile>();
+			return ObjectPool.Spawn(BattlePrefabName.PROJECTILE_FOLDER + name, parent, position).GetComponent<BaseProjectile>();
         }
 
 		/// <summary>
 		/// This overload takes the prefab object directly instead of a name.
 		/// </summary>
-		public static BaseProjectile CreateProjectTile(GameObject name, Transform parent,Vector3 position){
-            var obj = ObjectPool.Spawn(name, parent, position);
-			return obj.GetComponent<BaseProjectile>();
+		public static BaseProjectile CreateProjectTile(GameObject prefab, Transform parent,Vector3 position){
+			return ObjectPool.Spawn(prefab, parent, position).GetComponent<BaseProjectile>();
 		}
         
     }
