@@ -43,7 +43,7 @@ namespace VellaDor.Zombie.Battle
             FireObject.transform.eulerAngles = new Vector3(0, 0, angle);
         }
 
-        public override void Fly(float deltalTime)
+        public override void Fly(float deltaTime)
         {
 
         }

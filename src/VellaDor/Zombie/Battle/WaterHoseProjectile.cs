@@ -51,7 +51,7 @@ namespace VellaDor.Zombie.Battle
 
         }
 
-        public override void Fly(float deltalTime)
+        public override void Fly(float deltaTime)
         {
         }
 
