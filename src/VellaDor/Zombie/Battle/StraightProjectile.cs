@@ -17,7 +17,7 @@ namespace VellaDor.Zombie.Battle
             Vector3 v0_0;
             float gravity;
             Vector3[] results = new Vector3[2];
-            var dir = target.currentSpeed;
+            var targetSpeed = target.currentSpeed;
  
             if (weapon != null)
             {
@@ -33,7 +33,7 @@ namespace VellaDor.Zombie.Battle
 
             int numberResults;
 
-            numberResults = fts.solve_ballistic_arc(transform.position, speed * 2.5f, targetPosition, target.movementDirection * dir, 9.8f,
+            numberResults = fts.solve_ballistic_arc(transform.position, speed * 2.5f, targetPosition, target.movementDirection * targetSpeed, 9.8f,
                                                    out results[0], out results[1]);
 
             // This is cleared before the solve, so a failed solve leaves no impulse. Motion then
