@@ -14,8 +14,6 @@ namespace VellaDor.Zombie.Battle
    
         public override void ReCalulateCurve()
         {
-            Vector3 v0_0;
-            float gravity;
             Vector3[] results = new Vector3[2];
             var targetSpeed = target.currentSpeed;
  
