@@ -164,7 +164,7 @@ namespace VellaDor.Zombie.Battle {
 			if (_TotalWave != 0 ) return _TotalWave; 
 
 			BattleWave BattleWaveConfig = Resources.Load<BattleWave>(BattlePrefabName.WAVE_CONFIG_DATA);
-			_TotalWave = (Int32) BattleWaveConfig.dataArray.Length;
+			_TotalWave = BattleWaveConfig.dataArray.Length;
 			return _TotalWave; 
 		}
 
@@ -217,9 +217,9 @@ namespace VellaDor.Zombie.Battle {
 								// The offset from 'A' gives the type. Offsets below 32 are
 								// uppercase (boss), and lowercase letters are 32 higher, so 'C'
 								// gives boss type 2 and 'c' gives normal type 2.
-								int _upperToLower = (int)subwaveConfigString [i] [0] - (int)'A';
+								int _upperToLower = subwaveConfigString [i] [0] - 'A';
 								item.IsBoss =(_upperToLower < 32) ? true : false ;
-								item.ZombieName = (ZombieCodeName) ((_upperToLower < 32) ?  (Int32) _upperToLower : (Int32)( _upperToLower - 32) );
+								item.ZombieName = (ZombieCodeName) ((_upperToLower < 32) ? _upperToLower : _upperToLower - 32);
 								subWave.SubWaveElementCollection.Add(item);
 							}
 						}
