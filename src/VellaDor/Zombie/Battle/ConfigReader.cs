@@ -218,7 +218,7 @@ namespace VellaDor.Zombie.Battle {
 								// uppercase (boss), and lowercase letters are 32 higher, so 'C'
 								// gives boss type 2 and 'c' gives normal type 2.
 								int _upperToLower = subwaveConfigString [i] [0] - 'A';
-								item.IsBoss =(_upperToLower < 32) ? true : false ;
+								item.IsBoss = _upperToLower < 32;
 								item.ZombieName = (ZombieCodeName) ((_upperToLower < 32) ? _upperToLower : _upperToLower - 32);
 								subWave.SubWaveElementCollection.Add(item);
 							}
