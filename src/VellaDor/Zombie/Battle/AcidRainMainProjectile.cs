@@ -61,10 +61,9 @@ namespace VellaDor.Zombie.Battle
                         {
                             if (battleController.ZombieCollection[i].transform.position.x > transform.position.x - 3.5f)
                             {
-                                var randomValue = Random.value;
                                 // The critical roll uses the weapon's current rate, not the
                                 // criticalRate stored at fire time.
-                                if (randomValue < weapon.Properties.CriticalRate)
+                                if (Random.value < weapon.Properties.CriticalRate)
                                 {
                                     battleController.ZombieCollection[i].TakeDamage(weapon, damage * BattleConstant.CRITICAL_DAMAGE_FACTOR, true);
                                 }

@@ -120,8 +120,7 @@ namespace VellaDor.Zombie.Battle
 
                   
                 }
-                var randomValue = Random.value;
-                if (randomValue < criticalRate)
+                if (Random.value < criticalRate)
                 {
                     target.TakeDamage(weapon, damage * BattleConstant.CRITICAL_DAMAGE_FACTOR, true);
                 }

@@ -66,8 +66,7 @@ namespace VellaDor.Zombie.Battle
                     }
                 }
 
-                var randomValue = Random.value;
-                if (randomValue < weapon.Properties.CriticalRate)
+                if (Random.value < weapon.Properties.CriticalRate)
                 {
                     target.TakeDamage(weapon, damage * BattleConstant.CRITICAL_DAMAGE_FACTOR, true);
                 }
