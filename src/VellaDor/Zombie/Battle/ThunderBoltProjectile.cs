@@ -40,7 +40,7 @@ namespace VellaDor.Zombie.Battle
             transform.eulerAngles = new Vector3(0, 0, angle);
         }
 
-        public override void Fly(float deltalTime)
+        public override void Fly(float deltaTime)
         {
 
         }
@@ -66,8 +66,7 @@ namespace VellaDor.Zombie.Battle
                     }
                 }
 
-                var randomValue = Random.value;
-                if (randomValue < weapon.Properties.CriticalRate)
+                if (Random.value < weapon.Properties.CriticalRate)
                 {
                     target.TakeDamage(weapon, damage * BattleConstant.CRITICAL_DAMAGE_FACTOR, true);
                 }

@@ -51,7 +51,7 @@ namespace VellaDor.Zombie.Battle
 
         }
 
-        public override void Fly(float deltalTime)
+        public override void Fly(float deltaTime)
         {
         }
 
@@ -75,8 +75,7 @@ namespace VellaDor.Zombie.Battle
                         }
                     }
                 }
-                var randomValue = Random.value;
-                if (randomValue < weapon.Properties.CriticalRate)
+                if (Random.value < weapon.Properties.CriticalRate)
                 {
                     target.TakeDamage(weapon, damage * BattleConstant.CRITICAL_DAMAGE_FACTOR, true);
                 }
