@@ -220,7 +220,7 @@ namespace VellaDor.Zombie.Service
 
         void OnUnlockRoomSucceed (RoomMediator roomMediator, IRoomData roomData)
         {
-            if (roomData.Info.ID == 15)
+            if (roomData.Info.ID == AchievementValue.MAX_ROOM)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_FBERO");
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_ONEPERCENTER");
@@ -229,23 +229,23 @@ namespace VellaDor.Zombie.Service
 
         void OnPlayerLevelUp ()
         {
-            if (playerData.Detail.level >= 10)
+            if (playerData.Detail.level >= AchievementValue.REACHING_LEVEL_1)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_LV10");
             }
-            if (playerData.Detail.level >= 25)
+            if (playerData.Detail.level >= AchievementValue.REACHING_LEVEL_2)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_LV25");
             }
-            if (playerData.Detail.level >= 50)
+            if (playerData.Detail.level >= AchievementValue.REACHING_LEVEL_3)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_LV50");
             }
-            if (playerData.Detail.level >= 80)
+            if (playerData.Detail.level >= AchievementValue.REACHING_LEVEL_4)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_LV80");
             }
-            if (playerData.Detail.level >= 99)
+            if (playerData.Detail.level >= AchievementValue.REACHING_LEVEL_5)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_MAXLV");
             }
@@ -253,7 +253,7 @@ namespace VellaDor.Zombie.Service
 
         void OnFogAwayActive (bool started, int time)
         {
-            if (playerData.OtherInfo.TotalYoloBoostUsed >= 100)
+            if (playerData.OtherInfo.TotalYoloBoostUsed >= AchievementValue.TOTAL_YOLO_BOOST_USED)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_RADIO_GO_BOOM");
             }
@@ -261,11 +261,11 @@ namespace VellaDor.Zombie.Service
 
         void OnWatchAds ()
         {
-            if (playerData.OtherInfo.WatchingAdsTimes >= 100)
+            if (playerData.OtherInfo.WatchingAdsTimes >= AchievementValue.WATCHING_ADS_TIMES_1)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_ON_THE_RADIO");
             }
-            if (playerData.OtherInfo.WatchingAdsTimes >= 500)
+            if (playerData.OtherInfo.WatchingAdsTimes >= AchievementValue.WATCHING_ADS_TIMES_2)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_RADIO_DJ");
             }
@@ -273,11 +273,11 @@ namespace VellaDor.Zombie.Service
 
         void OnAddFriendFinished ()
         {
-            if (playerData.OtherInfo.TotalInvitedFriends >= 10)
+            if (playerData.OtherInfo.TotalInvitedFriends >= AchievementValue.TOTAL_INVITED_FRIENDS_1)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_ROAD_DOG");
             }
-            if (playerData.OtherInfo.TotalInvitedFriends >= 25)
+            if (playerData.OtherInfo.TotalInvitedFriends >= AchievementValue.TOTAL_INVITED_FRIENDS_2)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_ROAD_DOGPRO");
             }
@@ -285,11 +285,11 @@ namespace VellaDor.Zombie.Service
 
         void OnKillZombie ()
         {
-            if (playerData.OtherInfo.LifeTimeZombiesKilled >= 500)
+            if (playerData.OtherInfo.LifeTimeZombiesKilled >= AchievementValue.LIFE_TIME_ZOMBIES_KILLED_1)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_ZOMBIE_IN_YOUR_ZONE");
             }
-            if (playerData.OtherInfo.LifeTimeZombiesKilled >= 3000)
+            if (playerData.OtherInfo.LifeTimeZombiesKilled >= AchievementValue.LIFE_TIME_ZOMBIES_KILLED_2)
             {
                 gamePlaySocialService.UnlockAchievement ("YOUR_ACHIEVEMENT_ID_SEEING_STARS");
             }
