@@ -34,7 +34,7 @@ namespace VellaDor.Zombie.Controller
             }
             else
             {
-                ZombieGameConstant.CoffeTimeProfitBonus = 2f;
+                ZombieGameConstant.CoffeTimeProfitBonus = ZombieGameConstant.DefaultCoffeeTimeProfiBonus;
             }
             // A boost saved while it ran is applied again to the rooms loaded without it, for the
             // time it had left; a new one starts its full time.

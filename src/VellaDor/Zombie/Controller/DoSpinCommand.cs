@@ -36,8 +36,7 @@ namespace VellaDor.Zombie.Controller
                     PlusSurvivor((BigDouble)(50 + Math.Ceiling(BigDouble.ToDouble(playerData.Detail.survivor) * 0.02f)));
                     break;
                 case LuckyRewardType.FogAway:
-                    // One hour in seconds.
-                    PlusFogAway(1*60*60);
+                    PlusFogAway(ZombieGameConstant.FogAwayOneHour);
                     break;
                 case LuckyRewardType.ThreeDiamonds:
                     PlusDiamonds(3);
