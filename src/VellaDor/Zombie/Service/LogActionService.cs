@@ -1,5 +1,4 @@
 using VellaDor.Zombie.Common;
-using VellaDor.Zombie.Event;
 using VellaDor.Zombie.Model;
 using VellaDor.Zombie.Service.Server;
 using VellaDor.Utils;
