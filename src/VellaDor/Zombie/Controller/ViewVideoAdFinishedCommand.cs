@@ -41,9 +41,6 @@ namespace VellaDor.Zombie.Controller
 		public IPlayerData playerData { get; set; }
 
 		[Inject]
-		public IPlayerData playeData { get; set; }
-
-		[Inject]
 		public ToolboxBonusSignal toolBoxBonusSignal { get; set; }
 
 		[Inject]
@@ -53,7 +50,7 @@ namespace VellaDor.Zombie.Controller
 		{
 			// Each finished video tries a toolbox at 50 percent, whatever the zone.
 			toolBoxBonusSignal.Dispatch(I2.Loc.ScriptLocalization.Get("TID_TOOLBOXRW_4"), 50);
-			playeData.OtherInfo.WatchingAdsTimes++;
+			playerData.OtherInfo.WatchingAdsTimes++;
 			// Zones not listed get only the toolbox roll and the watch count.
 			switch (adProvider.currentZonePlay)
 			{
