@@ -20,7 +20,7 @@ namespace VellaDor.Zombie.Controller
         public IEventDispatcher dispatcher { get; set; }
 
         [Inject]
-        public BigDouble nextValue { get; set; }
+        public BigDouble amount { get; set; }
 
         [Inject]
         public IPlayerData playerModel { get; set; }
@@ -36,7 +36,7 @@ namespace VellaDor.Zombie.Controller
         {
             // Zero goes to the spend branch, so it still spawns the spend effect while adding
             // nothing.
-            if (nextValue > 0)
+            if (amount > 0)
             {
                 // On a gain, previousSurvivor keeps the old count. On a spend it is set to the new
                 // count after the change.
@@ -45,21 +45,21 @@ namespace VellaDor.Zombie.Controller
                 {
                     // The totals are plain doubles parsed from the BigDouble text. If parsing
                     // throws, the total stays unchanged and the survivor change still applies.
-                    playerModel.OtherInfo.TotalSurvivorSinceGameStarted += double.Parse(nextValue.ToString());
+                    playerModel.OtherInfo.TotalSurvivorSinceGameStarted += double.Parse(amount.ToString());
                 }
                 catch (System.Exception)
                 {
                 }
-                playerModel.Detail.survivor += nextValue;                
+                playerModel.Detail.survivor += amount;                
             }
             else
             {
                 routineRunner.StartCoroutine(SpawnEffect(ObjectPool.Spawn(ResourceConfig.FXSpendSurvivor)));
-                playerModel.Detail.survivor += nextValue;
+                playerModel.Detail.survivor += amount;
                 try
                 {
-                    // nextValue is negative here, so subtracting it grows the used total.
-                    playerModel.OtherInfo.TotalSurvivorUsed -= double.Parse(nextValue.ToString());
+                    // amount is negative here, so subtracting it grows the used total.
+                    playerModel.OtherInfo.TotalSurvivorUsed -= double.Parse(amount.ToString());
                 }
                 catch (System.Exception)
                 {

@@ -12,7 +12,7 @@ namespace VellaDor.Zombie.Controller
         public IPlayerData playerData { get; set; }
 
         [Inject]
-        public RoomViewModelCollection roomView { get; set; }
+        public RoomViewModelCollection roomViewModels { get; set; }
 
         /// <summary>
         /// Logs the player data and only the first room model as indented JSON. Nothing is saved.
@@ -20,7 +20,7 @@ namespace VellaDor.Zombie.Controller
         public override void Execute()
         {
             Debugger.Log.Invoke(JsonConvert.SerializeObject(playerData, Formatting.Indented));
-            Debugger.Log.Invoke(JsonConvert.SerializeObject(roomView[0].model, Formatting.Indented));
+            Debugger.Log.Invoke(JsonConvert.SerializeObject(roomViewModels[0].model, Formatting.Indented));
            
         }
     }
