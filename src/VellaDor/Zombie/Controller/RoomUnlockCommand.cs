@@ -14,7 +14,7 @@ namespace VellaDor.Zombie.Controller
 		// If not able to unlock room give message
 
 		[Inject]
-		public UI.RoomMediator roomView { get; set; }
+		public UI.RoomMediator roomMediator { get; set; }
 
 		[Inject]
 		public IRoomData roomModel { get; set; }
@@ -50,7 +50,7 @@ namespace VellaDor.Zombie.Controller
 		{
 			// The room can be unlocked once it is not a first-time unlock, the player holds enough
 			// blueprints, or the room allows building with blueprints; gas is checked after that.
-			if (roomView.roomModel.IsFirstTimeUnlocked == false || roomModel.UnlockCondition.BlueprintNumber <= roomModel.BluePrint.TotalBluePrint || roomModel.IsAbleToBuildWithBluePrint)
+			if (roomMediator.roomModel.IsFirstTimeUnlocked == false || roomModel.UnlockCondition.BlueprintNumber <= roomModel.BluePrint.TotalBluePrint || roomModel.IsAbleToBuildWithBluePrint)
 			{
 				if (playerModel.Detail.gas >= roomModel.UnlockCondition.Price)
 				{
@@ -65,45 +65,45 @@ namespace VellaDor.Zombie.Controller
                     {
                         playerModel.Detail.totalRoomUnderTenUnlocked++;
                     }
-                    playerModel.Detail.roomIDUlockedCollection.Add(roomView.roomModel.Info.ID);
+                    playerModel.Detail.roomIDUlockedCollection.Add(roomMediator.roomModel.Info.ID);
                     // maxTotalRoomUnlock only grows, so it keeps the highest count ever reached.
                     playerModel.Detail.maxTotalRoomUnlock = Mathf.Max(playerModel.Detail.maxTotalRoomUnlock, playerModel.Detail.totalRoomIDUnlocked);
 
                     routine.StartCoroutine(EndBuildRoomSoundSFX());
 					// Blueprints are spent only on the first unlock of rooms with ID 10 or higher;
 					// the flag keeps a later unlock from resetting them again.
-					if (roomView.roomModel.Info.ID >= 10 && roomView.roomModel.IsFirstTimeUnlocked)
+					if (roomMediator.roomModel.Info.ID >= 10 && roomMediator.roomModel.IsFirstTimeUnlocked)
 					{
 						roomModel.BluePrint.Reset();
-						roomView.roomModel.IsFirstTimeUnlocked = false;
+						roomMediator.roomModel.IsFirstTimeUnlocked = false;
 					}
 					dispatcher.Dispatch(GameEvent.UnlockRoomSuccess);
 
-                    IWeaponAndAbility weapon = weaponAndAbilityData.FindByName(roomView.roomModel.WeaponName);
-                    IWeaponAndAbility lastWeapon = weaponAndAbilityData.FindByName(roomView.roomModel.LastWeaponName);
-                    IWeaponAndAbility ability = weaponAndAbilityData.FindByName(roomView.roomModel.AbilityName);
-                    IWeaponAndAbility lastAbility = weaponAndAbilityData.FindByName(roomView.roomModel.LastAbilityName);
+                    IWeaponAndAbility weapon = weaponAndAbilityData.FindByName(roomMediator.roomModel.WeaponName);
+                    IWeaponAndAbility lastWeapon = weaponAndAbilityData.FindByName(roomMediator.roomModel.LastWeaponName);
+                    IWeaponAndAbility ability = weaponAndAbilityData.FindByName(roomMediator.roomModel.AbilityName);
+                    IWeaponAndAbility lastAbility = weaponAndAbilityData.FindByName(roomMediator.roomModel.LastAbilityName);
 
                     // Set before the equip dispatches so handlers can find the room view being
                     // unlocked.
-                    UI.RoomView.currentRoomView = roomView.view;
+                    UI.RoomView.currentRoomView = roomMediator.view;
 					// A weapon from before is equipped again only when the slot is empty and that
 					// weapon is not equipped in another room (roomIdEquip 0).
 					if (weapon == null && lastWeapon != null && lastWeapon.roomIdEquip == 0)
 					{
-						equipWeaponAndAbilitySignal.Dispatch(lastWeapon.Name, roomView.roomModel.ID);
+						equipWeaponAndAbilitySignal.Dispatch(lastWeapon.Name, roomMediator.roomModel.ID);
 					}
 
 					if (ability == null && lastAbility != null && lastAbility.roomIdEquip == 0)
 					{
-						equipWeaponAndAbilitySignal.Dispatch(lastAbility.Name, roomView.roomModel.ID);
+						equipWeaponAndAbilitySignal.Dispatch(lastAbility.Name, roomMediator.roomModel.ID);
 					}
 					// The remembered names and bonuses are cleared after use; 1 is the neutral
 					// multiplier.
-					roomView.roomModel.LastWeaponName = "empty";
-					roomView.roomModel.LastAbilityName = "empty";
-					roomView.roomModel.AtkDmgBonus = 1;
-					roomView.roomModel.AtkSpeedBonus = 1;
+					roomMediator.roomModel.LastWeaponName = "empty";
+					roomMediator.roomModel.LastAbilityName = "empty";
+					roomMediator.roomModel.AtkDmgBonus = 1;
+					roomMediator.roomModel.AtkSpeedBonus = 1;
 					return;
 				}
 			}
@@ -130,7 +130,7 @@ namespace VellaDor.Zombie.Controller
             {
                 effectManager.roomUnlockFX.SetActive(false);
             }
-            effectManager.roomUnlockFX = ObjectPool.Spawn(ResourceConfig.FXRoomBuilding, this.roomView.transform);
+            effectManager.roomUnlockFX = ObjectPool.Spawn(ResourceConfig.FXRoomBuilding, this.roomMediator.transform);
             effectManager.roomUnlockFX.transform.localPosition = Vector3.zero;
             GameObject unlockFX = effectManager.roomUnlockFX;
 			roomModel.IsUnlocked = true;
@@ -145,8 +145,8 @@ namespace VellaDor.Zombie.Controller
 				roomModel.RoomRevenue *= ZombieGameConstant.CoffeTimeProfitBonus;
 				roomModel.TotalLoadingTime *= (1f / ZombieGameConstant.CoffeTimeProfitBonus);
 			}
-			roomView.InitEventWhenUnlockRoomSuccess();
-			roomUnlockSuccessSignal.Dispatch(roomView,roomModel);
+			roomMediator.InitEventWhenUnlockRoomSuccess();
+			roomUnlockSuccessSignal.Dispatch(roomMediator,roomModel);
             // This unlock's own effect is recycled after 4 seconds, even if another unlock
             // replaced roomUnlockFX meanwhile.
             yield return new WaitForSeconds(4);

@@ -6,7 +6,7 @@ namespace VellaDor.Zombie.Controller
 	public class RoomUnlockSuccessComand : Command
 	{
 		[Inject]
-		public UI.RoomMediator view { get; set; }
+		public UI.RoomMediator roomMediator { get; set; }
 
 		[Inject]
 		public IRoomData model { get; set; }

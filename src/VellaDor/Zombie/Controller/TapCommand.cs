@@ -16,7 +16,7 @@ namespace VellaDor.Zombie.Controller
 	public class TapCommand : Command
 	{
 		[Inject]
-		public RoomMediator view { get; set; }
+		public RoomMediator roomMediator { get; set; }
 
 		[Inject]
 		public IRoomData roomModel { get; set; }
@@ -95,11 +95,11 @@ namespace VellaDor.Zombie.Controller
 			if (production > 0)
 			{
                 GameObject gasEffect = ObjectPool.Spawn(ResourceConfig.GasEffect);
-				Vector3 screenPos = UnityEngine.Camera.main.ScreenToWorldPoint(view.view.roomUI.Touch.position);
+				Vector3 screenPos = UnityEngine.Camera.main.ScreenToWorldPoint(roomMediator.view.roomUI.Touch.position);
 				// The z offset of 10 puts the effect in front of the camera after
 				// ScreenToWorldPoint.
 				gasEffect.transform.position = screenPos + new Vector3(0f, 3f, 10f);
-				gasEffect.transform.SetParent(view.transform);
+				gasEffect.transform.SetParent(roomMediator.transform);
 				GasEffect gasEffectComponent = gasEffect.GetComponent<GasEffect>();
 				gasEffectComponent.SetIcon(IconName.Gas);
 				gasEffectComponent.SetText(ZombieMath.ConvertToWackyString(production, 2));
