@@ -46,21 +46,21 @@ namespace VellaDor.Zombie.Controller
                 // 5 overflow, and a Rare pays 5 × 40 = 200 diamonds.
                 var overflow = item.Cards + quantity - maxcard;
                 item.Cards = maxcard;
-                var count = 0;
-                // Rarities not listed keep count 0, so their overflow is dropped with no diamonds.
+                var diamondsPerCard = 0;
+                // Rarities not listed keep it at 0, so their overflow is dropped with no diamonds.
                 switch (item.rarityType)
                 {
                     case RarityType.Common:
-                        count = 10;
+                        diamondsPerCard = 10;
                         break;
                     case RarityType.Rare:
-                        count = 40;
+                        diamondsPerCard = 40;
                         break;
                     case RarityType.Legendary:
-                        count = 450;
+                        diamondsPerCard = 450;
                         break;
                 }
-                changeDiamondSignal.Dispatch((BigDouble)(count * overflow));
+                changeDiamondSignal.Dispatch((BigDouble)(diamondsPerCard * overflow));
             }
             dispatcher.Dispatch(GameEvent.OnCardQuantityChange, name);
         }

@@ -187,8 +187,8 @@ namespace VellaDor.Zombie.Service
             {
                 int countingRange = logActionCollection.Count > 10 ? 10 : logActionCollection.Count;
                 List<LogActionData> logActionDataNeed = logActionCollection.GetRange(0, countingRange);
-                LogActionRequest logTransaction = new LogActionRequest(JsonConvert.SerializeObject(logActionDataNeed));
-                logTransaction.Send();
+                LogActionRequest request = new LogActionRequest(JsonConvert.SerializeObject(logActionDataNeed));
+                request.Send();
                 logActionCollection.RemoveRange(0, countingRange);
             }
         }
