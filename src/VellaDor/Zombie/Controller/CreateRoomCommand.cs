@@ -39,7 +39,6 @@ namespace VellaDor.Zombie.Controller
         {
             var container = GameObject.FindObjectOfType<RoomHUDView>();
             RoomPoolManager roomPoolManager = ServiceLocator.Get<RoomPoolManager>();
-            int roomCount = roomViewModelList.Count;
             UnityEngine.Object template = Resources.Load(ResourceConfig.RoomTemplate);
             try
             {
