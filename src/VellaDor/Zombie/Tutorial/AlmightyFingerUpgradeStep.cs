@@ -48,10 +48,10 @@ namespace VellaDor.Zombie.Tutorial
 		IEnumerator AlmightyFingerDelay()
 		{
 			// Waits 20 seconds after the step starts, then holds until the game is back in the
-			// Running state so the story is not shown over a pause or popup.
+			// Normal state so the story is not shown over a pause or popup.
 			yield return new WaitForSeconds(20);
 
-			while(ServiceLocator.Get<GameGlobalState>().currentState != GameStates.Running)
+			while(ServiceLocator.Get<GameGlobalState>().currentState != GameState.Normal)
 			{
 				yield return null;
 			}

@@ -75,7 +75,7 @@ namespace VellaDor.Zombie.Tutorial
 		{
 			yield return new WaitForSeconds(15);
 
-			while(ServiceLocator.Get<GameGlobalState>().currentState != GameStates.Running)
+			while(ServiceLocator.Get<GameGlobalState>().currentState != GameState.Normal)
 			{
 				yield return null;
 			}

@@ -42,7 +42,7 @@ namespace VellaDor.Zombie.Tutorial
 			yield return new WaitForSeconds(1f);
 			// Waits until the game is idle and the earlier tutorial reports done, so the story
 			// does not overlap another flow.
-			while( ServiceLocator.Get<GameGlobalState>().currentState != GameGlobalState.State.IDLE || !ServiceLocator.Get<TutorialController>().IsDone )
+			while( ServiceLocator.Get<GameGlobalState>().currentState != GameState.Normal || !ServiceLocator.Get<TutorialController>().IsDone )
 			{
 				yield return null;
 			}
@@ -105,7 +105,7 @@ namespace VellaDor.Zombie.Tutorial
 		private IEnumerator WaitToNormalState()
 		{
 			// The follow-up story is held back until the game returns to idle after the battle.
-			while( ServiceLocator.Get<GameGlobalState>().currentState != GameGlobalState.State.IDLE)
+			while( ServiceLocator.Get<GameGlobalState>().currentState != GameState.Normal)
 			{
 				yield return null;
 			}

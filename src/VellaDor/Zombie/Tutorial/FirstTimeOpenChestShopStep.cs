@@ -50,7 +50,7 @@ namespace VellaDor.Zombie.Tutorial
 		private IEnumerator GetFirstToolBoxDelay()
 		{
 			yield return new WaitForSeconds(1f);
-			while( ServiceLocator.Get<GameGlobalState>().currentState != GameGlobalState.State.IDLE)
+			while( ServiceLocator.Get<GameGlobalState>().currentState != GameState.Normal)
 			{
 				yield return null;
 			}

@@ -29,10 +29,10 @@ namespace VellaDor.Zombie.Tutorial
 
 		IEnumerator KillZombieDelay()
 		{
-			// Fixed 15 second wait, then keep polling each frame until the game is in Gameplay
+			// Fixed 15 second wait, then keep polling each frame until the game is in Normal
 			// state, so the story never opens over another state.
 			yield return new WaitForSeconds(15.0f);
-			while(ServiceLocator.Get<GameGlobalState>().currentState != GameState.Gameplay)
+			while(ServiceLocator.Get<GameGlobalState>().currentState != GameState.Normal)
 			{
 				yield return null;
 			}

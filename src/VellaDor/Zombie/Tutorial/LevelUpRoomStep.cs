@@ -12,7 +12,7 @@ namespace VellaDor.Zombie.Tutorial
 {
 	/// <summary>
 	/// Tutorial step for levelling up rooms: highlights the bottom level-up button, then the
-	/// level-up buttons of the first two rooms, and finishes when the game leaves Gameplay state.
+	/// level-up buttons of the first two rooms, and finishes when the game leaves Normal state.
 	/// </summary>
 	public class LevelUpRoomStep : ITutorialStep
 	{
@@ -127,10 +127,10 @@ namespace VellaDor.Zombie.Tutorial
 		void OnChangeGameState(IEvent payLoad)
 		{
 			// The event payload holds the state being left, so the step finishes when the game
-			// leaves Gameplay.
+			// leaves Normal.
 			GameState oldState = (GameState)payLoad.data;
 
-			if (oldState == GameState.Gameplay)
+			if (oldState == GameState.Normal)
 			{
 				ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.ChangeGameState, OnChangeGameState);
 				ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.UpdateGas, OnChangeGas);

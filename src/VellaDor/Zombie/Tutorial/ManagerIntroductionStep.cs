@@ -26,7 +26,7 @@ namespace VellaDor.Zombie.Tutorial
 		IEnumerator StartRoutine()
 		{
 			// Polled every frame so the story never overlaps a popup or another game state.
-			while(ServiceLocator.Get<GameGlobalState>().currentState != GameState.Gameplay ||
+			while(ServiceLocator.Get<GameGlobalState>().currentState != GameState.Normal ||
 			      ServiceLocator.Get<PopupController>().currentPopup != null)
 			{
 				yield return null;				

@@ -47,7 +47,7 @@ namespace VellaDor.Zombie.Tutorial
 			// Waits 6 seconds, then until gameplay is active and no popup is open, before showing
 			// the story.
 			yield return new WaitForSeconds(6.0f);
-			while(ServiceLocator.Get<GameGlobalState>().currentState != GameState.Gameplay ||
+			while(ServiceLocator.Get<GameGlobalState>().currentState != GameState.Normal ||
 			      ServiceLocator.Get<PopupController>().currentPopup != null)
 			{
 				yield return null;				

@@ -47,7 +47,7 @@ namespace VellaDor.Zombie.Tutorial
             // The 15 s wait is followed by polling each frame, so the story never opens over a
             // non-gameplay screen.
             yield return new WaitForSeconds(15f);
-            while (ServiceLocator.Get<GameGlobalState>().currentState!=PresentationState.Gameplay)
+            while (ServiceLocator.Get<GameGlobalState>().currentState!=GameState.Normal)
             {
                 yield return null;
             }
