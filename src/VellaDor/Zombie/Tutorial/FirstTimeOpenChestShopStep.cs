@@ -83,7 +83,7 @@ namespace VellaDor.Zombie.Tutorial
 			// Only a common chest counts; other chest types keep the listener attached.
 			if (chestRewardData.chestType != ChestType.COMMON_CHEST)
 				return;
-			ServiceLocator.Get<SignalManager>().playerData.Tutorial.FirstTimeOpenChestState = 1;
+			ServiceLocator.Get<SignalManager>().playerData.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.EquipWeapon;
 			ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.OnOpenChest,OnOpenChest);
 		}
 		private void OnInGamePopupClose()

@@ -70,19 +70,19 @@ namespace VellaDor.Zombie.Tutorial
             }
             switch(playerdata.Tutorial.FirstTimeOpenChestState)
             {
-                case 0:
+                case (int)FirstTimeOpenChestState.OpenChestShop:
                     GetFirstTimeOpenChestShopDelay();
                     break;
-                case 1:
+                case (int)FirstTimeOpenChestState.EquipWeapon:
                     FirstTimeOpenRoomInventory();
                     break;
-                case 2:
+                case (int)FirstTimeOpenChestState.EquipActiveAbility:
                     FirstTimeOpenRoomInventory();
                     break;
-                case 3:
+                case (int)FirstTimeOpenChestState.EquipPassiveAbility:
                     FirstTimeOpenRoomInventory();
                     break;
-                case 4:
+                case (int)FirstTimeOpenChestState.FirstBattle:
                     ServiceLocator.Get<RoutineRunner>().StartCoroutine( WaitToBattle());
                     break;
             }
@@ -113,9 +113,9 @@ namespace VellaDor.Zombie.Tutorial
         void OnRoomManagermentButtonClick()
         {
             ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.RoomUILevelUpState, OnRoomManagermentButtonClick);
-            // Only moves 0 to 1, so a resumed state of 2 or 3 is not sent back to the weapon step.
-            if (playerdata.Tutorial.FirstTimeOpenChestState == 0)
-                playerdata.Tutorial.FirstTimeOpenChestState = 1;
+            // Only OpenChestShop moves on, so a resumed ability state is not sent back to weapons.
+            if (playerdata.Tutorial.FirstTimeOpenChestState == (int)FirstTimeOpenChestState.OpenChestShop)
+                playerdata.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.EquipWeapon;
 
             RoomViewModelCollection roomViewController = ServiceLocator.Get<RoomViewModelCollection>();
 
@@ -125,9 +125,9 @@ namespace VellaDor.Zombie.Tutorial
             {
                 var blink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXWeaponSlotButtonBlink);
                 ItemSlotBlink.Add(blink);
-                // In state 1 the blinks mark the weapon slots; in states 2 and 3 they mark the
+                // In EquipWeapon the blinks mark the weapon slots; in later states they mark the
                 // ability slots.
-                if (playerdata.Tutorial.FirstTimeOpenChestState == 1)
+                if (playerdata.Tutorial.FirstTimeOpenChestState == (int)FirstTimeOpenChestState.EquipWeapon)
                 {
                     blink.transform.parent = roomViewController[i].view.levelUpUI.btnWeapon.gameObject.transform;
                 }
@@ -150,7 +150,7 @@ namespace VellaDor.Zombie.Tutorial
         {
             ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.OnOpenInventory, OnOpenInventory);
 
-            if (playerdata.Tutorial.FirstTimeOpenChestState == 1)
+            if (playerdata.Tutorial.FirstTimeOpenChestState == (int)FirstTimeOpenChestState.EquipWeapon)
             {
                 ServiceLocator.Get<IGameStory>().ShowStory(StoryName.FirstTimeEquipWeapon);
                 // The ability tab is shown here and hidden when the dialog ends, so the player
@@ -158,12 +158,12 @@ namespace VellaDor.Zombie.Tutorial
                 ServiceLocator.Get<InventoryMediator>().view.inventory.abilityTab.gameObject.SetActive(true);
                 ServiceLocator.Get<IGameStory>().OnEndMission += OnEndFirstTimeEquipWeaponMisson;
             }
-            if (playerdata.Tutorial.FirstTimeOpenChestState == 2)
+            if (playerdata.Tutorial.FirstTimeOpenChestState == (int)FirstTimeOpenChestState.EquipActiveAbility)
             {
                 ServiceLocator.Get<IGameStory>().ShowStory(StoryName.FirstTimeEquipActiveAbility);
                 ServiceLocator.Get<IGameStory>().OnEndMission += OnEndFirstTimeEquipActiveAbilityMission;
             }
-            if (playerdata.Tutorial.FirstTimeOpenChestState == 3)
+            if (playerdata.Tutorial.FirstTimeOpenChestState == (int)FirstTimeOpenChestState.EquipPassiveAbility)
             {
                 ServiceLocator.Get<IGameStory>().ShowStory(StoryName.FirstTimeEquipPassiveAbility);
                 ServiceLocator.Get<IGameStory>().OnEndMission += OnEndFirstTimeEquipPassiveAbilityMission;
@@ -207,9 +207,9 @@ namespace VellaDor.Zombie.Tutorial
         void OnEquipWeaponFinish(strange.extensions.dispatcher.eventdispatcher.api.IEvent PayLoad)
         {
             ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.OnEquipWeapon, OnEquipWeaponFinish);
-            // Saving 2 before the next dialog means a restart from here resumes at the
+            // Saving EquipActiveAbility before the next dialog means a restart resumes at the
             // active-ability step.
-            playerdata.Tutorial.FirstTimeOpenChestState = 2;
+            playerdata.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.EquipActiveAbility;
             InventoryWeaponButtonBlink.SetActive(false);
             UseItemButtonBlink.SetActive(false);
             ServiceLocator.Get<InventoryMediator>().view.inventory.abilityTab.gameObject.SetActive(true);
@@ -229,7 +229,7 @@ namespace VellaDor.Zombie.Tutorial
         }
         void OnEndFirstTimeEquipActiveAbilityMission (int hashCode)
         {
-            playerdata.Tutorial.FirstTimeOpenChestState = 2;
+            playerdata.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.EquipActiveAbility;
             ServiceLocator.Get<IGameStory>().OnEndMission -= OnEndFirstTimeEquipActiveAbilityMission;
             // Index 1 selects the ability tab, where "Gust" is expected to be found.
             ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex= 1;
@@ -281,7 +281,7 @@ namespace VellaDor.Zombie.Tutorial
             // the passive step is shown. Otherwise it is already done and the step skips ahead.
             if (!ServiceLocator.Get<WeaponAndAbilityCollection>().passiveAbilityCollection.data.Any(e => e.roomIdEquip != 0))
             {
-                playerdata.Tutorial.FirstTimeOpenChestState = 3;
+                playerdata.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.EquipPassiveAbility;
                 ServiceLocator.Get<IGameStory>().ShowStory(StoryName.FirstTimeEquipPassiveAbility);
                 ServiceLocator.Get<IGameStory>().OnEndMission += OnEndFirstTimeEquipPassiveAbilityMission;
             }
@@ -340,8 +340,8 @@ namespace VellaDor.Zombie.Tutorial
             {
                 return;
             }
-            // State 4 is saved before cleanup, so a restart skips straight to WaitToBattle.
-            playerdata.Tutorial.FirstTimeOpenChestState = 4;
+            // FirstBattle is saved before cleanup, so a restart skips straight to WaitToBattle.
+            playerdata.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.FirstBattle;
             ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.OnEquipAbility, OnEquipPassiveAbility);
             RoomManagermentButtonBlink.SetActive(false);
             // Stops OnChangeGameState so it no longer re-shows the room button blink.
