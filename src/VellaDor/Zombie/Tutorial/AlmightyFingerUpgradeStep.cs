@@ -122,9 +122,8 @@ namespace VellaDor.Zombie.Tutorial
 
 		void OnGroupdChange (tk2dUIToggleButtonGroup obj)
 		{
-			// Index 3 is taken to be the diamond upgrade tab; the flag makes the highlight spawn
-			// only once.
-			if(obj.SelectedIndex == 3 && !isChangedToDiamondTab)
+			// The flag makes the highlight spawn only once.
+			if(obj.SelectedIndex == (int)ShopTabDefine.DiamondUpgrade && !isChangedToDiamondTab)
 			{
 				GameObject.DestroyImmediate(diamondTabBlinkFX);
 				isChangedToDiamondTab = true;

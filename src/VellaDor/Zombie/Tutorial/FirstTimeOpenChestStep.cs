@@ -191,9 +191,9 @@ namespace VellaDor.Zombie.Tutorial
             {
                 UseItemButtonBlink.SetActive(true);
             }
-            // Forces the weapon tab (index 0) before the lookup. The highlight depends on an item
+            // Forces the weapon tab before the lookup. The highlight depends on an item
             // named "AlarmClock" being in the weapon list.
-            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = 0;
+            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = (int)InventoryDefine.Weapon;
             ServiceLocator.Get<InventoryMediator>().view.inventory.abilityTab.gameObject.SetActive(false);
             InventoryItemView itemView = ServiceLocator.Get<InventoryMediator>().listWeaponItemView.Find((e) => e.data.Name == "AlarmClock");
             InventoryItemView DataItemView =  itemView;
@@ -231,8 +231,8 @@ namespace VellaDor.Zombie.Tutorial
         {
             playerdata.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.EquipActiveAbility;
             ServiceLocator.Get<IGameStory>().OnEndMission -= OnEndFirstTimeEquipActiveAbilityMission;
-            // Index 1 selects the ability tab, where "Gust" is expected to be found.
-            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex= 1;
+            // Selects the ability tab, where "Gust" is expected to be found.
+            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = (int)InventoryDefine.Ability;
 
             if (InventoryWeaponButtonBlink == null)
             {
@@ -360,7 +360,7 @@ namespace VellaDor.Zombie.Tutorial
         void OnEndEquipMoreWeaponMission(int hashCode)
         {
             ServiceLocator.Get<IGameStory>().OnEndMission -= OnEndEquipMoreWeaponMission;
-            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = 0;
+            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = (int)InventoryDefine.Weapon;
 
             if (BackButtonBlink != null)
             {
