@@ -123,7 +123,7 @@ namespace VellaDor.Zombie.Tutorial
             // example, 3 unlocked rooms give 3 blinks.
             for (int i = 0; i < playerdata.Detail.totalRoomIDUnlocked; i++ )
             {
-                var blink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXWeaponSlotButtonBlink);
+                var blink = ObjectPool.Spawn(TutorialResourceConfig.FXWeaponSlotButtonBlink);
                 ItemSlotBlink.Add(blink);
                 // In EquipWeapon the blinks mark the weapon slots; in later states they mark the
                 // ability slots.
@@ -177,7 +177,7 @@ namespace VellaDor.Zombie.Tutorial
             // re-enabled and re-parented.
             if (InventoryWeaponButtonBlink == null)
             {
-                InventoryWeaponButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
+                InventoryWeaponButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
             }
             else
             {
@@ -185,7 +185,7 @@ namespace VellaDor.Zombie.Tutorial
             }
             if (UseItemButtonBlink == null)
             {
-                UseItemButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
+                UseItemButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
             }
             else
             {
@@ -236,7 +236,7 @@ namespace VellaDor.Zombie.Tutorial
 
             if (InventoryWeaponButtonBlink == null)
             {
-                InventoryWeaponButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
+                InventoryWeaponButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
             }
             else
             {
@@ -244,7 +244,7 @@ namespace VellaDor.Zombie.Tutorial
             }
             if (UseItemButtonBlink == null)
             {
-                UseItemButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
+                UseItemButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
             }
             else
             {
@@ -311,11 +311,11 @@ namespace VellaDor.Zombie.Tutorial
             }
             else
             {
-                InventoryWeaponButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
+                InventoryWeaponButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
             }
             if (UseItemButtonBlink == null)
             {
-                UseItemButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
+                UseItemButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
             }
             else
             {
@@ -368,7 +368,7 @@ namespace VellaDor.Zombie.Tutorial
             }
             else
             {
-                BackButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXInventoryBackButtonBlink);
+                BackButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXInventoryBackButtonBlink);
             }
             var DataItemView = ServiceLocator.Get<InventoryMediator>().view.btnBack;
             BackButtonBlink.transform.parent = DataItemView.transform;
@@ -431,7 +431,7 @@ namespace VellaDor.Zombie.Tutorial
             ServiceLocator.Get<IGameStory>().OnEndMission -= OnEndRoomManagermentButtonMission;
             RoomManagermentButton = ServiceLocator.Get<ButtonController>().GetButtonByStateName(ButtonState.LevelUp);
 
-            RoomManagermentButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXCircleButtonBlink);
+            RoomManagermentButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXCircleButtonBlink);
             RoomManagermentButtonBlink.transform.SetParent(RoomManagermentButton.buttonObj.transform);
             // The small offset places the circle blink on the level-up button rather than at its
             // exact centre.

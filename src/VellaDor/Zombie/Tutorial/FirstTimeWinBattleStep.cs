@@ -31,8 +31,8 @@ namespace VellaDor.Zombie.Tutorial
         void OnEndMidssion(int hashCode)
         {
             ServiceLocator.Get<IGameStory>().OnEndMission -= OnEndMidssion;
-            spinButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXSpinAfterBattle);
-            bonusRewardBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXBattleBonusRewardButton);
+            spinButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXSpinAfterBattle);
+            bonusRewardBlink = ObjectPool.Spawn(TutorialResourceConfig.FXBattleBonusRewardButton);
             bonusRewardBlink.transform.parent = ServiceLocator.Get<BattleWinPopup>().openLuckySpinBtn.gameObject.transform;
             bonusRewardBlink.transform.localPosition = Vector3.zero;
             spinButtonBlink.transform.parent = ServiceLocator.Get<BattleBonusGiftPopupMediator>().view.btnDoSpin.gameObject.transform;

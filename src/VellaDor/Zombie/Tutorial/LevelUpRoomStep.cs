@@ -78,9 +78,9 @@ namespace VellaDor.Zombie.Tutorial
 		{
 			// Tops gas up to 70 if the player has less, so there is enough to pay for the tutorial
 			// level-ups.
-			if(ServiceLocator.Get<SignalManager>().playerData.Detail.gas < (BigDouble)70)
+			if(ServiceLocator.Get<SignalManager>().playerData.Detail.gas < 70)
 			{
-				ServiceLocator.Get<SignalManager>().changeGasSignal.Dispatch((BigDouble)70, true);
+				ServiceLocator.Get<SignalManager>().changeGasSignal.Dispatch(70, true);
 			}
 
 			levelUpButton.IsEnable = false;
