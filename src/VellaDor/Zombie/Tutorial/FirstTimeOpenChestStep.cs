@@ -195,8 +195,7 @@ namespace VellaDor.Zombie.Tutorial
             // named "AlarmClock" being in the weapon list.
             ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = (int)InventoryDefine.Weapon;
             ServiceLocator.Get<InventoryMediator>().view.inventory.abilityTab.gameObject.SetActive(false);
-            InventoryItemView itemView = ServiceLocator.Get<InventoryMediator>().listWeaponItemView.Find((e) => e.data.Name == "AlarmClock");
-            InventoryItemView DataItemView =  itemView;
+            InventoryItemView DataItemView = ServiceLocator.Get<InventoryMediator>().listWeaponItemView.Find((e) => e.data.Name == "AlarmClock");
             InventoryWeaponButtonBlink.transform.parent = DataItemView.transform;
             InventoryWeaponButtonBlink.transform.localPosition = Vector3.zero;
             UseItemButtonBlink.transform.parent = DataItemView.btnUse.transform;
@@ -250,8 +249,7 @@ namespace VellaDor.Zombie.Tutorial
             {
                 UseItemButtonBlink.SetActive(true);
             }
-            InventoryItemView itemView = ServiceLocator.Get<InventoryMediator>().listAbilityItemView.Find((e) => e.data.Name == "Gust");
-            InventoryItemView DataItemView = itemView;
+            InventoryItemView DataItemView = ServiceLocator.Get<InventoryMediator>().listAbilityItemView.Find((e) => e.data.Name == "Gust");
             InventoryWeaponButtonBlink.transform.parent = DataItemView.transform;
             InventoryWeaponButtonBlink.transform.localPosition = Vector3.zero;
             UseItemButtonBlink.transform.parent = DataItemView.btnUse.transform;
@@ -321,8 +319,7 @@ namespace VellaDor.Zombie.Tutorial
             {
                 UseItemButtonBlink.SetActive(true);
             }
-            InventoryItemView itemView = ServiceLocator.Get<InventoryMediator>().listAbilityItemView.Find((e) => e.data.Name == "MineralWater");
-            InventoryItemView DataItemView = itemView;
+            InventoryItemView DataItemView = ServiceLocator.Get<InventoryMediator>().listAbilityItemView.Find((e) => e.data.Name == "MineralWater");
             InventoryWeaponButtonBlink.transform.parent = DataItemView.transform;
             InventoryWeaponButtonBlink.transform.localPosition = Vector3.zero;
             UseItemButtonBlink.transform.parent = DataItemView.btnUse.transform;
