@@ -48,10 +48,10 @@ namespace VellaDor.Zombie.Tutorial
 		IEnumerator AlmightyFingerDelay()
 		{
 			// Waits 20 seconds after the step starts, then holds until the game is back in the
-			// Running state so the story is not shown over a pause or popup.
+			// Normal state so the story is not shown over a pause or popup.
 			yield return new WaitForSeconds(20);
 
-			while(ServiceLocator.Get<GameGlobalState>().currentState != GameStates.Running)
+			while(ServiceLocator.Get<GameGlobalState>().currentState != GameState.Normal)
 			{
 				yield return null;
 			}
@@ -122,9 +122,8 @@ namespace VellaDor.Zombie.Tutorial
 
 		void OnGroupdChange (tk2dUIToggleButtonGroup obj)
 		{
-			// Index 3 is taken to be the diamond upgrade tab; the flag makes the highlight spawn
-			// only once.
-			if(obj.SelectedIndex == 3 && !isChangedToDiamondTab)
+			// The flag makes the highlight spawn only once.
+			if(obj.SelectedIndex == (int)ShopTabDefine.DiamondUpgrade && !isChangedToDiamondTab)
 			{
 				GameObject.DestroyImmediate(diamondTabBlinkFX);
 				isChangedToDiamondTab = true;

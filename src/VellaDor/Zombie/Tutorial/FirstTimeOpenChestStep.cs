@@ -70,19 +70,19 @@ namespace VellaDor.Zombie.Tutorial
             }
             switch(playerdata.Tutorial.FirstTimeOpenChestState)
             {
-                case 0:
+                case (int)FirstTimeOpenChestState.OpenChestShop:
                     GetFirstTimeOpenChestShopDelay();
                     break;
-                case 1:
+                case (int)FirstTimeOpenChestState.EquipWeapon:
                     FirstTimeOpenRoomInventory();
                     break;
-                case 2:
+                case (int)FirstTimeOpenChestState.EquipActiveAbility:
                     FirstTimeOpenRoomInventory();
                     break;
-                case 3:
+                case (int)FirstTimeOpenChestState.EquipPassiveAbility:
                     FirstTimeOpenRoomInventory();
                     break;
-                case 4:
+                case (int)FirstTimeOpenChestState.FirstBattle:
                     ServiceLocator.Get<RoutineRunner>().StartCoroutine( WaitToBattle());
                     break;
             }
@@ -113,9 +113,9 @@ namespace VellaDor.Zombie.Tutorial
         void OnRoomManagermentButtonClick()
         {
             ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.RoomUILevelUpState, OnRoomManagermentButtonClick);
-            // Only moves 0 to 1, so a resumed state of 2 or 3 is not sent back to the weapon step.
-            if (playerdata.Tutorial.FirstTimeOpenChestState == 0)
-                playerdata.Tutorial.FirstTimeOpenChestState = 1;
+            // Only OpenChestShop moves on, so a resumed ability state is not sent back to weapons.
+            if (playerdata.Tutorial.FirstTimeOpenChestState == (int)FirstTimeOpenChestState.OpenChestShop)
+                playerdata.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.EquipWeapon;
 
             RoomViewModelCollection roomViewController = ServiceLocator.Get<RoomViewModelCollection>();
 
@@ -123,11 +123,11 @@ namespace VellaDor.Zombie.Tutorial
             // example, 3 unlocked rooms give 3 blinks.
             for (int i = 0; i < playerdata.Detail.totalRoomIDUnlocked; i++ )
             {
-                var blink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXWeaponSlotButtonBlink);
+                var blink = ObjectPool.Spawn(TutorialResourceConfig.FXWeaponSlotButtonBlink);
                 ItemSlotBlink.Add(blink);
-                // In state 1 the blinks mark the weapon slots; in states 2 and 3 they mark the
+                // In EquipWeapon the blinks mark the weapon slots; in later states they mark the
                 // ability slots.
-                if (playerdata.Tutorial.FirstTimeOpenChestState == 1)
+                if (playerdata.Tutorial.FirstTimeOpenChestState == (int)FirstTimeOpenChestState.EquipWeapon)
                 {
                     blink.transform.parent = roomViewController[i].view.levelUpUI.btnWeapon.gameObject.transform;
                 }
@@ -150,7 +150,7 @@ namespace VellaDor.Zombie.Tutorial
         {
             ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.OnOpenInventory, OnOpenInventory);
 
-            if (playerdata.Tutorial.FirstTimeOpenChestState == 1)
+            if (playerdata.Tutorial.FirstTimeOpenChestState == (int)FirstTimeOpenChestState.EquipWeapon)
             {
                 ServiceLocator.Get<IGameStory>().ShowStory(StoryName.FirstTimeEquipWeapon);
                 // The ability tab is shown here and hidden when the dialog ends, so the player
@@ -158,12 +158,12 @@ namespace VellaDor.Zombie.Tutorial
                 ServiceLocator.Get<InventoryMediator>().view.inventory.abilityTab.gameObject.SetActive(true);
                 ServiceLocator.Get<IGameStory>().OnEndMission += OnEndFirstTimeEquipWeaponMisson;
             }
-            if (playerdata.Tutorial.FirstTimeOpenChestState == 2)
+            if (playerdata.Tutorial.FirstTimeOpenChestState == (int)FirstTimeOpenChestState.EquipActiveAbility)
             {
                 ServiceLocator.Get<IGameStory>().ShowStory(StoryName.FirstTimeEquipActiveAbility);
                 ServiceLocator.Get<IGameStory>().OnEndMission += OnEndFirstTimeEquipActiveAbilityMission;
             }
-            if (playerdata.Tutorial.FirstTimeOpenChestState == 3)
+            if (playerdata.Tutorial.FirstTimeOpenChestState == (int)FirstTimeOpenChestState.EquipPassiveAbility)
             {
                 ServiceLocator.Get<IGameStory>().ShowStory(StoryName.FirstTimeEquipPassiveAbility);
                 ServiceLocator.Get<IGameStory>().OnEndMission += OnEndFirstTimeEquipPassiveAbilityMission;
@@ -177,7 +177,7 @@ namespace VellaDor.Zombie.Tutorial
             // re-enabled and re-parented.
             if (InventoryWeaponButtonBlink == null)
             {
-                InventoryWeaponButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
+                InventoryWeaponButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
             }
             else
             {
@@ -185,18 +185,17 @@ namespace VellaDor.Zombie.Tutorial
             }
             if (UseItemButtonBlink == null)
             {
-                UseItemButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
+                UseItemButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
             }
             else
             {
                 UseItemButtonBlink.SetActive(true);
             }
-            // Forces the weapon tab (index 0) before the lookup. The highlight depends on an item
+            // Forces the weapon tab before the lookup. The highlight depends on an item
             // named "AlarmClock" being in the weapon list.
-            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = 0;
+            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = (int)InventoryDefine.Weapon;
             ServiceLocator.Get<InventoryMediator>().view.inventory.abilityTab.gameObject.SetActive(false);
-            InventoryItemView itemView = ServiceLocator.Get<InventoryMediator>().listWeaponItemView.Find((e) => e.data.Name == "AlarmClock");
-            InventoryItemView DataItemView =  itemView;
+            InventoryItemView DataItemView = ServiceLocator.Get<InventoryMediator>().listWeaponItemView.Find((e) => e.data.Name == "AlarmClock");
             InventoryWeaponButtonBlink.transform.parent = DataItemView.transform;
             InventoryWeaponButtonBlink.transform.localPosition = Vector3.zero;
             UseItemButtonBlink.transform.parent = DataItemView.btnUse.transform;
@@ -207,9 +206,9 @@ namespace VellaDor.Zombie.Tutorial
         void OnEquipWeaponFinish(strange.extensions.dispatcher.eventdispatcher.api.IEvent PayLoad)
         {
             ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.OnEquipWeapon, OnEquipWeaponFinish);
-            // Saving 2 before the next dialog means a restart from here resumes at the
+            // Saving EquipActiveAbility before the next dialog means a restart resumes at the
             // active-ability step.
-            playerdata.Tutorial.FirstTimeOpenChestState = 2;
+            playerdata.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.EquipActiveAbility;
             InventoryWeaponButtonBlink.SetActive(false);
             UseItemButtonBlink.SetActive(false);
             ServiceLocator.Get<InventoryMediator>().view.inventory.abilityTab.gameObject.SetActive(true);
@@ -229,14 +228,14 @@ namespace VellaDor.Zombie.Tutorial
         }
         void OnEndFirstTimeEquipActiveAbilityMission (int hashCode)
         {
-            playerdata.Tutorial.FirstTimeOpenChestState = 2;
+            playerdata.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.EquipActiveAbility;
             ServiceLocator.Get<IGameStory>().OnEndMission -= OnEndFirstTimeEquipActiveAbilityMission;
-            // Index 1 selects the ability tab, where "Gust" is expected to be found.
-            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex= 1;
+            // Selects the ability tab, where "Gust" is expected to be found.
+            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = (int)InventoryDefine.Ability;
 
             if (InventoryWeaponButtonBlink == null)
             {
-                InventoryWeaponButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
+                InventoryWeaponButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
             }
             else
             {
@@ -244,14 +243,13 @@ namespace VellaDor.Zombie.Tutorial
             }
             if (UseItemButtonBlink == null)
             {
-                UseItemButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
+                UseItemButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
             }
             else
             {
                 UseItemButtonBlink.SetActive(true);
             }
-            InventoryItemView itemView = ServiceLocator.Get<InventoryMediator>().listAbilityItemView.Find((e) => e.data.Name == "Gust");
-            InventoryItemView DataItemView = itemView;
+            InventoryItemView DataItemView = ServiceLocator.Get<InventoryMediator>().listAbilityItemView.Find((e) => e.data.Name == "Gust");
             InventoryWeaponButtonBlink.transform.parent = DataItemView.transform;
             InventoryWeaponButtonBlink.transform.localPosition = Vector3.zero;
             UseItemButtonBlink.transform.parent = DataItemView.btnUse.transform;
@@ -281,7 +279,7 @@ namespace VellaDor.Zombie.Tutorial
             // the passive step is shown. Otherwise it is already done and the step skips ahead.
             if (!ServiceLocator.Get<WeaponAndAbilityCollection>().passiveAbilityCollection.data.Any(e => e.roomIdEquip != 0))
             {
-                playerdata.Tutorial.FirstTimeOpenChestState = 3;
+                playerdata.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.EquipPassiveAbility;
                 ServiceLocator.Get<IGameStory>().ShowStory(StoryName.FirstTimeEquipPassiveAbility);
                 ServiceLocator.Get<IGameStory>().OnEndMission += OnEndFirstTimeEquipPassiveAbilityMission;
             }
@@ -311,18 +309,17 @@ namespace VellaDor.Zombie.Tutorial
             }
             else
             {
-                InventoryWeaponButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
+                InventoryWeaponButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXInvetoryWeaponButtonBlink);
             }
             if (UseItemButtonBlink == null)
             {
-                UseItemButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
+                UseItemButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXUseItemButtonBlink);
             }
             else
             {
                 UseItemButtonBlink.SetActive(true);
             }
-            InventoryItemView itemView = ServiceLocator.Get<InventoryMediator>().listAbilityItemView.Find((e) => e.data.Name == "MineralWater");
-            InventoryItemView DataItemView = itemView;
+            InventoryItemView DataItemView = ServiceLocator.Get<InventoryMediator>().listAbilityItemView.Find((e) => e.data.Name == "MineralWater");
             InventoryWeaponButtonBlink.transform.parent = DataItemView.transform;
             InventoryWeaponButtonBlink.transform.localPosition = Vector3.zero;
             UseItemButtonBlink.transform.parent = DataItemView.btnUse.transform;
@@ -340,8 +337,8 @@ namespace VellaDor.Zombie.Tutorial
             {
                 return;
             }
-            // State 4 is saved before cleanup, so a restart skips straight to WaitToBattle.
-            playerdata.Tutorial.FirstTimeOpenChestState = 4;
+            // FirstBattle is saved before cleanup, so a restart skips straight to WaitToBattle.
+            playerdata.Tutorial.FirstTimeOpenChestState = (int)FirstTimeOpenChestState.FirstBattle;
             ServiceLocator.Get<SignalManager>().dispatcher.RemoveListener(GameEvent.OnEquipAbility, OnEquipPassiveAbility);
             RoomManagermentButtonBlink.SetActive(false);
             // Stops OnChangeGameState so it no longer re-shows the room button blink.
@@ -360,7 +357,7 @@ namespace VellaDor.Zombie.Tutorial
         void OnEndEquipMoreWeaponMission(int hashCode)
         {
             ServiceLocator.Get<IGameStory>().OnEndMission -= OnEndEquipMoreWeaponMission;
-            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = 0;
+            ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = (int)InventoryDefine.Weapon;
 
             if (BackButtonBlink != null)
             {
@@ -368,7 +365,7 @@ namespace VellaDor.Zombie.Tutorial
             }
             else
             {
-                BackButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXInventoryBackButtonBlink);
+                BackButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXInventoryBackButtonBlink);
             }
             var DataItemView = ServiceLocator.Get<InventoryMediator>().view.btnBack;
             BackButtonBlink.transform.parent = DataItemView.transform;
@@ -431,7 +428,7 @@ namespace VellaDor.Zombie.Tutorial
             ServiceLocator.Get<IGameStory>().OnEndMission -= OnEndRoomManagermentButtonMission;
             RoomManagermentButton = ServiceLocator.Get<ButtonController>().GetButtonByStateName(ButtonState.LevelUp);
 
-            RoomManagermentButtonBlink = (GameObject)ObjectPool.Spawn(TutorialResourceConfig.FXCircleButtonBlink);
+            RoomManagermentButtonBlink = ObjectPool.Spawn(TutorialResourceConfig.FXCircleButtonBlink);
             RoomManagermentButtonBlink.transform.SetParent(RoomManagermentButton.buttonObj.transform);
             // The small offset places the circle blink on the level-up button rather than at its
             // exact centre.
