@@ -1,6 +1,5 @@
 using VellaDor.Utils;
 using DG.Tweening;
-using FinoLib;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using TMPro;

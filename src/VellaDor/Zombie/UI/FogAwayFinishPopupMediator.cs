@@ -4,7 +4,6 @@ using VellaDor.Utils;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using FinoLib;
 
 namespace VellaDor.Zombie.UI
 {

@@ -1,6 +1,5 @@
 using VellaDor.Utils;
 using VellaDor.Zombie.Service;
-using FinoLib;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -6,7 +6,6 @@ using VellaDor.Zombie.Model;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using FinoLib;
 
 namespace VellaDor.Zombie.UI
 {

@@ -1,13 +1,10 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using System.Collections;
-using Database;
 using VellaDor.Zombie.Common;
-using VellaDor.Zombie.Flags;
 using DG.Tweening;
 using Random = UnityEngine.Random;
 using VellaDor.Database.Google;
-using VellaDor.Zombie.Sound;
 using VellaDor.Big;
 using VellaDor.Utils;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using VellaDor.Zombie.Sound;
 using DG.Tweening;
 using VellaDor.Zombie.Common;
-using VellaDor.Zombie.Flags;
 using VellaDor.Utils;
 
 namespace VellaDor.Zombie.UI

@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 using DG.Tweening;
 using strange.extensions.mediation.impl;
-using VellaDor.Zombie.GoodMusicPlaying.Extensions.Views;
 using VellaDor.Zombie.Common;
 using I2.Loc;
 using VellaDor.Zombie.Model;

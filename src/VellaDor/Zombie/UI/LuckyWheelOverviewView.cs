@@ -1,5 +1,4 @@
 using UnityEngine;
-using VellaDor.Zombie.GoodMusicPlaying.Extensions.Views;
 using VellaDor.Zombie.Service;
 using strange.extensions.mediation.impl;
 
