@@ -62,7 +62,7 @@ namespace VellaDor.Zombie.UI
 			}
 			if (diamonCost > 0)
 			{
-				changeDiamondSignal.Dispatch((BigDouble)(-diamonCost));
+				changeDiamondSignal.Dispatch(-diamonCost);
 				dispatcher.Dispatch(GameEvent.LuckyWheelAfterBattleByDiamond, diamonCost);
 			}
 			StartCoroutine(Spin());

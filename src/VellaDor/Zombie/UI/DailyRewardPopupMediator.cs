@@ -74,7 +74,7 @@ namespace VellaDor.Zombie.UI
 				playerData.Detail.currentDailyReward = 0;
 			for (var i = 0; i < QUANTITY_OF_ITEM; i++)
 			{
-				var go = MonoBehaviour.Instantiate(itemPrefab) as UnityEngine.GameObject;	
+				var go = MonoBehaviour.Instantiate(itemPrefab);	
 				// Columns 2 and 3 of each row shift their fade and timer left so they stay inside
 				// the cell.
 				if (i % 4 > 1)

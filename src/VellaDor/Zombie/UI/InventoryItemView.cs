@@ -131,7 +131,7 @@ namespace VellaDor.Zombie.UI {
             icon.transform.parent.gameObject.SetActive(true);
 			icon.SetSprite (data.image);
 			lbLevel.text = data.Level.ToString();
-			float curValue = (float)data.Cards;
+			float curValue = data.Cards;
 
             // Level is clamped to 15 in the data itself before it indexes the level cost table.
             if (data.Level > 15)

@@ -60,7 +60,7 @@ namespace VellaDor.Zombie.UI
 		{
 			foreach (IWeaponAndAbility data in items)
 			{
-				GameObject item = GameObject.Instantiate(template) as GameObject;
+				GameObject item = GameObject.Instantiate(template);
 				item.transform.SetParent(content, false);
 				InventoryItemView itemView = item.GetComponent<InventoryItemView>();
 				itemView.Init(data);

@@ -126,7 +126,7 @@ namespace VellaDor.Zombie.UI
                     ServiceLocator.Get<ISoundEngine>().PlaySFX(SoundFxName.WinReward1, false, 1);
                     // 50 plus 2% of current survivors, rounded up. For example, 1000 survivors
                     // gives 50 + 20 = 70.
-                    PlusSurvivor((BigDouble)(50 + System.Math.Ceiling(BigDouble.ToDouble(playerData.Detail.survivor) * 0.02f)));
+                    PlusSurvivor(50 + System.Math.Ceiling(BigDouble.ToDouble(playerData.Detail.survivor) * 0.02f));
                     break;
 
                 case LuckyRewardType.FogAway:
@@ -153,7 +153,7 @@ namespace VellaDor.Zombie.UI
                     ServiceLocator.Get<ISoundEngine>().PlaySFX(SoundFxName.WinReward1, false, 1);
                     // 20 plus 0.5% of current survivors, rounded up. For example, 1000 survivors
                     // gives 20 + 5 = 25.
-                    PlusSurvivor((BigDouble)(20 + System.Math.Ceiling(BigDouble.ToDouble(playerData.Detail.survivor) * 0.005f)));
+                    PlusSurvivor(20 + System.Math.Ceiling(BigDouble.ToDouble(playerData.Detail.survivor) * 0.005f));
                     break;
 
                 case LuckyRewardType.FifteenDiamonds:
