@@ -168,16 +168,13 @@ namespace VellaDor.Zombie.UI
                     changeDiamondSignal.Dispatch(data.Quantity);
                     break;
                 case DailyRewardType.CommonChest:
-                    IEnumerator coroutineCommon = OpenChests(ChestType.Common, data.Quantity);
-                    StartCoroutine(coroutineCommon);
+                    StartCoroutine(OpenChests(ChestType.Common, data.Quantity));
                     break;
                 case DailyRewardType.RareChest:
-                    IEnumerator coroutineRare = OpenChests(ChestType.Rare, data.Quantity);
-                    StartCoroutine(coroutineRare);
+                    StartCoroutine(OpenChests(ChestType.Rare, data.Quantity));
                     break;
                 case DailyRewardType.LegendaryChest:
-                    IEnumerator coroutineLegendary = OpenChests(ChestType.Legendary, data.Quantity);
-                    StartCoroutine(coroutineLegendary);
+                    StartCoroutine(OpenChests(ChestType.Legendary, data.Quantity));
                     break;
             }
             // Advances the day and stamps the claim time for every reward type, before any chest

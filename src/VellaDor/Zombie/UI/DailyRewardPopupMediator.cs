@@ -111,8 +111,7 @@ namespace VellaDor.Zombie.UI
 			var dayInMonth = DateTime.DaysInMonth(AlleyDateTime.NowTime().Year, AlleyDateTime.NowTime().Month);
 			// Counts today as well, so on the last day of a 30-day month dayLeft is 1.
 			var dayLeft =  dayInMonth - AlleyDateTime.NowTime().Day + 1;
-			var timeLeftIE = TimeLeft(dayLeft - 1, view.lbTimeLeft);
-			StartCoroutine(timeLeftIE);
+			StartCoroutine(TimeLeft(dayLeft - 1, view.lbTimeLeft));
 
 			// Only rewards still reachable before the month ends lose their "impossible" fade.
 			for (var i = 0; i < itemList.Count && i - currentReward < dayLeft; i++)
@@ -157,8 +156,7 @@ namespace VellaDor.Zombie.UI
 		private TimeSpan GetTimeSpan()
 		{
 			// Seconds remaining until midnight; at 23:59:30 this gives 30.
-			var sencondsLeft = 86400 - AlleyDateTime.NowTime().TimeOfDay.TotalSeconds;
-			return TimeSpan.FromSeconds(sencondsLeft);
+			return TimeSpan.FromSeconds(86400 - AlleyDateTime.NowTime().TimeOfDay.TotalSeconds);
 		}
 
 		private void SetTimeLeft(TimeSpan time, int dayLeft, TextMeshPro lbTimeLeft)
@@ -173,8 +171,7 @@ namespace VellaDor.Zombie.UI
 			if (TimeSpan.FromTicks(playerData.Detail.lastTimeGetDailyReward).Days != TimeSpan.FromTicks(AlleyDateTime.NowTicks()).Days &&
 				playerData.Tutorial.IsShowChestShopStep)
 			{
-				var ie = Wait();
-				routine.StartCoroutine(ie);
+				routine.StartCoroutine(Wait());
 			}
 		}
 

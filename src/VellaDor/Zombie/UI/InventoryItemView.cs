@@ -83,10 +83,9 @@ namespace VellaDor.Zombie.UI {
                     if (lockStatus != null)
                     {
                        
-                        IPlayerData pData = ServiceLocator.Get<SignalManager>().playerData;
                         // The lock marker shows while the item unlocks at a room beyond the
                         // player's highest unlocked room.
-                        lockStatus.SetActive(data.unlockAt > pData.Detail.totalRoomIDUnlocked);
+                        lockStatus.SetActive(data.unlockAt > ServiceLocator.Get<SignalManager>().playerData.Detail.totalRoomIDUnlocked);
                        
                     }
 

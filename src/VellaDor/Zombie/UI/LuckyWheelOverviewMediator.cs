@@ -37,8 +37,7 @@ namespace VellaDor.Zombie.UI
             popupController.PopupDict.Add(GamePopup.LuckSpinOverview, this);
 
             view.btnBuyWithDiamonds.OnClick += View_btnBuyWithDiamonds_OnClick;
-            tk2dSprite iconMove = view.btnGetOneLucky.transform.FindChild("IconMove").GetComponent<tk2dSprite>();
-            iconMove.color = new UnityEngine.Color(1, 1, 1, 0.2f);
+            view.btnGetOneLucky.transform.FindChild("IconMove").GetComponent<tk2dSprite>().color = new UnityEngine.Color(1, 1, 1, 0.2f);
 
             dispatcher.AddListener(GameEvent.GetLuckySpinFinished, OnGetLuckySpineFinished);
 

@@ -42,8 +42,7 @@ namespace VellaDor.Zombie.UI
                 lbTitle.text = I2.Loc.ScriptLocalization.Get("TID_LUCKYWHEEL_1");
                 lbSpineRemain.text = string.Empty;
                 btnUseSpin.GetComponent<tk2dBaseSprite>().color = new Color(1, 1, 1, 0.5f);
-                tk2dSprite iconMove = btnGetOneLucky.transform.FindChild("IconMove").GetComponent<tk2dSprite>();
-                iconMove.color = new Color(1, 1, 1, 1);
+                btnGetOneLucky.transform.FindChild("IconMove").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 1);
             }
         }
     }
