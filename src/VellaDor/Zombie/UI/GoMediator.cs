@@ -45,14 +45,11 @@ namespace VellaDor.Zombie.UI {
             // nothing.
             dispatcher.AddListener (GameEvent.LoadDataSuccess, () => {
                 view.btnGO.OnClick += OnClick;
-                var tmpList = roomViewModelList.FindAll (e => {
-                    var tmpValue = true;
-                    return e.model.IsUnlocked == tmpValue;
-                });
+                var unlockedRooms = roomViewModelList.FindAll (e => e.model.IsUnlocked);
                 // The button unlocks when any unlocked room has an ID at or above the configured
                 // threshold, not only that exact room.
-                var RoomViewModel = tmpList.Find (e => e.model.Info.ID >= globalGameConfig.RoomIDToUnlockMovingOn);
-                if (RoomViewModel != null) {
+                var movingOnRoom = unlockedRooms.Find (e => e.model.Info.ID >= globalGameConfig.RoomIDToUnlockMovingOn);
+                if (movingOnRoom != null) {
                     // The flag lives in shared ButtonEnableData so Start and other mediators read
                     // the same value that is set here.
                     ServiceLocator.Get<ButtonEnableData> ().movingOnButton = true;
@@ -79,8 +76,7 @@ namespace VellaDor.Zombie.UI {
         /// Only the return to Normal re-shows the button; the other states leave it where it is.
         /// </summary>
         private void OnChangeGameState (IEvent payLoad) {
-            var tmpState = (GameState)((byte)payLoad.data);
-            switch (tmpState) {
+            switch ((GameState)((byte)payLoad.data)) {
                 case GameState.Normal:
                     view.Appear (view.IsEnable);
                     break;
