@@ -131,7 +131,7 @@ namespace VellaDor.Zombie.UI
 
                 case LuckyRewardType.FogAway:
                     ServiceLocator.Get<ISoundEngine>().PlaySFX(SoundFxName.WinReward1, false, 1);
-                    PlusFogAway(3600);
+                    PlusFogAway(ZombieGameConstant.FogAwayOneHour);
                     break;
 
                 case LuckyRewardType.ThreeDiamonds:
