@@ -71,9 +71,9 @@ namespace VellaDor.Zombie.UI
 
 		public void Close ()
 		{
-			var fillAmount = 40f;
-			// The fill value passed to the boost animation when the popup closes.
-			yoloBoostAnimationSignal.Dispatch(fillAmount);
+			var speed = 40f;
+			// The speed at which the boost animation climbs the rooms when the popup closes.
+			yoloBoostAnimationSignal.Dispatch(speed);
 			StopCoroutine("CountDown");
 			// Restores the buttons that the boost click hid with CloseAllButtonExcept.
 			ServiceLocator.Get<ButtonController>().OpenAllButton(true);
