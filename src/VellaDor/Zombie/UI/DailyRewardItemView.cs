@@ -100,7 +100,7 @@ namespace VellaDor.Zombie.UI
             }
         }
 
-        public void SetActiveSomething()
+        public void ArrangeTimeRemain()
         {
             if (impossibleFade.activeSelf)
             {

@@ -118,7 +118,7 @@ namespace VellaDor.Zombie.UI
 				itemList[i].GetComponent<DailyRewardItemView>().impossibleFade.SetActive(false);
 			
 			for (var i = 0; i < itemList.Count; i++)
-				itemList[i].GetComponent<DailyRewardItemView>().SetActiveSomething();
+				itemList[i].GetComponent<DailyRewardItemView>().ArrangeTimeRemain();
 			
 			// All 24 rewards have been claimed, so there is nothing left to grant and only the
 			// close button is shown.
