@@ -27,7 +27,7 @@ namespace VellaDor.Zombie.UI
         {
             view.closeItem.OnClick += OnBtnCloseClick;
             isActive = false;
-            dispatcher.AddListener(GameEvent.CloseLuckyOverView, onChageState);
+            dispatcher.AddListener(GameEvent.CloseLuckyOverView, OnCloseLuckyOverView);
             view.clickSignal = new ButtonClickSignal();
             ServiceLocator.Get<ButtonController>().AddState(ButtonState.Close, view);
         }
@@ -36,7 +36,7 @@ namespace VellaDor.Zombie.UI
         /// Runs the same reset as a close click when the lucky overview closes, without closing a
         /// popup here.
         /// </summary>
-        void onChageState()
+        void OnCloseLuckyOverView()
         {
             isActive = false;
             ServiceLocator.Get<ButtonController>().OpenAllButton(true);
