@@ -39,7 +39,7 @@ namespace VellaDor.Zombie.UI
             view.btnBuyWithDiamonds.OnClick += View_btnBuyWithDiamonds_OnClick;
             view.btnGetOneLucky.transform.FindChild("IconMove").GetComponent<tk2dSprite>().color = new UnityEngine.Color(1, 1, 1, 0.2f);
 
-            dispatcher.AddListener(GameEvent.GetLuckySpinFinished, OnGetLuckySpineFinished);
+            dispatcher.AddListener(GameEvent.GetLuckySpinFinished, OnGetLuckySpinFinished);
 
             dispatcher.AddListener(GameEvent.VideoAdsSkipped, () =>
             {
@@ -82,7 +82,7 @@ namespace VellaDor.Zombie.UI
             ServiceLocator.Get<UIButtonLuckyWheelMediator>().LuckyTimeCountDownFinished += OnLuckyTimeCountDownFinished;
         }
 
-        void OnGetLuckySpineFinished()
+        void OnGetLuckySpinFinished()
         {
             view.btnGetOneLucky.OnClick -= View_btnGetOneLucky_OnClick;
             view.lbSpineRemain.text = "X" + playerData.Detail.luckySpinRemain;
@@ -226,7 +226,7 @@ namespace VellaDor.Zombie.UI
 
         void OnSaleManStarted()
         {
-            // Removed again in OnSaleManFinished and OnGetLuckySpineFinished.
+            // Removed again in OnSaleManFinished and OnGetLuckySpinFinished.
             view.btnGetOneLucky.OnClick += View_btnGetOneLucky_OnClick;
             if (adMediation.IsVideoAdsAvaliable(Zone.LuckySpin))
             {
