@@ -50,8 +50,7 @@ namespace VellaDor.Zombie.UI
 				view.clickSignal.Dispatch();
 			}
 			// Existing friend IDs go to the invite call; OfType drops null or non-string entries.
-			List<string> temp = playerData.Detail.friendIDs.OfType<string>().ToList();
-			socialService.InviteFriend(temp, delegate(List<string> friend)
+			socialService.InviteFriend(playerData.Detail.friendIDs.OfType<string>().ToList(), delegate(List<string> friend)
 			{
 				facebookSignal.Dispatch(friend);
 			});

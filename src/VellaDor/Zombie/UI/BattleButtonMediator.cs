@@ -88,8 +88,7 @@ namespace VellaDor.Zombie.UI
 		{
 			// The event payload carries the state as a byte, so it is unboxed to byte before the
 			// cast.
-			GameState gameState = (GameState)(byte)payLoad.data;
-			if (gameState == GameState.Home)
+			if ((GameState)(byte)payLoad.data == GameState.Home)
 			{
 				view.Appear(view.IsEnable);
 			}
