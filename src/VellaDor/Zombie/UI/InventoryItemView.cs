@@ -83,10 +83,9 @@ namespace VellaDor.Zombie.UI {
                     if (lockStatus != null)
                     {
                        
-                        IPlayerData pData = ServiceLocator.Get<SignalManager>().playerData;
                         // The lock marker shows while the item unlocks at a room beyond the
                         // player's highest unlocked room.
-                        lockStatus.SetActive(data.unlockAt > pData.Detail.totalRoomIDUnlocked);
+                        lockStatus.SetActive(data.unlockAt > ServiceLocator.Get<SignalManager>().playerData.Detail.totalRoomIDUnlocked);
                        
                     }
 
@@ -131,7 +130,7 @@ namespace VellaDor.Zombie.UI {
             icon.transform.parent.gameObject.SetActive(true);
 			icon.SetSprite (data.image);
 			lbLevel.text = data.Level.ToString();
-			float curValue = (float)data.Cards;
+			float curValue = data.Cards;
 
             // Level is clamped to 15 in the data itself before it indexes the level cost table.
             if (data.Level > 15)

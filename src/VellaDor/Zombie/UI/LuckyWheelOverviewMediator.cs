@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 using DG.Tweening;
 using strange.extensions.mediation.impl;
-using VellaDor.Zombie.GoodMusicPlaying.Extensions.Views;
 using VellaDor.Zombie.Common;
 using I2.Loc;
 using VellaDor.Zombie.Model;
@@ -38,10 +37,9 @@ namespace VellaDor.Zombie.UI
             popupController.PopupDict.Add(GamePopup.LuckSpinOverview, this);
 
             view.btnBuyWithDiamonds.OnClick += View_btnBuyWithDiamonds_OnClick;
-            tk2dSprite iconMove = view.btnGetOneLucky.transform.FindChild("IconMove").GetComponent<tk2dSprite>();
-            iconMove.color = new UnityEngine.Color(1, 1, 1, 0.2f);
+            view.btnGetOneLucky.transform.FindChild("IconMove").GetComponent<tk2dSprite>().color = new UnityEngine.Color(1, 1, 1, 0.2f);
 
-            dispatcher.AddListener(GameEvent.GetLuckySpinFinished, OnGetLuckySpineFinished);
+            dispatcher.AddListener(GameEvent.GetLuckySpinFinished, OnGetLuckySpinFinished);
 
             dispatcher.AddListener(GameEvent.VideoAdsSkipped, () =>
             {
@@ -84,7 +82,7 @@ namespace VellaDor.Zombie.UI
             ServiceLocator.Get<UIButtonLuckyWheelMediator>().LuckyTimeCountDownFinished += OnLuckyTimeCountDownFinished;
         }
 
-        void OnGetLuckySpineFinished()
+        void OnGetLuckySpinFinished()
         {
             view.btnGetOneLucky.OnClick -= View_btnGetOneLucky_OnClick;
             view.lbSpineRemain.text = "X" + playerData.Detail.luckySpinRemain;
@@ -228,7 +226,7 @@ namespace VellaDor.Zombie.UI
 
         void OnSaleManStarted()
         {
-            // Removed again in OnSaleManFinished and OnGetLuckySpineFinished.
+            // Removed again in OnSaleManFinished and OnGetLuckySpinFinished.
             view.btnGetOneLucky.OnClick += View_btnGetOneLucky_OnClick;
             if (adMediation.IsVideoAdsAvaliable(Zone.LuckySpin))
             {
