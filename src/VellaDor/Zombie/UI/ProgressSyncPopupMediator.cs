@@ -1,7 +1,6 @@
 using VellaDor.Big;
 using VellaDor.Utils;
 using VellaDor.Zombie.Common;
-using VellaDor.Zombie.Config;
 using VellaDor.Zombie.Service.Server;
 using DG.Tweening;
 using strange.extensions.dispatcher.eventdispatcher.api;

@@ -1,8 +1,6 @@
 using VellaDor.Big;
 using VellaDor.Utils;
 using VellaDor.Zombie.Common;
-using VellaDor.Zombie.Data.Config;
-using VellaDor.Zombie.Domain.Model;
 using VellaDor.Zombie.Model;
 using DG.Tweening;
 using strange.extensions.mediation.impl;

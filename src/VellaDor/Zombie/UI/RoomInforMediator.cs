@@ -4,7 +4,6 @@ using System.ComponentModel;
 using DG.Tweening;
 using I2.Loc;
 using UnityEngine;
-using tk2dRuntime.TileMap;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using VellaDor.Zombie.Common;

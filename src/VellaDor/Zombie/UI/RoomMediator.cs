@@ -10,9 +10,7 @@ using I2.Loc;
 using DG.Tweening;
 using VellaDor.Big;
 using VellaDor.Utils;
-using VellaDor.Zombie.Extensions;
 using VellaDor.Zombie.Model;
-using ECM.Common;
 using System.Collections.Generic;
 using VellaDor.Zombie.Battle;
 

@@ -7,7 +7,6 @@ using strange.extensions.mediation.impl;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Tacticsoft;
 using UnityEngine;
 
 namespace VellaDor.Zombie.UI

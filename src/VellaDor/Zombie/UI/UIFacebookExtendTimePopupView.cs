@@ -1,7 +1,6 @@
 using VellaDor.Utils;
 using VellaDor.Zombie.Service;
 using DG.Tweening;
-using FinoLib;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -8,14 +8,10 @@ using VellaDor.Utils;
 using VellaDor.Zombie.Common;
 using TMPro;
 using VellaDor.Big;
-using EndlessZombie.Scripts;
 using strange.extensions.mediation.impl;
 
-using VellaDor.Zombie.Payment;
 using UnityEngine.UI;
 using VellaDor.Database.Google;
-using VellaDor.Zombie.Persistence;
-using VellaDor.Zombie.Analyze;
 
 namespace VellaDor.Zombie.UI
 {
