@@ -72,8 +72,8 @@ namespace VellaDor.Zombie.UI
             if (TimeSpan.FromTicks(timeCounter).TotalSeconds >= ZombieGameConstant.FreeNormalChest)
             {
                 view.itemData.BigPrice = BigDouble.Zero;
-                view.itemData.Price = 0;
-                view.SetPrice(0.ToString("D"), PaymentType.Diamond);
+                view.itemData.Price = COMMON_CHEST_FREE_PRICE;
+                view.SetPrice(COMMON_CHEST_FREE_PRICE.ToString("D"), PaymentType.Diamond);
                 view.lbFreeChestCoolDown.transform.parent.gameObject.SetActive(false);
                 ServiceLocator.Get<UIShopMediator>().view.OnFreeChest(true);
             }
@@ -86,9 +86,7 @@ namespace VellaDor.Zombie.UI
                 view.SetPrice(COMMON_CHEST_PRICE.ToString("D"), PaymentType.Diamond);
 
 
-                // Compares against the literal 50 rather than COMMON_CHEST_PRICE, so both must
-                // change together.
-                if (playerModel.Detail.diamond < 50)
+                if (playerModel.Detail.diamond < COMMON_CHEST_PRICE)
                 {
                     view.SetDisableState();
                 }
@@ -126,7 +124,7 @@ namespace VellaDor.Zombie.UI
             }
             // Same end state as the free branch of InitFreeChest; both must stay in step.
             view.itemData.BigPrice = BigDouble.Zero;
-            view.itemData.Price = 0;
+            view.itemData.Price = COMMON_CHEST_FREE_PRICE;
             view.SetPrice("0", PaymentType.Diamond);
             view.lbFreeChestCoolDown.transform.parent.gameObject.SetActive(false);
             ServiceLocator.Get<UIShopMediator>().view.OnFreeChest(true);
