@@ -40,9 +40,9 @@ namespace VellaDor.Zombie.UI
 
             for (int i = 0; i < _toggleGroup.ToggleBtns.Length; i++)
             {
-                // Index 5 is the chest shop tab, kept hidden while the tutorial has not reached
+                // The ToolBox tab is the chest shop, kept hidden while the tutorial has not reached
                 // the chest shop step.
-                if (i == 5 && !ServiceLocator.Get<IPlayerData>().Tutorial.IsShowChestShopStep && show )
+                if (i == (int)ShopTabDefine.ToolBox && !ServiceLocator.Get<IPlayerData>().Tutorial.IsShowChestShopStep && show )
                 {
                     _toggleGroup.ToggleBtns[i].gameObject.SetActive(false);
                 }
@@ -55,21 +55,19 @@ namespace VellaDor.Zombie.UI
 
         public void ActiveDiamondShopView()
         {
-            // 0 diamond, 2 gas, 3 upgrade by diamond, 5 chest shop; these must stay in step with
-            // ShowAllTabs.
-            _toggleGroup.SelectedIndex = 0;
+            _toggleGroup.SelectedIndex = (int)ShopTabDefine.BuyDiamond;
         }
         public void ActiveUpgradeByDiamondView()
         {
-            _toggleGroup.SelectedIndex = 3;
+            _toggleGroup.SelectedIndex = (int)ShopTabDefine.DiamondUpgrade;
         }
         public void ActiveChestShop()
         {
-            _toggleGroup.SelectedIndex = 5;
+            _toggleGroup.SelectedIndex = (int)ShopTabDefine.ToolBox;
         }
         public void ActiveGasView()
         {
-            _toggleGroup.SelectedIndex = 2;
+            _toggleGroup.SelectedIndex = (int)ShopTabDefine.GasUpgrade;
         }
     }
 }

@@ -136,22 +136,22 @@ namespace VellaDor.Zombie.UI {
 		}
 
 		/// <summary>
-		/// Tab 2 is gas and tab 4 is survivors. An empty list on either shows the "bought
-		/// everything" message. Tab 1 is settings, where the sign-in and sync icons are refreshed.
+		/// An empty gas or survivor list shows the "bought everything" message on its tab. On the
+		/// settings tab the sign-in and sync icons are refreshed.
 		/// </summary>
 		private void OnTabChanged(tk2dUIToggleButtonGroup obj) {
 			view.buyAll.SetActive(false);
-			if (obj.SelectedIndex == 2) {
+			if (obj.SelectedIndex == (int)ShopTabDefine.GasUpgrade) {
 				if (gasItemViewCollection.Count == 0) {
-					view.EnableBuyAllMess(2);
+					view.EnableBuyAllMess((int)ShopTabDefine.GasUpgrade);
 				}
 			}
-			else if (obj.SelectedIndex == 4) {
+			else if (obj.SelectedIndex == (int)ShopTabDefine.SurvivorUpgrade) {
 				if (survivorItemViewCollection.Count == 0) {
-					view.EnableBuyAllMess(4);
+					view.EnableBuyAllMess((int)ShopTabDefine.SurvivorUpgrade);
 				}
 			}
-			else if (obj.SelectedIndex == 1) {
+			else if (obj.SelectedIndex == (int)ShopTabDefine.Settings) {
 				Debugger.Log("One ");
 				if (!gameSocialService.IsLogin) {
 					view.settings.btnGameCenter.GetComponent<tk2dBaseSprite>().SetSprite(IconName.GameCenterOff);
@@ -418,11 +418,11 @@ namespace VellaDor.Zombie.UI {
 
 
 		public void OnDontEnoughDiamond() {
-			view.toggleGroupButton.SelectedIndex = 0;
+			view.toggleGroupButton.SelectedIndex = (int)ShopTabDefine.BuyDiamond;
 		}
 
 		public void ImproveWeapon() {
-			view.toggleGroupButton.SelectedIndex = 5;
+			view.toggleGroupButton.SelectedIndex = (int)ShopTabDefine.ToolBox;
 		}
 
 		/// <summary>
