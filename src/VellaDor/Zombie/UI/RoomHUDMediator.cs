@@ -180,10 +180,10 @@ namespace VellaDor.Zombie.UI
 		{
 			GameState gameState = (GameState)payLoad.data;
 			view.friendList.SetActive(gameState == GameState.LevelUp);
-			// The default GameState counts as normal play. It restores the blueprint button,
+			// The Normal state restores the blueprint button,
 			// refreshes revenue and returns rooms to normal. Any other state hides every unlock
 			// prompt.
-			if (gameState == default(GameState))
+			if (gameState == GameState.Normal)
 			{
 				view.btnBluePrintInfo.gameObject.SetActive(true);
 				for (int i = 0; i < roomViewModelCollection.Count; i++)
@@ -632,9 +632,9 @@ namespace VellaDor.Zombie.UI
 		private void InGamePopupOpen()
 		{
 			view.RoomScrollView.enabled = false;
-			// Only the default popup name or the blueprint system hides room FX. Other popups just
+			// Only the shop or the blueprint system hides room FX. Other popups just
 			// stop scrolling.
-			if (popupController.currentPopup.Name != default(GamePopup) && popupController.currentPopup.Name != GamePopup.BluePrintSystem)
+			if (popupController.currentPopup.Name != GamePopup.Shop && popupController.currentPopup.Name != GamePopup.BluePrintSystem)
 			{
 				return;
 			}
@@ -657,9 +657,9 @@ namespace VellaDor.Zombie.UI
 			}
 			for (int i = 0; i < roomViewModelCollection.Count; i++)
 			{
-				// FX come back only in the default game state. isHidingFX is never cleared, so
+				// FX come back only in the Normal state. isHidingFX is never cleared, so
 				// later closes also try to restore them.
-				if (!(roomViewModelCollection[i].view == null) && roomViewModelCollection[i].model.IsUnlocked && !(roomViewModelCollection[i].view.roomFx == null) && globalState.currentState == default(GameState))
+				if (!(roomViewModelCollection[i].view == null) && roomViewModelCollection[i].model.IsUnlocked && !(roomViewModelCollection[i].view.roomFx == null) && globalState.currentState == GameState.Normal)
 				{
 					roomViewModelCollection[i].view.roomFx.SetActive(true);
 				}
