@@ -35,7 +35,7 @@ namespace VellaDor.Zombie.UI
             view.carIcon.SetSprite(IconName.CarEmpty);
             view.wheelEffect.SetActive(false);
             ServiceLocator.Set(view);
-            dispatcher.AddListener(GameEvent.LoadDataSuccess, new EmptyCallback(() =>
+            dispatcher.AddListener(GameEvent.LoadDataSuccess, () =>
             {
                 // Having six or more rooms also counts as unlocked, and the flag is stored so
                 // later checks agree.
@@ -48,7 +48,7 @@ namespace VellaDor.Zombie.UI
                 // Takes the first car upgrade whose value is above the current bonus. It is null
                 // when none is left.
                 nextUpgrade = totalItemData.CarUpgradeItemCollection.Find(e => e.ItemValue > playerModel.Car.DistanceBonus);
-            }));
+            });
             dispatcher.AddListener(GameEvent.ChangeGameState, OnChangeGameState);
             dispatcher.AddListener(GameEvent.BuyAnItemSuccess, OnBuyItemSuccess);
         }

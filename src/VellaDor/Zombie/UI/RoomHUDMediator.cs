@@ -251,7 +251,7 @@ namespace VellaDor.Zombie.UI
 				roomView.transform.SetParent(HUDView.transform);
 				// The room is placed one 13.8 step below its slot and then tweened up by 13.8. For
 				// example, ID 3 starts at y 27.6 and ends at 41.4.
-				roomView.transform.localPosition = new Vector3(0f, 13.8f * (float)(playerData.Detail.totalRoomIDUnlocked - 1), 0f);
+				roomView.transform.localPosition = new Vector3(0f, 13.8f * (playerData.Detail.totalRoomIDUnlocked - 1), 0f);
 				roomView.name = "RoomID_" + playerData.Detail.totalRoomIDUnlocked;
 				roomViewModelCollection[playerData.Detail.totalRoomIDUnlocked].view = roomView;
 				roomViewModelCollection[playerData.Detail.totalRoomIDUnlocked].view.roomSprite.SetSprite("floor_notReady");
@@ -265,7 +265,7 @@ namespace VellaDor.Zombie.UI
 			}
 			// The top is placed one slot above the newest room: (ID + 1) * 13.8. For example, ID 5
 			// gives 82.8.
-			view.Top.DOLocalMoveY((float)(((playerData.Detail.totalRoomIDUnlocked == 15) ? 14 : playerData.Detail.totalRoomIDUnlocked) + 1) * 13.8f, 0.6f).SetEase(Ease.OutBack, 0.1f, 0.2f);
+			view.Top.DOLocalMoveY((((playerData.Detail.totalRoomIDUnlocked == 15) ? 14 : playerData.Detail.totalRoomIDUnlocked) + 1) * 13.8f, 0.6f).SetEase(Ease.OutBack, 0.1f, 0.2f);
 			if (!(roomView != null))
 			{
 				return;

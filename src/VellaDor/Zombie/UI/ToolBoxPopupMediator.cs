@@ -229,7 +229,7 @@ namespace VellaDor.Zombie.UI
             if (view.bluePrintView.bluePrinPartViewCollection.ContainsKey(room))
             {
                 bluePrintParts = view.bluePrintView.bluePrinPartViewCollection[room];
-                (bluePrintParts as BluePrintPartView).gameObject.SetActive(true);
+                bluePrintParts.gameObject.SetActive(true);
             }
             else
             {

@@ -553,7 +553,7 @@ namespace VellaDor.Zombie.UI {
 
 			SetSettingsView();
 
-			popupController.PopupDict.Add(GamePopup.Shop, (IPopupView)this);
+			popupController.PopupDict.Add(GamePopup.Shop, this);
 			// The working lists alias the collections held in TotalItemData rather than copying
 			// them, so removals and sorts here change the shared lists too.
 			gasItemDataCollection = totalItemData.GasItemCollection;
