@@ -865,7 +865,7 @@ namespace VellaDor.Zombie.UI
                     view.bluePrintView.btnUseNormalPart.transform.DOLocalMoveX(37, 0.3f).SetEase(Ease.OutBack);
                     view.bluePrintView.btnUseUniquePart.transform.DOLocalMoveX(12, 0.3f).SetEase(Ease.OutBack);
 
-                    view.bluePrintView.btnUseNormalPart.transform.localScale = Vector3.one * 1f;
+                    view.bluePrintView.btnUseNormalPart.transform.localScale = Vector3.one;
                     // This move to x 26 is started after the move to 37 on the same transform.
                     // DOTween runs both tweens at the same time. The unique button is hidden right
                     // after, so only the normal button shows in this state.
@@ -875,7 +875,7 @@ namespace VellaDor.Zombie.UI
                     });
 
                     view.bluePrintView.btnUseUniquePart.gameObject.SetActive(false);
-                    view.bluePrintView.btnUseUniquePart.transform.localScale = Vector3.one * 1f;
+                    view.bluePrintView.btnUseUniquePart.transform.localScale = Vector3.one;
                     view.bluePrintView.btnUseUniquePart.transform.DOLocalMoveX(26, 0.3f).SetEase(Ease.OutBack).OnComplete(() =>
                     {
                         view.bluePrintView.btnUseUniquePart.transform.DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack);
