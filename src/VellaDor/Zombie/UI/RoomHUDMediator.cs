@@ -217,7 +217,6 @@ namespace VellaDor.Zombie.UI
 		{
 			// Room IDs are capped at 14 for positioning. With 15 unlocked rooms, the top stays
 			// where it sits for 14 and no new room slides in.
-			int num = ((playerData.Detail.totalRoomIDUnlocked == 15) ? 14 : playerData.Detail.totalRoomIDUnlocked);
 			if (playerData.Detail.totalRoomIDUnlocked < 15)
 			{
 				// Each new room lengthens the scroll area by 13. The content and main object are
@@ -297,8 +296,6 @@ namespace VellaDor.Zombie.UI
 		{
 			for (int i = 0; i < roomViewModelCollection.Count; i++)
 			{
-				IRoomData model = roomViewModelCollection[i].model;
-				RoomView view = roomViewModelCollection[i].view;
 				if (roomViewModelCollection[i].view != null)
 				{
 					roomViewModelCollection[i].view.roomMediator.OnUpdateGas();

@@ -78,8 +78,7 @@ namespace VellaDor.Zombie.UI
 		private void OnSwipe(IEvent payload){
 			float direction = (float)payload.data;
 			SwipeRoomEffect (direction > 0f);
-			int index;
-			index = RoomView.currentRoomView.RoomID;
+			int index = RoomView.currentRoomView.RoomID;
 			int unlockedNo = playerData.Detail.totalRoomIDUnlocked;
 			RoomInfoPantryView temp = view.pantry;
 			view.pantry = view.nextPantry;

@@ -1087,8 +1087,8 @@ namespace VellaDor.Zombie.UI {
             // The delay grows with the room's position, e.g. RoomID 0 gives (0+2)·13.5/27 = 1 s
             // when the payload is 27.
             float time2 = roomNumber * 13.5f / time;
-            IEnumerator YoloAnim = YoloBoostAnimationIE(time2);
-            routineRunner.StartCoroutine(YoloAnim);        }
+            routineRunner.StartCoroutine(YoloBoostAnimationIE(time2));
+        }
 
         private IEnumerator YoloBoostAnimationIE(float time) {
             yield return new WaitForSeconds(time);

@@ -59,8 +59,7 @@ namespace VellaDor.Zombie.UI
 		{
 			if (payLoad != null)
 			{
-				bool flag = (bool)payLoad.data;
-				if (!flag)
+				if (!(bool)payLoad.data)
 				{
 					// A false payload ends any running ad offer; the loop then exits its inner
 					// countdown within a second.

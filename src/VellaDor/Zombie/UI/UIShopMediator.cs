@@ -1005,7 +1005,6 @@ namespace VellaDor.Zombie.UI {
 					break;
 				case PaymentType.Diamond:
 					if (itemData.ItemType == ItemType.TapUpgrade) {
-						UIItemElementView valoChuyena = diamondItemViewCollection.Find(e => e.itemData == itemData);
 						// tapItemDataCollection is sorted by ItemValue ascending, so Find returns
 						// the smallest value above the current tier, which is the next tier.
 						ItemData next = tapItemDataCollection.Find(e => e.ItemValue > itemData.ItemValue);
@@ -1024,7 +1023,6 @@ namespace VellaDor.Zombie.UI {
 					}
 
 					if (itemData.ItemType == ItemType.CarUpgrade) {
-						UIItemElementView valoChuyena = diamondItemViewCollection.Find(e => e.itemData == itemData);
 						// carItemUpdateCollection is sorted by ItemValue ascending too.
 						ItemData next = carItemUpdateCollection.Find(e => e.ItemValue > itemData.ItemValue);
 						if (next == null) {

@@ -76,14 +76,10 @@ namespace VellaDor.Zombie.UI
 			// Waits to the end of the frame, presumably so the shop item views have refreshed
 			// their state before it is read.
 			yield return new WaitForEndOfFrame ();
-			bool ShowAnimation = false;
 			switch (paymentType) {
 			case PaymentType.Gas:
 				// Looks for any gas item whose GetState() is true; gasEl is null when none match.
-				var gasEl = ServiceLocator.Get<UIShopMediator> ().gasItemViewCollection.Find (e => {
-					bool inq = true;
-					return e.GetState () == inq;
-				});
+				var gasEl = ServiceLocator.Get<UIShopMediator> ().gasItemViewCollection.Find (e => e.GetState ());
 
 				if (gasEl != null) {
 					gasShop = true;
@@ -96,10 +92,7 @@ namespace VellaDor.Zombie.UI
 				break;
 			case PaymentType.Survivor:
 
-				var survivorEl = ServiceLocator.Get<UIShopMediator> ().survivorItemViewCollection.Find (e => {
-					bool inq = true;
-					return e.GetState () == inq;
-				});
+				var survivorEl = ServiceLocator.Get<UIShopMediator> ().survivorItemViewCollection.Find (e => e.GetState ());
 
 				if (survivorEl != null) {
 					survivorShop = true;
@@ -110,10 +103,7 @@ namespace VellaDor.Zombie.UI
 				}
 				break;
 			case PaymentType.Diamond:
-				var diamondEl = ServiceLocator.Get<UIShopMediator> ().diamondItemViewCollection.Find (e => {
-					bool inq = true;
-					return e.GetState () == inq;
-				});
+				var diamondEl = ServiceLocator.Get<UIShopMediator> ().diamondItemViewCollection.Find (e => e.GetState ());
 				var tutorialController = ServiceLocator.Get<TutorialController> ();
 
 				// Diamond items only light the button once the tutorial index reaches 7 or more.
