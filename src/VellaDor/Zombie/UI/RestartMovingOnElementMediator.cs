@@ -63,8 +63,8 @@ namespace VellaDor.Zombie.UI
 
         private void OnBuyItemSuccess(IEvent payLoad)
         {
-            ItemData i = (ItemData)payLoad.data;
-            if(i.ItemType == ItemType.CarUpgrade)
+            ItemData item = (ItemData)payLoad.data;
+            if(item.ItemType == ItemType.CarUpgrade)
             {
                 nextUpgrade = totalItemData.CarUpgradeItemCollection.Find(e => e.ItemValue > playerModel.Car.DistanceBonus);
             }

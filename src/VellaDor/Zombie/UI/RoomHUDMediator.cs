@@ -522,8 +522,8 @@ namespace VellaDor.Zombie.UI
 			ServiceLocator.Get<RestartMovingOnElementView>().carIcon.SetSprite(IconName.CarFull);
 			ServiceLocator.Get<RestartMovingOnElementView>().wheelEffect.SetActive(true);
 			// The survivor count is rounded to 200 before the counter animates toward it.
-			BigDouble bigDouble = ZombieMath.NumberOfSurvivorCanBeCollected(playerData).RoundSmall(200);
-			ServiceLocator.Get<RestartMovingOnElementView>().DoIncreaseSurvivorNumberIE(bigDouble);
+			BigDouble survivorGain = ZombieMath.NumberOfSurvivorCanBeCollected(playerData).RoundSmall(200);
+			ServiceLocator.Get<RestartMovingOnElementView>().DoIncreaseSurvivorNumberIE(survivorGain);
 			ActiveAllRoom();
 			ServiceLocator.Get<RestartMovingOnElementView>().PreStartMoving();
 			// The steps run in a chain: scroll to the constraint, then the car starts, then the

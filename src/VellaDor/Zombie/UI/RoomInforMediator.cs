@@ -115,7 +115,7 @@ namespace VellaDor.Zombie.UI
 		/// columns make (9)/4+1 = 3 rows, so the content length is 44.
 		/// </summary>
 		private void GenerateRoomAchivement(int cell){
-			int tmp = 0;
+			int index = 0;
 			START_POSITION.x= -1f*(cell-1)/2f*VSPACE;
 			int row = (RoomAchievement.SingleRoom.Count-1)/cell+1;
 			view.scrollableArea.ContentLength =  44 +(row-3)*22;
@@ -123,11 +123,11 @@ namespace VellaDor.Zombie.UI
 			{
 				GameObject Item = GameObject.Instantiate (view.itemTemplate) as GameObject;
 				Item.transform.parent = view.content.transform;
-				Item.transform.localPosition = START_POSITION+new Vector2((tmp%cell)*VSPACE,-(tmp/cell)*HSPACE);
+				Item.transform.localPosition = START_POSITION+new Vector2((index%cell)*VSPACE,-(index/cell)*HSPACE);
 				Item.GetComponent<RoomAchievementItemView> ().data = entry.Value;
 				achievementItem.Add (Item.GetComponent<RoomAchievementItemView> ());
 				Item.GetComponent<RoomAchievementItemView> ().Init ();
-				tmp++;
+				index++;
 			}
 		}
 
@@ -153,16 +153,16 @@ namespace VellaDor.Zombie.UI
 			// The ID is padded to two digits, so room 3 loads "floor_03".
 			view.pantry.roomBackGround.SetSprite(("floor_"+roomData.ID.ToString("00")));
 			int i = 0;
-			int tmp = 0;
+			int unlockedCount = 0;
 			foreach (KeyValuePair<int,IRoomLeveUpAchievement> entry in RoomAchievement.SingleRoom)
 			{
 				achievementItem [i].UnlockAchiment (RoomView.currentRoomView.roomModel.Level >= entry.Key);
 				if (RoomView.currentRoomView.roomModel.Level >= entry.Key) {
-					tmp++;
+					unlockedCount++;
 				}
 				i++;
 			}
-			view.lbAchievementHeader.text = string.Format (ScriptLocalization.Get ("TID_ROOM_INFO_ACHIEVEMENT_HEADER"),tmp,RoomAchievement.SingleRoom.Count);
+			view.lbAchievementHeader.text = string.Format (ScriptLocalization.Get ("TID_ROOM_INFO_ACHIEVEMENT_HEADER"),unlockedCount,RoomAchievement.SingleRoom.Count);
 		}
 
 		/// <summary>

@@ -878,8 +878,8 @@ namespace VellaDor.Zombie.UI {
             if (roomModel.IsUnlocked) {
                 tapSignal.Dispatch(this, roomModel);
                 RoomSoundFeedback();
-                GameObject t = ObjectPool.Spawn(ResourceConfig.TapEffect);
-                t.transform.position = Camera.main.ScreenToWorldPoint(view.roomUI.Touch.position) + new Vector3(0, 3, 10);
+                GameObject tapEffect = ObjectPool.Spawn(ResourceConfig.TapEffect);
+                tapEffect.transform.position = Camera.main.ScreenToWorldPoint(view.roomUI.Touch.position) + new Vector3(0, 3, 10);
 
                 // Collection, its sounds and the restart of the timer happen only when at least 1
                 // revenue is waiting. A tap on an empty room gives feedback only.
@@ -1086,8 +1086,8 @@ namespace VellaDor.Zombie.UI {
             int roomNumber = view.RoomID + 2;
             // The delay grows with the room's position, e.g. RoomID 0 gives (0+2)·13.5/27 = 1 s
             // when the payload is 27.
-            float time2 = roomNumber * 13.5f / time;
-            routineRunner.StartCoroutine(YoloBoostAnimationIE(time2));
+            float delay = roomNumber * 13.5f / time;
+            routineRunner.StartCoroutine(YoloBoostAnimationIE(delay));
         }
 
         private IEnumerator YoloBoostAnimationIE(float time) {

@@ -1232,9 +1232,9 @@ namespace VellaDor.Zombie.UI {
 		}
 
 		public void Swap(int x, int y, ListItemData listItemData) {
-			ItemData xItemPrice = listItemData[x];
+			ItemData xItem = listItemData[x];
 			listItemData[x] = listItemData[y];
-			listItemData[y] = xItemPrice;
+			listItemData[y] = xItem;
 		}
 
 		/// <summary>
