@@ -772,7 +772,7 @@ namespace VellaDor.Zombie.UI {
                 view.ToggleFullRoomProgressBar(roomModel.TotalLoadingTime);
                 // Timers shorter than 0.2 s are not animated. The bar is pinned full and revenue
                 // is credited in 0.1 s steps instead.
-                if (roomModel.TotalLoadingTime < 0.2f) {
+                if (roomModel.TotalLoadingTime < RoomView.MIN_ANIMATED_LOADING_TIME) {
                     roomModel.CurrentLoadingTime = roomModel.TotalLoadingTime;
                     yield return new WaitForSeconds(0.1f);
                     // Without auto-collect, revenue is added only if none is waiting, and the

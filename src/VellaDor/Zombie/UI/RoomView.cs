@@ -20,7 +20,7 @@ namespace VellaDor.Zombie.UI {
         /// <summary>
         /// Loading times below this are not animated: the production bar is shown full.
         /// </summary>
-        private const float MIN_ANIMATED_LOADING_TIME = 0.2f;
+        public const float MIN_ANIMATED_LOADING_TIME = 0.2f;
 
         /// <summary>
         /// The room whose weapon, ability or info button was tapped last; the inventory and the
