@@ -54,7 +54,7 @@ namespace VellaDor.Zombie.UI
         /// reset coroutine calls OnChangeRoom(RoomIndex + 1) at its end and expects the index it
         /// started with.
         /// </summary>
-        private bool OnResetRoom;
+        private bool isResettingRoom;
 
         /// <summary>
         /// This flag and the next one make SwapUpgradeButton play each layout animation once per
@@ -517,7 +517,7 @@ namespace VellaDor.Zombie.UI
                 return;
             }
 
-            if (OnResetRoom)
+            if (isResettingRoom)
                 return;
 
             isCompleted = false;
@@ -558,7 +558,7 @@ namespace VellaDor.Zombie.UI
                 return;
             }
 
-            if (OnResetRoom)
+            if (isResettingRoom)
                 return;
 
             isCompleted = false;
@@ -804,7 +804,7 @@ namespace VellaDor.Zombie.UI
         /// </summary>
         private IEnumerator ResetRoomBluePrint(RoomViewModel roomViewModel)
         {
-            OnResetRoom = true;
+            isResettingRoom = true;
             view.bluePrintView.scrollToolBoxView.enabled = false;
             view.bluePrintView.lbCompletedText.text = I2.Loc.ScriptLocalization.Get("TID_BLUEPRINT_9");
 
@@ -813,7 +813,7 @@ namespace VellaDor.Zombie.UI
             ResetBigBluePrint(roomViewModel);
 
             view.bluePrintView.scrollToolBoxView.enabled = true;
-            OnResetRoom = false;
+            isResettingRoom = false;
 
             yield return new WaitForSeconds(0.5f);
 
