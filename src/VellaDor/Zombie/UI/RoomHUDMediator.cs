@@ -1,8 +1,6 @@
 using VellaDor.Big;
 using VellaDor.Utils;
 using VellaDor.Zombie.Common;
-using VellaDor.Zombie.Data.Config;
-using VellaDor.Zombie.Domain.Model;
 using VellaDor.Zombie.Model;
 using DG.Tweening;
 using strange.extensions.mediation.impl;
@@ -182,10 +180,10 @@ namespace VellaDor.Zombie.UI
 		{
 			GameState gameState = (GameState)payLoad.data;
 			view.friendList.SetActive(gameState == GameState.LevelUp);
-			// The default GameState counts as normal play. It restores the blueprint button,
+			// The Normal state restores the blueprint button,
 			// refreshes revenue and returns rooms to normal. Any other state hides every unlock
 			// prompt.
-			if (gameState == default(GameState))
+			if (gameState == GameState.Normal)
 			{
 				view.btnBluePrintInfo.gameObject.SetActive(true);
 				for (int i = 0; i < roomViewModelCollection.Count; i++)
@@ -219,7 +217,6 @@ namespace VellaDor.Zombie.UI
 		{
 			// Room IDs are capped at 14 for positioning. With 15 unlocked rooms, the top stays
 			// where it sits for 14 and no new room slides in.
-			int num = ((playerData.Detail.totalRoomIDUnlocked == 15) ? 14 : playerData.Detail.totalRoomIDUnlocked);
 			if (playerData.Detail.totalRoomIDUnlocked < 15)
 			{
 				// Each new room lengthens the scroll area by 13. The content and main object are
@@ -253,7 +250,7 @@ namespace VellaDor.Zombie.UI
 				roomView.transform.SetParent(HUDView.transform);
 				// The room is placed one 13.8 step below its slot and then tweened up by 13.8. For
 				// example, ID 3 starts at y 27.6 and ends at 41.4.
-				roomView.transform.localPosition = new Vector3(0f, 13.8f * (float)(playerData.Detail.totalRoomIDUnlocked - 1), 0f);
+				roomView.transform.localPosition = new Vector3(0f, 13.8f * (playerData.Detail.totalRoomIDUnlocked - 1), 0f);
 				roomView.name = "RoomID_" + playerData.Detail.totalRoomIDUnlocked;
 				roomViewModelCollection[playerData.Detail.totalRoomIDUnlocked].view = roomView;
 				roomViewModelCollection[playerData.Detail.totalRoomIDUnlocked].view.roomSprite.SetSprite("floor_notReady");
@@ -267,7 +264,7 @@ namespace VellaDor.Zombie.UI
 			}
 			// The top is placed one slot above the newest room: (ID + 1) * 13.8. For example, ID 5
 			// gives 82.8.
-			view.Top.DOLocalMoveY((float)(((playerData.Detail.totalRoomIDUnlocked == 15) ? 14 : playerData.Detail.totalRoomIDUnlocked) + 1) * 13.8f, 0.6f).SetEase(Ease.OutBack, 0.1f, 0.2f);
+			view.Top.DOLocalMoveY((((playerData.Detail.totalRoomIDUnlocked == 15) ? 14 : playerData.Detail.totalRoomIDUnlocked) + 1) * 13.8f, 0.6f).SetEase(Ease.OutBack, 0.1f, 0.2f);
 			if (!(roomView != null))
 			{
 				return;
@@ -299,8 +296,6 @@ namespace VellaDor.Zombie.UI
 		{
 			for (int i = 0; i < roomViewModelCollection.Count; i++)
 			{
-				IRoomData model = roomViewModelCollection[i].model;
-				RoomView view = roomViewModelCollection[i].view;
 				if (roomViewModelCollection[i].view != null)
 				{
 					roomViewModelCollection[i].view.roomMediator.OnUpdateGas();
@@ -527,8 +522,8 @@ namespace VellaDor.Zombie.UI
 			ServiceLocator.Get<RestartMovingOnElementView>().carIcon.SetSprite(IconName.CarFull);
 			ServiceLocator.Get<RestartMovingOnElementView>().wheelEffect.SetActive(true);
 			// The survivor count is rounded to 200 before the counter animates toward it.
-			BigDouble bigDouble = ZombieMath.NumberOfSurvivorCanBeCollected(playerData).RoundSmall(200);
-			ServiceLocator.Get<RestartMovingOnElementView>().DoIncreaseSurvivorNumberIE(bigDouble);
+			BigDouble survivorGain = ZombieMath.NumberOfSurvivorCanBeCollected(playerData).RoundSmall(200);
+			ServiceLocator.Get<RestartMovingOnElementView>().DoIncreaseSurvivorNumberIE(survivorGain);
 			ActiveAllRoom();
 			ServiceLocator.Get<RestartMovingOnElementView>().PreStartMoving();
 			// The steps run in a chain: scroll to the constraint, then the car starts, then the
@@ -634,9 +629,9 @@ namespace VellaDor.Zombie.UI
 		private void InGamePopupOpen()
 		{
 			view.RoomScrollView.enabled = false;
-			// Only the default popup name or the blueprint system hides room FX. Other popups just
+			// Only the shop or the blueprint system hides room FX. Other popups just
 			// stop scrolling.
-			if (popupController.currentPopup.Name != default(GamePopup) && popupController.currentPopup.Name != GamePopup.BluePrintSystem)
+			if (popupController.currentPopup.Name != GamePopup.Shop && popupController.currentPopup.Name != GamePopup.BluePrintSystem)
 			{
 				return;
 			}
@@ -659,9 +654,9 @@ namespace VellaDor.Zombie.UI
 			}
 			for (int i = 0; i < roomViewModelCollection.Count; i++)
 			{
-				// FX come back only in the default game state. isHidingFX is never cleared, so
+				// FX come back only in the Normal state. isHidingFX is never cleared, so
 				// later closes also try to restore them.
-				if (!(roomViewModelCollection[i].view == null) && roomViewModelCollection[i].model.IsUnlocked && !(roomViewModelCollection[i].view.roomFx == null) && globalState.currentState == default(GameState))
+				if (!(roomViewModelCollection[i].view == null) && roomViewModelCollection[i].model.IsUnlocked && !(roomViewModelCollection[i].view.roomFx == null) && globalState.currentState == GameState.Normal)
 				{
 					roomViewModelCollection[i].view.roomFx.SetActive(true);
 				}

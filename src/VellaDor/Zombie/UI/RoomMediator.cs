@@ -10,9 +10,7 @@ using I2.Loc;
 using DG.Tweening;
 using VellaDor.Big;
 using VellaDor.Utils;
-using VellaDor.Zombie.Extensions;
 using VellaDor.Zombie.Model;
-using ECM.Common;
 using System.Collections.Generic;
 using VellaDor.Zombie.Battle;
 
@@ -774,7 +772,7 @@ namespace VellaDor.Zombie.UI {
                 view.ToggleFullRoomProgressBar(roomModel.TotalLoadingTime);
                 // Timers shorter than 0.2 s are not animated. The bar is pinned full and revenue
                 // is credited in 0.1 s steps instead.
-                if (roomModel.TotalLoadingTime < 0.2f) {
+                if (roomModel.TotalLoadingTime < RoomView.MIN_ANIMATED_LOADING_TIME) {
                     roomModel.CurrentLoadingTime = roomModel.TotalLoadingTime;
                     yield return new WaitForSeconds(0.1f);
                     // Without auto-collect, revenue is added only if none is waiting, and the
@@ -880,8 +878,8 @@ namespace VellaDor.Zombie.UI {
             if (roomModel.IsUnlocked) {
                 tapSignal.Dispatch(this, roomModel);
                 RoomSoundFeedback();
-                GameObject t = ObjectPool.Spawn(ResourceConfig.TapEffect);
-                t.transform.position = Camera.main.ScreenToWorldPoint(view.roomUI.Touch.position) + new Vector3(0, 3, 10);
+                GameObject tapEffect = ObjectPool.Spawn(ResourceConfig.TapEffect);
+                tapEffect.transform.position = Camera.main.ScreenToWorldPoint(view.roomUI.Touch.position) + new Vector3(0, 3, 10);
 
                 // Collection, its sounds and the restart of the timer happen only when at least 1
                 // revenue is waiting. A tap on an empty room gives feedback only.
@@ -1088,9 +1086,9 @@ namespace VellaDor.Zombie.UI {
             int roomNumber = view.RoomID + 2;
             // The delay grows with the room's position, e.g. RoomID 0 gives (0+2)·13.5/27 = 1 s
             // when the payload is 27.
-            float time2 = roomNumber * 13.5f / time;
-            IEnumerator YoloAnim = YoloBoostAnimationIE(time2);
-            routineRunner.StartCoroutine(YoloAnim);        }
+            float delay = roomNumber * 13.5f / time;
+            routineRunner.StartCoroutine(YoloBoostAnimationIE(delay));
+        }
 
         private IEnumerator YoloBoostAnimationIE(float time) {
             yield return new WaitForSeconds(time);

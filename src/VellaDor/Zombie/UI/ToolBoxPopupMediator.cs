@@ -7,7 +7,6 @@ using strange.extensions.mediation.impl;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Tacticsoft;
 using UnityEngine;
 
 namespace VellaDor.Zombie.UI
@@ -55,7 +54,7 @@ namespace VellaDor.Zombie.UI
         /// reset coroutine calls OnChangeRoom(RoomIndex + 1) at its end and expects the index it
         /// started with.
         /// </summary>
-        private bool OnResetRoom;
+        private bool isResettingRoom;
 
         /// <summary>
         /// This flag and the next one make SwapUpgradeButton play each layout animation once per
@@ -230,7 +229,7 @@ namespace VellaDor.Zombie.UI
             if (view.bluePrintView.bluePrinPartViewCollection.ContainsKey(room))
             {
                 bluePrintParts = view.bluePrintView.bluePrinPartViewCollection[room];
-                (bluePrintParts as BluePrintPartView).gameObject.SetActive(true);
+                bluePrintParts.gameObject.SetActive(true);
             }
             else
             {
@@ -518,7 +517,7 @@ namespace VellaDor.Zombie.UI
                 return;
             }
 
-            if (OnResetRoom)
+            if (isResettingRoom)
                 return;
 
             isCompleted = false;
@@ -559,7 +558,7 @@ namespace VellaDor.Zombie.UI
                 return;
             }
 
-            if (OnResetRoom)
+            if (isResettingRoom)
                 return;
 
             isCompleted = false;
@@ -805,7 +804,7 @@ namespace VellaDor.Zombie.UI
         /// </summary>
         private IEnumerator ResetRoomBluePrint(RoomViewModel roomViewModel)
         {
-            OnResetRoom = true;
+            isResettingRoom = true;
             view.bluePrintView.scrollToolBoxView.enabled = false;
             view.bluePrintView.lbCompletedText.text = I2.Loc.ScriptLocalization.Get("TID_BLUEPRINT_9");
 
@@ -814,7 +813,7 @@ namespace VellaDor.Zombie.UI
             ResetBigBluePrint(roomViewModel);
 
             view.bluePrintView.scrollToolBoxView.enabled = true;
-            OnResetRoom = false;
+            isResettingRoom = false;
 
             yield return new WaitForSeconds(0.5f);
 
@@ -866,7 +865,7 @@ namespace VellaDor.Zombie.UI
                     view.bluePrintView.btnUseNormalPart.transform.DOLocalMoveX(37, 0.3f).SetEase(Ease.OutBack);
                     view.bluePrintView.btnUseUniquePart.transform.DOLocalMoveX(12, 0.3f).SetEase(Ease.OutBack);
 
-                    view.bluePrintView.btnUseNormalPart.transform.localScale = Vector3.one * 1f;
+                    view.bluePrintView.btnUseNormalPart.transform.localScale = Vector3.one;
                     // This move to x 26 is started after the move to 37 on the same transform.
                     // DOTween runs both tweens at the same time. The unique button is hidden right
                     // after, so only the normal button shows in this state.
@@ -876,7 +875,7 @@ namespace VellaDor.Zombie.UI
                     });
 
                     view.bluePrintView.btnUseUniquePart.gameObject.SetActive(false);
-                    view.bluePrintView.btnUseUniquePart.transform.localScale = Vector3.one * 1f;
+                    view.bluePrintView.btnUseUniquePart.transform.localScale = Vector3.one;
                     view.bluePrintView.btnUseUniquePart.transform.DOLocalMoveX(26, 0.3f).SetEase(Ease.OutBack).OnComplete(() =>
                     {
                         view.bluePrintView.btnUseUniquePart.transform.DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack);

@@ -136,22 +136,22 @@ namespace VellaDor.Zombie.UI {
 		}
 
 		/// <summary>
-		/// Tab 2 is gas and tab 4 is survivors. An empty list on either shows the "bought
-		/// everything" message. Tab 1 is settings, where the sign-in and sync icons are refreshed.
+		/// An empty gas or survivor list shows the "bought everything" message on its tab. On the
+		/// settings tab the sign-in and sync icons are refreshed.
 		/// </summary>
 		private void OnTabChanged(tk2dUIToggleButtonGroup obj) {
 			view.buyAll.SetActive(false);
-			if (obj.SelectedIndex == 2) {
+			if (obj.SelectedIndex == (int)ShopTabDefine.GasUpgrade) {
 				if (gasItemViewCollection.Count == 0) {
-					view.EnableBuyAllMess(2);
+					view.EnableBuyAllMess((int)ShopTabDefine.GasUpgrade);
 				}
 			}
-			else if (obj.SelectedIndex == 4) {
+			else if (obj.SelectedIndex == (int)ShopTabDefine.SurvivorUpgrade) {
 				if (survivorItemViewCollection.Count == 0) {
-					view.EnableBuyAllMess(4);
+					view.EnableBuyAllMess((int)ShopTabDefine.SurvivorUpgrade);
 				}
 			}
-			else if (obj.SelectedIndex == 1) {
+			else if (obj.SelectedIndex == (int)ShopTabDefine.Settings) {
 				Debugger.Log("One ");
 				if (!gameSocialService.IsLogin) {
 					view.settings.btnGameCenter.GetComponent<tk2dBaseSprite>().SetSprite(IconName.GameCenterOff);
@@ -418,11 +418,11 @@ namespace VellaDor.Zombie.UI {
 
 
 		public void OnDontEnoughDiamond() {
-			view.toggleGroupButton.SelectedIndex = 0;
+			view.toggleGroupButton.SelectedIndex = (int)ShopTabDefine.BuyDiamond;
 		}
 
 		public void ImproveWeapon() {
-			view.toggleGroupButton.SelectedIndex = 5;
+			view.toggleGroupButton.SelectedIndex = (int)ShopTabDefine.ToolBox;
 		}
 
 		/// <summary>
@@ -553,7 +553,7 @@ namespace VellaDor.Zombie.UI {
 
 			SetSettingsView();
 
-			popupController.PopupDict.Add(GamePopup.Shop, (IPopupView)this);
+			popupController.PopupDict.Add(GamePopup.Shop, this);
 			// The working lists alias the collections held in TotalItemData rather than copying
 			// them, so removals and sorts here change the shared lists too.
 			gasItemDataCollection = totalItemData.GasItemCollection;
@@ -1005,7 +1005,6 @@ namespace VellaDor.Zombie.UI {
 					break;
 				case PaymentType.Diamond:
 					if (itemData.ItemType == ItemType.TapUpgrade) {
-						UIItemElementView valoChuyena = diamondItemViewCollection.Find(e => e.itemData == itemData);
 						// tapItemDataCollection is sorted by ItemValue ascending, so Find returns
 						// the smallest value above the current tier, which is the next tier.
 						ItemData next = tapItemDataCollection.Find(e => e.ItemValue > itemData.ItemValue);
@@ -1024,7 +1023,6 @@ namespace VellaDor.Zombie.UI {
 					}
 
 					if (itemData.ItemType == ItemType.CarUpgrade) {
-						UIItemElementView valoChuyena = diamondItemViewCollection.Find(e => e.itemData == itemData);
 						// carItemUpdateCollection is sorted by ItemValue ascending too.
 						ItemData next = carItemUpdateCollection.Find(e => e.ItemValue > itemData.ItemValue);
 						if (next == null) {
@@ -1234,9 +1232,9 @@ namespace VellaDor.Zombie.UI {
 		}
 
 		public void Swap(int x, int y, ListItemData listItemData) {
-			ItemData xItemPrice = listItemData[x];
+			ItemData xItem = listItemData[x];
 			listItemData[x] = listItemData[y];
-			listItemData[y] = xItemPrice;
+			listItemData[y] = xItem;
 		}
 
 		/// <summary>
