@@ -13,14 +13,6 @@ namespace VellaDor.Zombie
 	/// </summary>
 	public class GameGlobalState: IGlobalGameState
 	{
-		/// <summary>
-		/// The name battle steps use for the idle play state.
-		/// </summary>
-		public static class State
-		{
-			public const GameState IDLE = GameState.Normal;
-		}
-
 		private GameState _currentState;
 		public GameState currentState
 		{

@@ -17,36 +17,5 @@ namespace VellaDor.Zombie
 		OpenChest,
 		BattleLobby,
 		Battle,
-		/// <summary>
-		/// The tutorial's name for the idle play state.
-		/// </summary>
-		Gameplay = Normal,
-		/// <summary>
-		/// The main screen's buttons' name for the idle play state.
-		/// </summary>
-		Home = Normal,
-	}
-
-	/// <summary>
-	/// Other names the tutorial and popups use for the idle play state.
-	/// </summary>
-	public static class PresentationState
-	{
-		public const GameState Gameplay = GameState.Normal;
-	}
-
-	public static class GameStates
-	{
-		public const GameState Running = GameState.Normal;
-	}
-
-	public static class StateName
-	{
-		public const GameState IDLE = GameState.Normal;
-	}
-
-	public static class GlobalGameState
-	{
-		public const GameState Normal = GameState.Normal;
 	}
 }

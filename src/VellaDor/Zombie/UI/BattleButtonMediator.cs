@@ -88,7 +88,7 @@ namespace VellaDor.Zombie.UI
 		{
 			// The event payload carries the state as a byte, so it is unboxed to byte before the
 			// cast.
-			if ((GameState)(byte)payLoad.data == GameState.Home)
+			if ((GameState)(byte)payLoad.data == GameState.Normal)
 			{
 				view.Appear(view.IsEnable);
 			}
@@ -96,7 +96,7 @@ namespace VellaDor.Zombie.UI
 
 		private void OnClick()
 		{
-			if (view.IsEnable && globalGameState.currentState == GameState.Home)
+			if (view.IsEnable && globalGameState.currentState == GameState.Normal)
 			{
 				// Once every wave is won, the finish popup opens instead of starting a battle.
 				if (playerData.Detail.totalOfWinningBattle >= ConfigReader.TotalWave())
@@ -107,7 +107,7 @@ namespace VellaDor.Zombie.UI
 				dispatcher.Dispatch(GameEvent.OnBattleButtonClick);
 				// State is checked again because listeners of OnBattleButtonClick may have changed
 				// it.
-				if (globalGameState.currentState == GameState.Home)
+				if (globalGameState.currentState == GameState.Normal)
 				{
 					ServiceLocator.Get<ButtonController>().CloseAllButtonExcept(view, false);
 					view.clickSignal.Dispatch();

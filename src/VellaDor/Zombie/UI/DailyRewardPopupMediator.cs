@@ -104,7 +104,7 @@ namespace VellaDor.Zombie.UI
 			yield return new WaitForSeconds(1f);
 			// Waits until no other popup is open and the game is in its normal state, so this
 			// popup never stacks over another.
-			while (ServiceLocator.Get<PopupController>().currentPopup != null || gameState.currentState != GlobalGameState.Normal){
+			while (ServiceLocator.Get<PopupController>().currentPopup != null || gameState.currentState != GameState.Normal){
 				yield return null;
 			}
 			popupController.Open(this);

@@ -102,7 +102,7 @@ namespace VellaDor.Zombie.UI
 			if(!view.IsEnable) return;
 
 			// Clicks are ignored outside normal gameplay, and when the button is disabled.
-			if (gameState.currentState != GlobalGameState.Normal) {
+			if (gameState.currentState != GameState.Normal) {
 				return;
 			}
 

@@ -194,7 +194,7 @@ namespace VellaDor.Zombie.UI
 		{
 			// Waits until no other popup is open and the game is idle, so the choice never opens
 			// over another popup or during a state change.
-			while (popupController.currentPopup != null || state.currentState != StateName.IDLE) {
+			while (popupController.currentPopup != null || state.currentState != GameState.Normal) {
 				yield return null;
 			}
 

@@ -242,7 +242,7 @@ namespace VellaDor.Zombie.UI
 			if (view.IsEnable)
 			{
 				view.clickSignal.Dispatch();
-				if (state.currentState == GameState.Home)
+				if (state.currentState == GameState.Normal)
 				{
 					// The overview popup opens only when the first-click flag is false, yet that
 					// branch never clears the flag, and the flag is cleared only when it was true.

@@ -173,7 +173,7 @@ namespace VellaDor.Zombie.UI
 			}
 			// Stops the hint, opens the gas tab of the shop, hides the other buttons, then moves
 			// to Upgrade and announces the new state.
-			if (state.currentState == GameState.Home) {
+			if (state.currentState == GameState.Normal) {
 				view.ShowAnimation (false);
 				ServiceLocator.Get<ShopViewToggleGroup> ().ActiveGasView ();
 				popupController.Open (GamePopup.Shop);
