@@ -7,6 +7,7 @@ using Vellador.SaveGame;
 using System;
 using VellaDor.Utils;
 using VellaDor.Zombie.Model;
+using VellaDor.Zombie.Tutorial;
 
 namespace VellaDor.Zombie {
 
@@ -502,10 +503,10 @@ namespace VellaDor.Zombie {
       Tutorial.IsDone = data.Tutorial.IsDone;
       Tutorial.IsShowSurvivorStep = data.Tutorial.IsShowSurvivorStep;
       Tutorial.IsShowChestShopStep = data.Tutorial.IsShowChestShopStep;
-      // A first-time-open-chest state above zero forces the chest shop step to true, whatever was
+      // A first-time-open-chest state past OpenChestShop forces the chest shop step to true, whatever was
       // stored for that step. This line must stay after the plain copy above it, or that copy
       // would overwrite the forced value.
-      if (data.Tutorial.FirstTimeOpenChestState > 0) Tutorial.IsShowChestShopStep = true;
+      if (data.Tutorial.FirstTimeOpenChestState > (int)FirstTimeOpenChestState.OpenChestShop) Tutorial.IsShowChestShopStep = true;
       Tutorial.IsShowBluePrintStep = data.Tutorial.IsShowBluePrintStep;
       Tutorial.IsShowFirstTimeBattleStep = data.Tutorial.IsShowFirstTimeBattleStep;
       // The generated accessor is spelled "Ste". It maps to the win-battle step.

@@ -1,5 +1,6 @@
 using strange.extensions.command.impl;
 using VellaDor.Zombie.Common;
+using VellaDor.Zombie.Tutorial;
 
 namespace VellaDor.Zombie.Controller
 {
@@ -43,10 +44,10 @@ namespace VellaDor.Zombie.Controller
 				dispatcher.Dispatch(GameEvent.MovingOnUnlocked);
 			}
 			// Rooms above ID 3 after the tutorial unlock battle if its step was shown or the chest
-			// tutorial state is past 3; otherwise the chest tutorial opens first.
+			// tutorial state is past EquipPassiveAbility; otherwise the chest tutorial opens first.
 			if (model.Info.ID > 3 && Utils.ServiceLocator.Get<TutorialController>().IsDone)
 			{
-				if (Utils.ServiceLocator.Get<SignalManager>().playerData.Tutorial.IsShowFirstTimeBattleStep || Utils.ServiceLocator.Get<SignalManager>().playerData.Tutorial.FirstTimeOpenChestState > 3)
+				if (Utils.ServiceLocator.Get<SignalManager>().playerData.Tutorial.IsShowFirstTimeBattleStep || Utils.ServiceLocator.Get<SignalManager>().playerData.Tutorial.FirstTimeOpenChestState > (int)FirstTimeOpenChestState.EquipPassiveAbility)
 				{
 					dispatcher.Dispatch(GameEvent.BattleUnlocked);
 				}

@@ -379,7 +379,7 @@ namespace VellaDor.Zombie.UI {
             } else {
                 RoomView.currentRoomView = view;
                 popupController.Open(GamePopup.Inventory);
-                ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = 0;
+                ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = (int)InventoryDefine.Weapon;
             }
         }
 
@@ -389,7 +389,7 @@ namespace VellaDor.Zombie.UI {
             } else {
                 RoomView.currentRoomView = view;
                 popupController.Open(GamePopup.Inventory);
-                ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = 1;
+                ServiceLocator.Get<InventoryMediator>().view.inventory.toggleButtonGroup.SelectedIndex = (int)InventoryDefine.Ability;
             }
         }
 
