@@ -1,5 +1,4 @@
 using UnityEngine;
-using IntegratedCommand=strange.extensions.command.impl.Command;
 using VellaDor.Zombie;
 using VellaDor.Zombie.Model;
 using VellaDor.Zombie.Common;

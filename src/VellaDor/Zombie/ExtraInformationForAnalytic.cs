@@ -1,5 +1,4 @@
 using System;
-using IntegratedCommand = strange.extensions.command.impl.Command;
 using VellaDor.Zombie.Model;
 using VellaDor.Zombie.Common;
 using strange.extensions.command.impl;
